@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// Steps the skybox tint and the water colour through a list of colours.
+/// </summary>
+public class DayNightCycle : MonoBehaviour {
+
+    public Color[] colors;
+    private int cc;
+
+    public Material waterMaterial;
+
+	// Use this for initialization
+	void Start () {	
+	}
+
+    public int changeTime()
+    {
+        RenderSettings.skybox.SetColor("_Tint", colors[cc]);
+        waterMaterial.SetColor("_TopColor", colors[cc]);
+        // Wraps the index, so with 4 colours it runs 1, 2, 3, 0; an empty array throws.
+        cc = (cc += 1) % colors.Length;
+
+        return cc; 
+    }
+}

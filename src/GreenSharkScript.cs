@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Shark type with no behaviour beyond BaseSharkScript.
+/// </summary>
+public class GreenSharkScript : BaseSharkScript {
+}
