@@ -217,6 +217,14 @@ public class Constants {
         FollowRocket
     }
 
+    /// <summary>
+    /// Gun ids are 1-based: AIRGUN is gun 1 and PLASMAGUN gun 2, the first tryout weapon.
+    /// </summary>
+    public enum GUN_TYPES {
+        AIRGUN = 1,
+        PLASMAGUN
+    }
+
     public static int kill_count_classic1=0;
     public static int kill_count_classic2=0;
     public static int kill_count_planeMg=0;
@@ -371,6 +379,8 @@ public class Constants {
         currentCash = currentCoin = 0;
         stageBonus = 0;
         UNITS_IN_SCENE =0;
+        totalSpawn = 0;
+        HeadShots = 0;
         total_kill = 0;
         LMC.g_enemiesKilled = 0;
     }

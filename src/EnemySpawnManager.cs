@@ -270,7 +270,7 @@ public class EnemySpawnManager : MonoBehaviour
         bool isKillPAB = Constants.currentMissionType == Constants.MissionType.PointAtoB;
         switch (pEnemyType)
         {
-            case (int)Constants.enemy.SOLDIER:
+            case (int)LMC.UnitId.SOLDIER:
                 // The sign flips each spawn, so the value passed alternates between 6 and 10 (8 ±
                 // 2).
                 soldierSign *= -1;
@@ -286,7 +286,7 @@ public class EnemySpawnManager : MonoBehaviour
                 es.onSpawn(false);
                 enemyList.Add(es);
                 break;
-            case (int)Constants.enemy.TERRORIST:
+            case (int)LMC.UnitId.TERRORIST:
                 jeepSign *= -1;
                 SpawnPoint temp1 = getFixedSpawnPoint();
                 if (temp1 == null)
@@ -300,7 +300,7 @@ public class EnemySpawnManager : MonoBehaviour
                 break;
 
 
-            case (int)Constants.enemy.COMMANDO:
+            case (int)LMC.UnitId.COMMANDO:
                 rocketSign *= -1;
                 SpawnPoint temp3 = getFixedSpawnPoint();
                 if (temp3 == null)
@@ -340,7 +340,7 @@ public class EnemySpawnManager : MonoBehaviour
         Debug.Log("TYPE" + pEnemyType);
         switch (pEnemyType)
         {
-            case (int)Constants.enemy.SOLDIER:
+            case (int)LMC.UnitId.SOLDIER:
                 Debug.Log("Soldier");
                 EnemySoldierScript es = ObjectPool.Spawn(simpleSoldierPrefab, pPos);
                 es.Invulnerable = isInvul;
@@ -348,18 +348,18 @@ public class EnemySpawnManager : MonoBehaviour
                 es.onSpawn(pShowArrow);
                 enemyList.Add(es);
                 break;
-            case (int)Constants.enemy.COMMANDO:
+            case (int)LMC.UnitId.COMMANDO:
                 EnemyCommandoScript es2 = ObjectPool.Spawn(commandoPrefab, pPos);
                 es2.onSpawn(levelManagerScript.getEnemyHealth(2), 15, false, pABSoldierEndPoint(), p);
                 enemyList.Add(es2);
                 break;
 
-            case (int)Constants.enemy.TANK:
+            case (int)LMC.UnitId.TANK:
                 EnemyTankScript es5 = ObjectPool.Spawn(tankPrefab, getFixedTankSpawnPoint());
                 es5.onTankSpawn(levelManagerScript.getEnemyHealth(5), 20, false, pABVehicleEndPoint());
                 enemyList.Add(es5);
                 break;
-            case (int)Constants.enemy.COPTER:
+            case (int)LMC.UnitId.COPTER:
                 EnemyCopterScript es3 = ObjectPool.Spawn(helicopterPrefab, getFixedCopterSpawnPoint());
                 es3.onCopterSpawn(levelManagerScript.getEnemyHealth(4), COMMON_SPAWN_POINT, false, pABCopterEndPoint());
                 enemyList.Add(es3);
@@ -498,6 +498,7 @@ public class EnemySpawnManager : MonoBehaviour
 
     public void killSpawning()
     {
+        base.StopAllCoroutines();
     }
 
     public AsLevelManager getLevelManager()

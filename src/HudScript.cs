@@ -481,6 +481,13 @@ public class HudScript : MonoBehaviour {
 		Methods.resumeGame();
 	}
 	
+	/// <summary>
+	/// Called when the mission briefing closes; the count shown follows the mission just briefed.
+	/// </summary>
+	public void OnAimComplete(){
+		UpdateEnemyCount();
+	}
+	
 	
 	
 	public void gameOver(){

@@ -138,6 +138,7 @@ public class MouseLook : MonoBehaviour
     void Start()
     {
         LevelSwitcher.startMovement();
+        Methods.getPlayer().GetComponent<PlayerScript>().StickRorate.ControllerMovedEvent += (movement, stick) => OnTouchPadMove(movement.x * sensitivity * Time.deltaTime, movement.y * sensitivity * Time.deltaTime);
 
         // Needs an object tagged "Hud" that carries a HudScript.
         hud = GameObject.FindGameObjectWithTag("Hud").GetComponent<HudScript>();

@@ -1,0 +1,143 @@
+// The start's command language: what the player does (taps, keys, sticks, app pause) and what the
+// tester reads (show). Frames of 1/30 s run only while a command asks for them.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+
+public static class Commands
+{
+	/// <summary>Per-type setup for `spawn TYPE`: the children, tags and links the behaviour looks up.</summary>
+	public static readonly Dictionary<string, Action<GameObject>> SpawnSetups = new Dictionary<string, Action<GameObject>>();
+
+	static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+	public static void Frames(int n) { for (int i = 0; i < n && !Engine.HasQuit; i++) Engine.Step(); }
+
+	public static void Run(string line)
+	{
+		string[] a = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+		switch (a[0])
+		{
+			case "wait": Frames((int)Math.Round(F(a[1]) / Engine.FrameTime)); break;
+			case "tap": Tap(a[1]); Frames(1); break;
+			case "send": Send(a[1], a[2], a.Length > 3 ? string.Join(" ", a, 3, a.Length - 3) : null); Frames(1); break;
+			case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), a[1], true)); Frames(2); break;
+			case "stick": Stick(a[1], F(a[2]), F(a[3])); Frames(1); break;
+			case "pause": Engine.SendToAll("OnApplicationPause", true); break;
+			case "resume": Engine.SendToAll("OnApplicationPause", false); Frames(1); break;
+			case "spawn": Spawn(a[1], a.Length > 4 ? new Vector3(F(a[2]), F(a[3]), F(a[4])) : Vector3.zero); Frames(1); break;
+			case "show": if (a.Length > 1) ShowObject(string.Join(" ", a, 1, a.Length - 1)); else Show(); break;
+			case "quit": Engine.Quit(); break;
+			default: Console.WriteLine("! unknown command: " + a[0]); break;
+		}
+	}
+
+	static GameObject Active(string name)
+	{
+		GameObject go = GameObject.Find(name);
+		if (go == null) Console.WriteLine("! no active object " + name);
+		return go;
+	}
+
+	static void Tap(string name)
+	{
+		GameObject go = Active(name);
+		if (go == null) return;
+		tk2dUIItem item = go.GetComponent<tk2dUIItem>();
+		if (item == null) Console.WriteLine("! " + name + " is not a button");
+		else if (!item.Tap()) Console.WriteLine("(" + name + " is locked)");
+	}
+
+	static void Send(string type, string method, string arg)
+	{
+		Component target = null;
+		foreach (GameObject go in Engine.Objects())
+		{
+			if (!go.activeInHierarchy) continue;
+			foreach (Component c in go.GetComponents<Component>()) if (c.GetType().Name == type) { target = c; break; }
+			if (target != null) break;
+		}
+		if (target == null) { Console.WriteLine("! no active " + type); return; }
+		object value = null;
+		if (arg != null)
+		{
+			value = arg;
+			foreach (MethodInfo m in target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+				if (m.Name == method && m.GetParameters().Length == 1)
+					value = Convert.ChangeType(arg, m.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture);
+		}
+		target.SendMessage(method, value);
+	}
+
+	static void Stick(string name, float x, float y)
+	{
+		GameObject go = Active(name);
+		if (go == null) return;
+		CNAbstractController c = go.GetComponent<CNAbstractController>();
+		if (c == null) Console.WriteLine("! " + name + " is not a stick");
+		else if (x == 0 && y == 0) c.Lift();
+		else c.HoldAt(x, y);
+	}
+
+	/// <summary>Places a new object with the behaviour, linked and set up as the scene's objects are.</summary>
+	public static GameObject Spawn(string type, Vector3 position)
+	{
+		Type t = typeof(Program).Assembly.GetType(type);
+		if (t == null || !typeof(Component).IsAssignableFrom(t)) { Console.WriteLine("! no behaviour " + type); return null; }
+		var go = new GameObject(type);
+		go.SetActive(false);
+		go.transform.position = position;
+		Action<GameObject> setup;
+		if (SpawnSetups.TryGetValue(type, out setup)) setup(go);
+		if (go.GetComponent(t) == null) go.AddComponent(t);
+		Linker.Link(new List<GameObject>(AllIn(go)));
+		go.SetActive(true);
+		return go;
+	}
+
+	static IEnumerable<GameObject> AllIn(GameObject go)
+	{
+		yield return go;
+		foreach (Transform c in go.transform) foreach (GameObject g in AllIn(c.gameObject)) yield return g;
+	}
+
+	static void Show()
+	{
+		var b = new StringBuilder();
+		b.Append("scene: ").Append(Engine.LoadedScene).Append('\n');
+		b.Append("Current_Scene: ").Append(Constants.Current_Scene).Append('\n');
+		b.Append("cash: ").Append(PreferenceManager.getPlayerCash()).Append(", gems: ").Append(PreferenceManager.getPlayerCoins());
+		b.Append(", level: ").Append(PreferenceManager.getLevelNumber());
+		float energy = EnergyHandler.Instance != null ? EnergyHandler.Instance.getEnergyInPercent() * EnergyHandler.MAX_ENERGY : PreferenceManager.getEnergy();
+		b.Append(", energy: ").Append(energy.ToString("0.##", CultureInfo.InvariantCulture)).Append('\n');
+		foreach (GameObject go in Engine.Objects())
+		{
+			if (!go.activeInHierarchy) continue;
+			TextMesh t = go.GetComponent<TextMesh>();
+			if (t != null) b.Append("  ").Append(go.name).Append(": ").Append(t.text).Append('\n');
+		}
+		Console.Write(b.ToString());
+	}
+
+	static void ShowObject(string name)
+	{
+		GameObject go = null;
+		foreach (GameObject g in Engine.Objects()) if (g.name == name && (go == null || g.activeInHierarchy && !go.activeInHierarchy)) go = g;
+		if (go == null) { Console.WriteLine("! no object " + name); return; }
+		Vector3 p = go.transform.position, r = go.transform.eulerAngles;
+		Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0}: position ({1:0.##}, {2:0.##}, {3:0.##}) rotation ({4:0.#}, {5:0.#}, {6:0.#}) active {7}{8}",
+			name, p.x, p.y, p.z, r.x, r.y, r.z, go.activeInHierarchy, go.activeSelf == go.activeInHierarchy ? "" : " (self " + go.activeSelf + ")"));
+		var names = new List<string>();
+		foreach (Component c in go.GetComponents<Component>())
+		{
+			string s = c.GetType().Name;
+			if (c is Behaviour && !((Behaviour)c).enabled || c is Collider && !((Collider)c).enabled || c is Renderer && !((Renderer)c).enabled) s += " (disabled)";
+			if (c is TextMesh) s += " \"" + ((TextMesh)c).text + "\"";
+			names.Add(s);
+		}
+		Console.WriteLine("  components: " + string.Join(", ", names));
+	}
+}

@@ -1,0 +1,16 @@
+// Scene "Splash", the first scene: the objects that live for the whole run (game state, analytics,
+// ads, billing, push reminders, offers). GameState loads "Menus" 0.1 s after it wakes.
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static void BuildSplash()
+	{
+		Add<GameState>("GameState");
+		Add<GAManager>("GAManager");
+		Add<UpsightAdmanager>("UpsightAdmanager", null, "UpsightManager");
+		Add<InAppHandler>("InAppHandler");
+		Add<FuelPushServiceHandler>("FuelPushServiceHandler", null, "FuelServiceManager");
+		Add<CustomTapJoyScript>("CustomTapJoyScript");
+	}
+}
