@@ -19,6 +19,7 @@ public static class Commands
 	public static void Run(string line)
 	{
 		string[] a = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+		if (a[0] == "tap" || a[0] == "send" || a[0] == "stick") Engine.RunStarts();
 		switch (a[0])
 		{
 			case "wait": Frames((int)Math.Round(F(a[1]) / Engine.FrameTime)); break;
@@ -130,12 +131,15 @@ public static class Commands
 		Vector3 p = go.transform.position, r = go.transform.eulerAngles;
 		Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0}: position ({1:0.##}, {2:0.##}, {3:0.##}) rotation ({4:0.#}, {5:0.#}, {6:0.#}) active {7}{8}",
 			name, p.x, p.y, p.z, r.x, r.y, r.z, go.activeInHierarchy, go.activeSelf == go.activeInHierarchy ? "" : " (self " + go.activeSelf + ")"));
+		Vector3 k = go.transform.localScale;
+		if (k != Vector3.one) Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "  scale ({0:0.##}, {1:0.##}, {2:0.##})", k.x, k.y, k.z));
 		var names = new List<string>();
 		foreach (Component c in go.GetComponents<Component>())
 		{
 			string s = c.GetType().Name;
 			if (c is Behaviour && !((Behaviour)c).enabled || c is Collider && !((Collider)c).enabled || c is Renderer && !((Renderer)c).enabled) s += " (disabled)";
 			if (c is TextMesh) s += " \"" + ((TextMesh)c).text + "\"";
+			if (c is Camera && !((Camera)c).orthographic) s += " fov " + ((Camera)c).fieldOfView.ToString(CultureInfo.InvariantCulture);
 			names.Add(s);
 		}
 		Console.WriteLine("  components: " + string.Join(", ", names));

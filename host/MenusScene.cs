@@ -9,7 +9,6 @@ public static partial class Scenes
 	static void BuildMenus()
 	{
 		Add<tk2dCamera>("tk2dCam").gameObject.AddComponent<Camera>().orthographic = true;
-		Add<EnergyHandler>("EnergyHandler");
 
 		// Main menu and the level select screen it opens.
 		GameObject menu = Obj("MainMenu", null, null, typeof(MainMenu));
@@ -25,7 +24,18 @@ public static partial class Scenes
 		Button("btnLevel", levelSelect.transform, menu, "OnStoreButtonPressed");
 		menu.GetComponent<MainMenu>().LevelSelectScreen = levelSelect;
 
-		// Top bar: counts, bars and the buy and back buttons.
+		TopBarScript top = BuildTopBar(menu, levelSelect);
+
+		BuildStore(top, menu);
+		GameObject rate = Hidden(Obj("RateUs", null, null, typeof(RateUsScript)));
+		foreach (string method in new[] { "OnYes", "OnMayBe", "OnDontShow" })
+			Button("btnRate" + method.Substring(2), rate.transform, rate, method);
+	}
+
+	/// <summary>The top bar (also the gameplay scene's, over its store): counts, bars, the buy and back
+	/// buttons and the cash/gem panel.</summary>
+	static TopBarScript BuildTopBar(GameObject menu, GameObject levelSelect)
+	{
 		GameObject bar = Obj("TopBar", null, null, typeof(AnimateTweenUsingPositionArray));
 		bar.GetComponent<AnimateTweenUsingPositionArray>().positionTarget = new[] { Vector3.zero };
 		var top = bar.AddComponent<TopBarScript>();
@@ -36,19 +46,16 @@ public static partial class Scenes
 		top.txtLevelCount = Text("txtLevelCount", bar.transform);
 		top.btnBuyGemCoins = Button("btnBuyGemCoins", bar.transform);
 		Button("btnAddCash", bar.transform, bar, "OnBuyGemCoinsClicked");
+		// Back shows on the menu at the start (there it quits, as TopBarScript's MENU case does), so a
+		// store opened from the menu has its way out.
 		top.btnBack = Button("btnBack", bar.transform);
-		top.btnBack.gameObject.SetActive(false);
 		top.energyBar = Obj("energyBar", bar.transform);
 		top.xpBar = Obj("xpBar", bar.transform);
 		top.energyTweenPiece = Hidden(Obj("energyTweenPiece", bar.transform));
 		top.MainMenu = menu;
 		top.LevelSelect = levelSelect;
 		BuildCashGemPanel(top);
-
-		BuildStore(top, menu);
-		GameObject rate = Hidden(Obj("RateUs", null, null, typeof(RateUsScript)));
-		foreach (string method in new[] { "OnYes", "OnMayBe", "OnDontShow" })
-			Button("btnRate" + method.Substring(2), rate.transform, rate, method);
+		return top;
 	}
 
 	/// <summary>An object of the scene being built, active or not.</summary>
@@ -68,6 +75,15 @@ public static partial class Scenes
 		Button("btnGems", top.CashGemBuy.transform, panel, "OnBuyCoinClicked");
 		Button("btnCash", top.CashGemBuy.transform, panel, "OnBuyCashClicked");
 		top.CashGemPanelSub = Hidden(Obj("CashGemPanelSub", panel.transform));
+		// The packs: btnBuyCoinsN / btnBuyCashN buy gem / cash pack N (InAppScreenHandler.OnBuyCoinsN / OnBuyCashN).
+		InAppScreenHandler inApp = top.inAppScreen;
+		inApp.gemPacks = Obj("gemPacks", top.CashGemPanelSub.transform);
+		inApp.cashPacks = Obj("cashPacks", top.CashGemPanelSub.transform);
+		for (int i = 1; i <= 6; i++)
+		{
+			Button("btnBuyCoins" + i, inApp.gemPacks.transform, panel, "OnBuyCoins" + i);
+			Button("btnBuyCash" + i, inApp.cashPacks.transform, panel, "OnBuyCash" + i);
+		}
 	}
 
 	static void BuildStore(TopBarScript top, GameObject menu)
@@ -77,7 +93,7 @@ public static partial class Scenes
 		Transform s = storeGo.transform;
 		store.topBar = top;
 		top.Store = storeGo;
-		menu.GetComponent<MainMenu>().StorePrefab = storeGo;
+		if (menu != null) menu.GetComponent<MainMenu>().StorePrefab = storeGo;
 
 		// Main panel: the three panel buttons and Play.
 		store.panelMain = Obj("StoreMain", s);
@@ -112,6 +128,7 @@ public static partial class Scenes
 		store.GunUpgradePanel = Obj("GunUpgradePanel", g);
 		store.btnUpgradeGunDamage = Button("btnUpgradeGunDamage", store.GunUpgradePanel.transform);
 		store.txtGunDamageCost = Text("txtGunDamageCost", store.GunUpgradePanel.transform);
+		store.txtGunUpgradeCost = store.txtGunDamageCost; // one price label: the upgrade writes the next price to it
 		store.txtCurrentDamage = Text("txtCurrentDamage", store.GunUpgradePanel.transform);
 		store.txtNextDamage = Text("txtNextDamage", store.GunUpgradePanel.transform);
 		store.btnSelect = Button("btnSelect", g);

@@ -15,6 +15,9 @@ public static class Program
 
 	public static void Run(TextReader input)
 	{
+		// Receipts are checked by the local stand-in unless the setting GAME_RECEIPT_URL names a server.
+		bool ownReceiptServer = string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_RECEIPT_URL"));
+		if (ownReceiptServer) Environment.SetEnvironmentVariable("GAME_RECEIPT_URL", ReceiptServer.Start());
 		Scenes.Register();
 		Engine.SceneBuilt = (scene, created) => Linker.Link(created);
 		Engine.LoadScene("Splash");
@@ -30,5 +33,10 @@ public static class Program
 			catch (Exception e) { Console.WriteLine("! " + e.Message); }
 		}
 		Engine.Quit();
+		if (ownReceiptServer)
+		{
+			ReceiptServer.Stop();
+			Environment.SetEnvironmentVariable("GAME_RECEIPT_URL", null);
+		}
 	}
 }

@@ -10,6 +10,7 @@ public static partial class Scenes
 		Engine.RegisterScene("Splash", BuildSplash);
 		Engine.RegisterScene("Menus", BuildMenus);
 		Engine.RegisterScene(Constants.SceneName.Loading, BuildLoading);
+		Engine.RegisterScene(Constants.SceneName.Gameplay, BuildEnv);
 	}
 
 	/// <summary>A new object, optionally under a parent, tagged, and with components.</summary>

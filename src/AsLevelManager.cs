@@ -101,10 +101,11 @@ public class AsLevelManager
 	}
 
 	/// <summary>
-	/// The last level of each complete cycle of ENEMY_COMPLETE_CYCLE levels: 100, 200 and so on.
+	/// Every fifth level: 5, 10 and so on, the levels on which MouseLook and LaserMissile withhold the
+	/// kill shot.
 	/// </summary>
 	public bool IsBossLevel()
 	{
-		return mLevel % LMC.ENEMY_COMPLETE_CYCLE == 0;
+		return mLevel % 5 == 0;
 	}
 }

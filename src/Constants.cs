@@ -383,6 +383,7 @@ public class Constants {
         HeadShots = 0;
         total_kill = 0;
         LMC.g_enemiesKilled = 0;
+        isKillShot = false;
     }
 
     /// <summary>

@@ -50,9 +50,8 @@ public class EnemyCarrierShip : EnemyScript
 	
 	void lvlComplete()
 	{
-		// Advances the saved level before showing completion.
-		PreferenceManager.setLevelNumber(PreferenceManager.getLevelNumber()+1);
-		hud.lvlComplete();
+		// Ends the level as the other mission goals do; the end screen advances the saved level.
+		hud.switchHandler.OnLevelComplete();
 	}
 	
 	#endregion

@@ -30,6 +30,7 @@ public class EnemySpawnManager : MonoBehaviour
     public EnemyMGJeepScript enemyMgJeepPrefab;
     public EnemyRocketJeepScript enemyRocktJeepPrefab;
     public EnemyPlaneScript enemyPlanePrefab;
+    public EnemyCarrierShip bossPrefab;
 
     public GameObject LevelCompleteFailPrefab;
 
@@ -175,8 +176,18 @@ public class EnemySpawnManager : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The boss is the carrier, with the boss's health; its death ends the level.
+    /// </summary>
     public void spawnBoss()
     {
+        Constants.isBoss = true;
+        LMC.g_enemyUnitsRemaining = 1;
+        EnemyCarrierShip boss = ObjectPool.Spawn(bossPrefab, Vector3.zero);
+        boss.onSpawn(levelManagerScript.getEnemyHealth((int)LMC.UnitId.BOSS), 20, false, pABVehicleEndPoint(), getFixedSpawnPoint());
+        boss.onCarrierShipSpawn(boss.health);
+        enemyList.Add(boss);
+        hud.UpdateEnemyCount();
     }
 
     public void tutorialSpawn(float pDelay, int pUnitId, int pPos, bool pShowArrow, bool isInvul)

@@ -261,7 +261,7 @@ public class InAppHandler : MonoBehaviour
 		var headers = new Hashtable();
 		headers.Add( "Content-Type", "application/json" );
 		var encoding = new UTF8Encoding();
-		var www = new WWW( "http://203.0.113.10/inapp/index.php/api/inapp/verify", encoding.GetBytes(json), headers );
+		var www = new WWW( Environment.GetEnvironmentVariable("GAME_RECEIPT_URL"), encoding.GetBytes(json), headers );
 		
 		StartCoroutine(WaitForRequest(www));
 		return www;

@@ -200,19 +200,15 @@ public class NewStoreScript : MonoBehaviour {
 		weaponBuyDialogue.SetActive(false);
 		OnGunUpgradeClicked();
 		Debug.Log("GunMovecounter"+gunMoveCounter);
-		// The offer targets gun 3, at index 2. From index 0 one step right reaches it, and from 1
-		// one step left reaches index 0.
+		// The offer targets gun 3, at index 2: from index 0 two steps right reach it, from 1 one
+		// step right, and at 2 the panel already shows it.
 		if(gunMoveCounter==0)
 		{
-			onGunRightPressed();
+			onGunRightPressed();onGunRightPressed();
 		}
 		else if(gunMoveCounter==1)
 		{
-			onGunLeftPressed();
-		}
-		else if(gunMoveCounter==2)
-		{
-			onGunLeftPressed();onGunLeftPressed();
+			onGunRightPressed();
 		}
 	
 	}
@@ -761,7 +757,7 @@ public class NewStoreScript : MonoBehaviour {
 		// The stored health price is the last one paid, so each buy multiplies it by 1.2 and
 		// rounds up. The sequence runs 100, 120, 144, 173. A stored 0 means never bought and gives
 		// the base of 100.
-		float updateCost = Mathf.Ceil (cost * 1.2f);
+		float updateCost = Mathf.Ceil (cost * 12 / 10f);
 		return (int)updateCost;
 		
 	}

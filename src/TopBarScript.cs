@@ -310,6 +310,7 @@ public class TopBarScript : MonoBehaviour
 
 			LevelSelect.gameObject.SetActive(false);
 			this.MainMenu.gameObject.SetActive(true);
+			Constants.Current_Scene = Constants.Android_Scene.MENU;
 			btnBack.gameObject.SetActive(false);
 			break;
 

@@ -141,7 +141,9 @@ namespace UnityEngine
 			if (s_QuitPending) Quit();
 		}
 
-		static void RunStarts()
+		/// <summary>Starts the scripts enabled since the last frame. A frame does it first; the start
+		/// does it too before a touch, which Unity delivers after the frame's Starts.</summary>
+		public static void RunStarts()
 		{
 			for (int pass = 0; pass < 8; pass++)
 			{
