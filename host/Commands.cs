@@ -66,11 +66,32 @@ public static class Commands
 		if (arg != null)
 		{
 			value = arg;
+			string[] parts = arg.Split(' ');
 			foreach (MethodInfo m in target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-				if (m.Name == method && m.GetParameters().Length == 1)
-					value = Convert.ChangeType(arg, m.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture);
+			{
+				ParameterInfo[] ps = m.GetParameters();
+				if (m.Name != method) continue;
+				if (ps.Length == 1) value = Arg(arg, ps[0].ParameterType);
+				else if (ps.Length == parts.Length)
+				{
+					// No message carries several arguments: the call is made as the code would make it.
+					var args = new object[ps.Length];
+					for (int i = 0; i < ps.Length; i++) args[i] = Arg(parts[i], ps[i].ParameterType);
+					try { m.Invoke(target, args); } catch (TargetInvocationException e) { Engine.LogException(e.InnerException); }
+					return;
+				}
+			}
 		}
 		target.SendMessage(method, value);
+	}
+
+	/// <summary>An argument as typed: a number or word, a Vector3 as x,y,z, an object by its name.</summary>
+	static object Arg(string s, Type p)
+	{
+		if (p == typeof(Vector3)) { string[] v = s.Split(','); return new Vector3(F(v[0]), F(v[1]), F(v[2])); }
+		if (!typeof(UnityEngine.Object).IsAssignableFrom(p)) return Convert.ChangeType(s, p, CultureInfo.InvariantCulture);
+		GameObject go = Active(s);
+		return go == null || p == typeof(GameObject) ? (object)go : go.GetComponent(p);
 	}
 
 	static void Stick(string name, float x, float y)

@@ -22,6 +22,7 @@ public static partial class Scenes
 		hudCam.AddComponent<Camera>().orthographic = true;
 
 		PlayerScript player = BuildPlayer();
+		BuildPowers();
 		HudScript hud = BuildHud(player);
 		BuildSpawner(hud);
 
@@ -29,8 +30,8 @@ public static partial class Scenes
 		switcher.moveTransform = Obj("PlayerStart").transform;
 		Add<GameTimer>("GameTimer").txtTime = Text("txtTime", hud.timePanel.transform, "00:00");
 		Add<Timer>("timer");
-		BuildPowers(hud);
 		BuildHeli();
+		RenderSettings.skybox = new Material(); // the sky whose tint DayNightCycle steps
 
 		// The store the end screen's Next opens, with the top bar inside it.
 		TopBarScript top = BuildTopBar(null, null);
@@ -40,7 +41,10 @@ public static partial class Scenes
 
 	static PlayerScript BuildPlayer()
 	{
-		GameObject go = Obj("Player", null, "Player");
+		// The player comes in by the helicopter; LevelSwitchHandler puts it at PlayerStart.
+		// It stands on a boat: the parent, with a renderer, that the sharks circle.
+		GameObject go = Obj("Player", Obj("Boat", null, null, typeof(MeshRenderer)).transform, "Player");
+		go.transform.position = new Vector3(0, 30, -60);
 		go.layer = PlayerLayer;
 		Box(go, new Vector3(0, 1, 0), new Vector3(1, 2, 1), false);
 		Kinematic(go);
@@ -109,6 +113,9 @@ public static partial class Scenes
 		hud.btnTorpedo = Button("btnTorpedo", it);
 		hud.btnTorpedo.gameObject.AddComponent<tk2dSprite>();
 		Button("btnPause", it, go, "onBackPause");
+		// No HUD method calls these two powers, so their buttons call them as a scene's button would.
+		Button("btnArtillery", it, FindBuilt("PowerArtillery"), "fireartillary");
+		Button("btnLayMines", it, FindBuilt("PowerMines"), "deployMines");
 
 		// Aim and, while aiming, fire.
 		GameObject game = Obj("gameItems", h);
@@ -257,7 +264,7 @@ public static partial class Scenes
 		return e;
 	}
 
-	static void BuildPowers(HudScript hud)
+	static void BuildPowers()
 	{
 		// The strike's planes fly 550 units along +z in 6 s; the lead plane crosses the player's z
 		// at the end of a frame, where it drops the bombs.
@@ -369,9 +376,10 @@ public static partial class Scenes
 
 	static T Prefab<T>(string name) where T : Component
 	{
-		var go = new GameObject(name);
+		// Built inactive, so the script does not wake (an Explosion would shrink and recycle itself).
+		var go = Hidden(new GameObject(name));
 		T c = go.AddComponent<T>();
-		Engine.MakePrefab(go);
+		Engine.MakePrefab(go).SetActive(true);
 		return c;
 	}
 

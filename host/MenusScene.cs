@@ -221,9 +221,11 @@ public static partial class Scenes
 			typeof(StoreTutorial).GetField(arrow).SetValue(t, Hidden(Obj(arrow, tut.transform)));
 	}
 
-	static void BuildLoading()
+	static void BuildLoading() { LoadingScreen(Add<SwitchScreenScript>("SwitchScreen")); }
+
+	/// <summary>The loading screen's progress bar, percentage, welcome text and tips.</summary>
+	static void LoadingScreen(SwitchScreenScript sw)
 	{
-		var sw = Add<SwitchScreenScript>("SwitchScreen");
 		sw.emptyProgressBar = Obj("emptyProgressBar", sw.transform);
 		sw.LoadingText = Text("LoadingText", sw.transform, "0%");
 		sw.WellComeText = Text("WellComeText", sw.transform, "Welcome");

@@ -11,6 +11,9 @@ public static partial class Scenes
 		Engine.RegisterScene("Menus", BuildMenus);
 		Engine.RegisterScene(Constants.SceneName.Loading, BuildLoading);
 		Engine.RegisterScene(Constants.SceneName.Gameplay, BuildEnv);
+		SpawnSeaAir();
+		SpawnWeapons();
+		SpawnView();
 	}
 
 	/// <summary>A new object, optionally under a parent, tagged, and with components.</summary>

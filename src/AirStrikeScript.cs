@@ -52,6 +52,8 @@ public class AirStrikeScript : MonoBehaviour
 		resetPowerSettings();
 		// The strike flies 200 local units forward over six seconds, then snaps back.
 		LeanTween.moveLocalZ(gameObject,200,6).setOnComplete(resetPosition);
+		// The lead jet drops the bombs as it passes over the player.
+		StartCoroutine("moveJets", jet);
 		
 		Methods.playSound(jetSound);
 	}

@@ -38,7 +38,8 @@ public class DropBomb : MonoBehaviour {
 
     void OnTriggerEnter(Collider collision)
     {
-
+        if (bombsDropped) return;
+        bombsDropped = true;
         // The bomb count is read from AirParent rather than the local mTotalBombs field.
         for (int i = 0; i < AirParent.mTotalBombs; i++)
         {

@@ -9,7 +9,6 @@ public class F22Script : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		while(true)
 		{
 			iTween.PutOnPath(gameObject, WayPoints, 1);
 		}

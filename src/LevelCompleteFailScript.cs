@@ -29,15 +29,16 @@ public class LevelCompleteFailScript : MonoBehaviour
 		int level = PreferenceManager.getLevelNumber();
 		Debug.Log("Level " + level + " complete");
 
-		// Stage bonus, like EnemySpawnManager.calculateStageCompletionCash: per kill
-		// BONUS_LEVEL_COMPLETION (BONUS_BOSS_LEVEL on a boss level) and per health point left
-		// BONUS_GOOD_HEALTH. 26 kills with 80 health give 26*2 + 80*2 = 212.
 		// A boss level ends only when its boss dies, so completing one counts a boss kill.
 		bool bossLevel = new AsLevelManager(level).IsBossLevel();
 		if (bossLevel)
 		{
 			PreferenceManager.IncBossKills();
 		}
+
+		// Stage bonus, like EnemySpawnManager.calculateStageCompletionCash: per kill
+		// BONUS_LEVEL_COMPLETION (BONUS_BOSS_LEVEL on a boss level) and per health point left
+		// BONUS_GOOD_HEALTH. 26 kills with 80 health give 26*2 + 80*2 = 212.
 		int killRate = bossLevel ? STATCONSTANTS.BONUS_BOSS_LEVEL : STATCONSTANTS.BONUS_LEVEL_COMPLETION;
 		int health = (int)Constants.getHud().player.getHealth();
 		Constants.stageBonus = Constants.total_kill * killRate + health * STATCONSTANTS.BONUS_GOOD_HEALTH;

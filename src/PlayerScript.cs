@@ -232,6 +232,15 @@ public class PlayerScript : MonoBehaviour {
 				hitRocket.explode();
 			}
 			
+			EnemyBigMgBulletScript hitBigMg = collider.GetComponent(typeof(EnemyBigMgBulletScript)) as EnemyBigMgBulletScript;
+			
+			if(hitBigMg!=null)
+			{
+				Debug.Log("Big Mg damage : "+hitBigMg.getDamage());
+				setDamage(hitBigMg.getDamage(),false);
+				hitBigMg.explode();
+			}
+			
 			hitMg = collider.GetComponent(typeof(Bullet)) as Bullet;
 			
 			if(hitMg!=null)

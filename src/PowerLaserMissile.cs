@@ -17,6 +17,6 @@ public class PowerLaserMissile
 	{
 		// The spawn point depends on isTorpedo.
 		LaserMissile missile = ObjectPool.Spawn<LaserMissile>(this.misslesPrefab,isTorpedo?this.torpedoTransform.position:this.missileTransform.position);
-		missile.fire(false);
+		missile.fire(isTorpedo);
 	}
 }

@@ -1,0 +1,44 @@
+using System.Text.RegularExpressions;
+using Xunit;
+
+public class BehaviourSeaAirTests
+{
+	const string IntoLevel = "wait 1\ntap btnStore\ntap btnStorePlay\nwait 5\ntap btnBriefingContinue\n";
+
+	static string Prefs()
+	{
+		string prefs = GameRun.NewPrefs();
+		File.WriteAllText(prefs, "int\tGameTutorial\t1\nint\tStoreTutorial\t1\n");
+		return prefs;
+	}
+
+	[Fact]
+	public void PlacedSeaLifeSwimsAnimatesAndWalksToThePlayer()
+	{
+		string output = GameRun.Run(IntoLevel + "spawn SharkMovement -100 0 40\nspawn Zombie 8 0 8\nwait 1\nshow SharkMovement\nshow LowerJaw\n"
+			+ "wait 3\nshow Zombie\n", Prefs());
+		Assert.DoesNotContain("Exception:", output);
+		// The shark dives to the surface line and swims toward the player's boat; its jaw opens.
+		Assert.Contains("SharkMovement: position (-46.67, -1.5, 40)", output);
+		Assert.Contains("LowerJaw: position (-46.67, -1.5, 40) rotation (0, 0, 294.7)", output);
+		// The zombie walks onto the player and attacks (its own log line).
+		Assert.Contains("Error:  Reached ", output);
+		Assert.Contains("Zombie: position (0, 0, 0)", output);
+	}
+
+	[Fact]
+	public void PlacedAircraftCircleFlyPickAModelAndBomb()
+	{
+		string output = GameRun.Run(IntoLevel + "spawn PlaneAroundScript 0 30 40\nspawn F22Script -50 40 0\nspawn PlaneModelSeletion 0 20 60\n"
+			+ "spawn DropBomb 0 40 0\nshow Bomb(Clone)\nwait 0.5\nshow Bomb(Clone)\nshow PlaneAroundScript\nshow F22Script\nshow Model1\nshow Model2\nshow Model3\n", Prefs());
+		Assert.DoesNotContain("Exception:", output);
+		// The player under the bomber lets one load fall from it; the blast kills the soldier on the field.
+		Assert.Contains("Bomb(Clone): position (-0.03, 36.02,", output);
+		Assert.Contains("MeshRenderer (disabled)", output);
+		Assert.Contains("GA design: Level1:Enemy1", output);
+		// 2 units from the Cube at (0, 30, 40); the F22 at its path's end; one model of three.
+		Assert.Contains("PlaneAroundScript: position (1.27, 30, 38.45)", output);
+		Assert.Contains("F22Script: position (-50, 40, 100)", output);
+		Assert.Single(Regex.Matches(output, @"Model\d: .* active True"));
+	}
+}
