@@ -5,12 +5,7 @@ public class BehaviourSeaAirTests
 {
 	const string IntoLevel = "wait 1\ntap btnStore\ntap btnStorePlay\nwait 5\ntap btnBriefingContinue\n";
 
-	static string Prefs()
-	{
-		string prefs = GameRun.NewPrefs();
-		File.WriteAllText(prefs, "int\tGameTutorial\t1\nint\tStoreTutorial\t1\n");
-		return prefs;
-	}
+	static string Prefs() { return GameRun.Prefs("int GameTutorial 1", "int StoreTutorial 1"); }
 
 	[Fact]
 	public void PlacedSeaLifeSwimsAnimatesAndWalksToThePlayer()

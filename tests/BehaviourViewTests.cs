@@ -5,8 +5,7 @@ public class BehaviourViewTests
 	[Fact]
 	public void PlacedViewAndControlsReactToSticksKeysAndButtons()
 	{
-		string prefs = GameRun.NewPrefs();
-		File.WriteAllText(prefs, "int\tGameTutorial\t1\nint\tStoreTutorial\t1\n");
+		string prefs = GameRun.Prefs("int GameTutorial 1", "int StoreTutorial 1");
 		string output = GameRun.Run("wait 1\ntap btnStore\ntap btnStorePlay\nwait 4\ntap btnBriefingContinue\n"
 			+ "spawn PlayerControl 5 0 5\nstick PlayerControlStick 1 0\nwait 1\nstick PlayerControlStick 0 0\nshow PlayerControl\n"
 			+ "spawn CNThrowableTouchpad\nstick CNThrowableTouchpad 0 1\nwait 1\nstick CNThrowableTouchpad 0 0\nshow CNThrowableTouchpadWalker\n"

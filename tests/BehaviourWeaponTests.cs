@@ -5,8 +5,7 @@ public class BehaviourWeaponTests
 	[Fact]
 	public void PlacedWeaponsFireAtThePlayerAndPartsWork()
 	{
-		string prefs = GameRun.NewPrefs();
-		File.WriteAllText(prefs, "int\tGameTutorial\t1\nint\tStoreTutorial\t1\n");
+		string prefs = GameRun.Prefs("int GameTutorial 1", "int StoreTutorial 1");
 		string output = GameRun.Run("wait 1\ntap btnStore\ntap btnStorePlay\nwait 5\ntap btnBriefingContinue\n"
 			+ "spawn WeaponScript 10 0 10\nsend WeaponScript startFiring\nwait 1.1\nshow HealthBar\n"
 			+ "spawn EnemyRocketScript 0 1 30\nsend EnemyRocketScript straightFire 10\n"

@@ -13,6 +13,15 @@ public static class GameRun
 
 	public static string NewPrefs() { return Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt"); }
 
+	/// <summary>A new prefs file holding a player's saved values, lines "type key value".</summary>
+	public static string Prefs(params string[] lines)
+	{
+		string path = NewPrefs();
+		var rows = string.Join("\n", lines).Split('\n').Where(l => l.Trim().Length > 0).Select(l => l.Contains('\t') ? l : l.Replace(' ', '\t'));
+		File.WriteAllText(path, string.Concat(rows.Select(l => l + "\n")));
+		return path;
+	}
+
 	/// <summary>Runs the commands (one a line); `before` may call into the fresh program first.</summary>
 	public static string Run(string commands, string prefs = null, Action<Assembly> before = null)
 	{
@@ -25,7 +34,10 @@ public static class GameRun
 		{
 			Assembly game = context.LoadFromAssemblyPath(GamePath);
 			before?.Invoke(game);
-			game.GetType("Program").GetMethod("Run").Invoke(null, new object[] { new StringReader(commands) });
+			// A run that hangs fails its test instead of the whole test run.
+			var run = new Thread(() => game.GetType("Program").GetMethod("Run").Invoke(null, new object[] { new StringReader(commands) }));
+			run.Start();
+			if (!run.Join(TimeSpan.FromMinutes(3))) throw new TimeoutException("the start did not finish:\n" + output);
 		}
 		finally
 		{

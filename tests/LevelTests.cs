@@ -10,12 +10,7 @@ public class LevelTests
 	const string Start = "wait 1\ntap btnStore\nwait 1\ntap btnStorePlay\nwait 7\n";
 
 	/// <summary>A player past the store and game tutorials, with more saved progress: "type key value".</summary>
-	static string Prefs(params string[] lines)
-	{
-		string path = GameRun.NewPrefs();
-		File.WriteAllText(path, "int\tStoreTutorial\t1\nint\tGameTutorial\t1\n" + string.Concat(lines.Select(l => l.Replace(' ', '\t') + "\n")));
-		return path;
-	}
+	static string Prefs(params string[] lines) { return GameRun.Prefs(lines.Prepend("int StoreTutorial 1\nint GameTutorial 1").ToArray()); }
 
 	/// <summary>Turns the view with the rotate stick, 5 degrees a frame.</summary>
 	static string Turn(int degrees)

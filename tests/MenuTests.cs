@@ -5,12 +5,7 @@ using Xunit;
 public class MenuTests
 {
 	// A player past the store tutorial, with these saved values too.
-	static string Prefs(string lines = "")
-	{
-		string path = GameRun.NewPrefs();
-		File.WriteAllText(path, "int\tStoreTutorial\t1\n" + lines);
-		return path;
-	}
+	static string Prefs(string lines = "") { return GameRun.Prefs("int StoreTutorial 1", lines); }
 
 	static float[] Energies(string output)
 	{

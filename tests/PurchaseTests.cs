@@ -6,12 +6,7 @@ using Xunit;
 public class PurchaseTests
 {
 	// A player past the store tutorial.
-	static string Prefs(string lines = "")
-	{
-		string path = GameRun.NewPrefs();
-		File.WriteAllText(path, "int\tStoreTutorial\t1\n" + lines);
-		return path;
-	}
+	static string Prefs(string lines = "") { return GameRun.Prefs("int StoreTutorial 1", lines); }
 
 	[Fact]
 	public void UnpaidPacksCreditNothingAndAPriceTooHighOffersTheSmallestCoveringPack()

@@ -3,12 +3,7 @@ using Xunit;
 public class StoreTests
 {
 	/// <summary>A player's saved progress: lines "type key value", the store tutorial already seen.</summary>
-	static string Prefs(params string[] lines)
-	{
-		string path = GameRun.NewPrefs();
-		File.WriteAllText(path, "int\tStoreTutorial\t1\n" + string.Join("", lines.Select(l => l.Replace(' ', '\t') + "\n")));
-		return path;
-	}
+	static string Prefs(params string[] lines) { return GameRun.Prefs(lines.Prepend("int StoreTutorial 1").ToArray()); }
 
 	[Fact]
 	public void GunsWalkBuySelectAndUpgrade()
