@@ -33,10 +33,10 @@ public static partial class Scenes
 		BuildHeli();
 		RenderSettings.skybox = new Material(); // the sky whose tint DayNightCycle steps
 
-		// The store the end screen's Next opens, with the top bar inside it.
+		// The top bar (its back goes from the end screen to the menu) and the store the end screen's
+		// Next opens.
 		TopBarScript top = BuildTopBar(null, null);
 		BuildStore(top, null);
-		top.transform.SetParent(top.Store.transform, false);
 	}
 
 	static PlayerScript BuildPlayer()
@@ -125,6 +125,7 @@ public static partial class Scenes
 		Button("BtnFire", hud.FireItems.transform, go, "FirePressed");
 		foreach (string stick in new[] { "StickMove", "StickRorate" }) Add<CNJoystick>(stick, h);
 		player.GetComponent<PlayerControl2>().MovementJoystick = FindBuilt("StickMove").GetComponent<CNJoystick>();
+		FindBuilt("StickRorate").AddComponent<JoyStickHandler>().MovementJoystick = FindBuilt("StickRorate").GetComponent<CNJoystick>();
 
 		hud.crossHair = Obj("crossHair", h);
 		hud.headShot = Hidden(Text("headShot", h, "Head Shot").gameObject);
@@ -266,10 +267,14 @@ public static partial class Scenes
 
 	static void BuildPowers()
 	{
-		// The strike's planes fly 550 units along +z in 6 s; the lead plane crosses the player's z
-		// at the end of a frame, where it drops the bombs.
-		GameObject strikeGo = Obj("AirStrike", null, null, typeof(AirStrikeScript));
-		strikeGo.transform.position = new Vector3(0, 40, -350);
+		// The strike flies its 550 local units along +z in 6 s under a route scaled 0.3: under a unit
+		// a frame, so the lead plane passes within 0.5 of the player's z (from -104 to 60) and drops
+		// the bombs there, at 3.8 s for a player at the origin.
+		Transform route = Obj("AirStrikeRoute").transform;
+		route.position = new Vector3(0, 40, 0);
+		route.localScale = new Vector3(0.3f, 0.3f, 0.3f);
+		GameObject strikeGo = Obj("AirStrike", route, null, typeof(AirStrikeScript));
+		strikeGo.transform.localPosition = new Vector3(0, 0, -350);
 		var strike = strikeGo.GetComponent<AirStrikeScript>();
 		strike.planes = new GameObject[4];
 		for (int i = 0; i < strike.planes.Length; i++)

@@ -79,7 +79,7 @@ public class LevelTests
 		const string dying = "wait 25\nshow Soldier(Clone)\ntap btnZoom\nwait 1\ntap BtnFire\nwait 5\nshow HealthBar\nwait 11\nshow HealthBar\n"
 			+ "show bloodEffect\nwait 10\nshow\n";
 		string output = GameRun.Run(Start + "tap btnBriefingContinue\n" + dying + "tap BtnFire\ntap btnRetry\nwait 8\nshow\ntap btnBriefingContinue\n"
-			+ dying + "key Escape\nwait 1\nshow\n", Prefs());
+			+ dying + "key Escape\nwait 1\nshow\n" + "tap btnStore\ntap btnStorePlay\nwait 8\ntap btnBriefingContinue\n" + dying + "tap btnBack\nwait 1\nshow\n", Prefs());
 		// Four spawn points hold four enemies at most, walked up to their reach points.
 		Assert.Contains("TotalSpawnAre:::4", output);
 		Assert.DoesNotContain("TotalSpawnAre:::5", output);
@@ -95,7 +95,9 @@ public class LevelTests
 		Assert.Contains("> tap btnRetry\n", output);
 		Assert.Matches("> wait 8\n(.*\n)*?scene: env\nCurrent_Scene: GAMEPLAY\n(.*\n)*?  txtEnemyCount: 26", output);
 		Assert.Contains("> key Escape\nCurrent Scene : LEVELFAILCOMPLETE", output);
-		Assert.Contains("scene: Menus\nCurrent_Scene: MENU", output);
+		// So does the top bar's back.
+		Assert.Contains("> tap btnBack\nBack\n", output);
+		Assert.Equal(3, output.Split("scene: Menus\nCurrent_Scene: MENU").Length);
 	}
 
 	[Fact]
@@ -139,7 +141,7 @@ public class LevelTests
 		Assert.Matches("killShotBullet: position \\([-0-9.]+, 1.6, [1-6][0-9.]+\\) .* active True", output);
 		// Stage bonus: 2 a kill and 2 a health point; cash is paid, the level rises, XP 260 is a gem.
 		var m = System.Text.RegularExpressions.Regex.Match(output, "cash: (\\d+), gems: 11, level: 2.*\n  txtComplete: Mission Complete\n"
-			+ "  txtKillBonus: (\\d+)\n  txtStageBonus: (\\d+)\n  txtTotalCash: (\\d+)\n  txtXp: 260\n> show HealthBar\n.*\n  scale \\((0.\\d+), 1, 1\\)");
+			+ "  txtKillBonus: (\\d+)\n  txtStageBonus: (\\d+)\n  txtTotalCash: (\\d+)\n  txtXp: 260\n(?:  .*\n)*> show HealthBar\n.*\n  scale \\((0.\\d+), 1, 1\\)");
 		Assert.True(m.Success);
 		int cash = int.Parse(m.Groups[1].Value), kill = int.Parse(m.Groups[2].Value), stage = int.Parse(m.Groups[3].Value);
 		Assert.Equal(26 * 2 + 2 * Health(m.Groups[5].Value), stage);

@@ -1,0 +1,27 @@
+using Xunit;
+
+public class TutorialTests
+{
+	[Fact]
+	public void FirstLevelIsTheTutorialOnceToItsEndScreen()
+	{
+		string prefs = GameRun.Prefs("int StoreTutorial 1");
+		string output = GameRun.Run("wait 1\ntap SigIn_Btn\ntap btnStore\ntap btnStorePlay\nwait 8\ntap welcomeDialogContinue\nwait 4\n"
+			+ "tap moveDialogContinue\nstick StickMove 0 1\nwait 1\nstick StickMove 0 0\nwait 4\ntap btnZoom\nwait 1.5\n"
+			+ "stick StickRorate 0.01 0\nstick StickRorate 0 0\ntap BtnFire\nwait 0.3\ntap BtnFire\nwait 3\n"
+			+ "tap btnAirstrike\ntap btnMines\nwait 8\ntap btnInVul\n"
+			+ "stick StickRorate -0.5173 0\nwait 0.133333\nstick StickRorate 0 0\ntap BtnFire\nwait 0.3\ntap BtnFire\n"
+			+ "stick StickRorate 0.8593 0\nwait 0.266667\nstick StickRorate 0 0\ntap BtnFire\nwait 0.3\ntap BtnFire\nwait 6\n"
+			+ "tap paratrooperDialogContinue\ntap btnAirstrike\nwait 8\ntap tutorialCompleteDialogContinue\nwait 2\nshow\n"
+			+ "tap btnNext\ntap btnStorePlay\nwait 7\nshow\n", prefs);
+		// The air strike tapped during the missile dialog is locked and leaves the path as it is.
+		Assert.Contains("(btnAirstrike is locked)", output);
+		Assert.Contains("GA design: Tutorial:JoyStick:Arrow:Aim:LookAround:FireEnemy1:Missile:FireEnemy2:Shield:FireEnemy3:AirStrike:Trainingcomplete\n", output);
+		Assert.Contains("Achievement ACHIEVEMENT_ID_PLACEHOLDER unlocked : True", output);
+		Assert.Contains("txtComplete: Mission Complete", output);
+		Assert.Contains("int\tGameTutorial\t1", File.ReadAllText(prefs));
+		// The next level is a normal one: its briefing, no tutorial.
+		Assert.Single(output.Split("Show tutorial 1").Skip(1));
+		Assert.Contains("totalUnitCount: 26", output);
+	}
+}
