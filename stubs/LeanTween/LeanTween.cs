@@ -90,48 +90,23 @@ public class LeanTween : MonoBehaviour
 		});
 	}
 
-	public static LTDescr moveX(GameObject gameObject, float to, float time)
-	{
-		Transform t = gameObject.transform;
-		return add(gameObject, time, () => {
-			float from = t.position.x;
-			return r => { Vector3 p = t.position; p.x = Mathf.Lerp(from, to, r); t.position = p; };
-		});
-	}
+	public static LTDescr moveX(GameObject gameObject, float to, float time) { return moveAxis(gameObject, 0, false, to, time); }
+	public static LTDescr moveY(GameObject gameObject, float to, float time) { return moveAxis(gameObject, 1, false, to, time); }
+	public static LTDescr moveLocalX(GameObject gameObject, float to, float time) { return moveAxis(gameObject, 0, true, to, time); }
+	public static LTDescr moveLocalY(GameObject gameObject, float to, float time) { return moveAxis(gameObject, 1, true, to, time); }
+	public static LTDescr moveLocalZ(GameObject gameObject, float to, float time) { return moveAxis(gameObject, 2, true, to, time); }
 
-	public static LTDescr moveY(GameObject gameObject, float to, float time)
+	/// <summary>Moves one coordinate (0 x, 1 y, 2 z) of the world or local position.</summary>
+	private static LTDescr moveAxis(GameObject gameObject, int axis, bool local, float to, float time)
 	{
 		Transform t = gameObject.transform;
 		return add(gameObject, time, () => {
-			float from = t.position.y;
-			return r => { Vector3 p = t.position; p.y = Mathf.Lerp(from, to, r); t.position = p; };
-		});
-	}
-
-	public static LTDescr moveLocalX(GameObject gameObject, float to, float time)
-	{
-		Transform t = gameObject.transform;
-		return add(gameObject, time, () => {
-			float from = t.localPosition.x;
-			return r => { Vector3 p = t.localPosition; p.x = Mathf.Lerp(from, to, r); t.localPosition = p; };
-		});
-	}
-
-	public static LTDescr moveLocalY(GameObject gameObject, float to, float time)
-	{
-		Transform t = gameObject.transform;
-		return add(gameObject, time, () => {
-			float from = t.localPosition.y;
-			return r => { Vector3 p = t.localPosition; p.y = Mathf.Lerp(from, to, r); t.localPosition = p; };
-		});
-	}
-
-	public static LTDescr moveLocalZ(GameObject gameObject, float to, float time)
-	{
-		Transform t = gameObject.transform;
-		return add(gameObject, time, () => {
-			float from = t.localPosition.z;
-			return r => { Vector3 p = t.localPosition; p.z = Mathf.Lerp(from, to, r); t.localPosition = p; };
+			float from = (local ? t.localPosition : t.position)[axis];
+			return r => {
+				Vector3 p = local ? t.localPosition : t.position;
+				p[axis] = Mathf.Lerp(from, to, r);
+				if (local) t.localPosition = p; else t.position = p;
+			};
 		});
 	}
 
