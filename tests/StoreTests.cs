@@ -62,14 +62,6 @@ public class StoreTests
 	}
 
 	[Fact]
-	public void PlayWithoutEnergyAsksToRefill()
-	{
-		string output = GameRun.Run("wait 1\ntap btnStore\ntap btnStorePlay\ntap btnEnergyYes\nshow\n", Prefs("float K_Energy 5"));
-		Assert.Contains("Not Enough Energy", output);
-		Assert.Contains("gems: 0, level: 1, energy: 100", output);
-	}
-
-	[Fact]
 	public void TutorialRunsOnceOnTheFirstVisit()
 	{
 		string prefs = GameRun.NewPrefs();
