@@ -115,15 +115,9 @@ public static class Commands
 		Action<GameObject> setup;
 		if (SpawnSetups.TryGetValue(type, out setup)) setup(go);
 		if (go.GetComponent(t) == null) go.AddComponent(t);
-		Linker.Link(new List<GameObject>(AllIn(go)));
+		Linker.Link(new List<GameObject>(Linker.Tree(go)));
 		go.SetActive(true);
 		return go;
-	}
-
-	static IEnumerable<GameObject> AllIn(GameObject go)
-	{
-		yield return go;
-		foreach (Transform c in go.transform) foreach (GameObject g in AllIn(c.gameObject)) yield return g;
 	}
 
 	static void Show()

@@ -82,7 +82,8 @@ public static class Linker
 		return holder.AddComponent(concrete);
 	}
 
-	static IEnumerable<GameObject> Tree(GameObject go)
+	/// <summary>An object and all below it.</summary>
+	public static IEnumerable<GameObject> Tree(GameObject go)
 	{
 		yield return go;
 		foreach (Transform child in go.transform)

@@ -221,6 +221,12 @@ namespace UnityEngine
 			foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
 				foreach (Type req in new[] { rc.m_Type0, rc.m_Type1 })
 					if (req != null && go.GetComponent(req) == null) AddComponentRaw(go, req);
+			return Attach(go, type);
+		}
+
+		/// <summary>A new component of the type on the object, known to the frame loop.</summary>
+		static Component Attach(GameObject go, Type type)
+		{
 			var c = (Component)Activator.CreateInstance(type, true);
 			c.m_GameObject = go;
 			go.m_Components.Add(c);
@@ -373,14 +379,7 @@ namespace UnityEngine
 			go.transform.m_LocalScale = src.transform.m_LocalScale;
 			foreach (Component c in src.m_Components.ToArray())
 				if (!(c is Transform) && !c.m_Destroyed)
-				{
-					var copy = (Component)Activator.CreateInstance(c.GetType(), true);
-					copy.m_GameObject = go;
-					go.m_Components.Add(copy);
-					if (copy is MonoBehaviour) s_Behaviours.Add((MonoBehaviour)copy);
-					if (copy is ITickable) s_Tickables.Add((ITickable)copy);
-					map[c] = copy;
-				}
+					map[c] = Attach(go, c.GetType());
 			foreach (Transform child in src.transform.m_Children.ToArray())
 			{
 				GameObject cc = CloneTree(child.gameObject, map);
