@@ -111,9 +111,9 @@ public class DebugControls : MonoBehaviour {
 			fpc.Translate(0,(-speed)*Time.deltaTime,0);
 
 		// The readouts refresh every frame even when nothing moves.
-		txtHeight.text = "Height : "+fpc.position.y;
-		txtHorizontal.text = "Horizontal : "+fpc.position.x;
-		txtDepth.text = "Depth : "+fpc.position.z;
+		txtHeight.text = "Height : "+System.Math.Round(fpc.position.y,3);
+		txtHorizontal.text = "Horizontal : "+System.Math.Round(fpc.position.x,3);
+		txtDepth.text = "Depth : "+System.Math.Round(fpc.position.z,3);
 	}
 	
 	void btnTimeChangeDown () {

@@ -606,8 +606,8 @@ public class NewStoreScript : MonoBehaviour {
 			GunUpgradePanel.SetActive(true);
 			
 			txtGunDamageCost.text = getGunDamagePrice (gunMoveCounter+1).ToString ();
-			txtCurrentDamage.text = PreferenceManager.getGunDamage (gunMoveCounter+1).ToString ();
-			txtNextDamage.text=getGunDamageLevel(gunMoveCounter).ToString ();
+			txtCurrentDamage.text = System.Math.Round(PreferenceManager.getGunDamage (gunMoveCounter+1),3).ToString ();
+			txtNextDamage.text=System.Math.Round(getGunDamageLevel(gunMoveCounter),3).ToString ();
 			
 			
 			PreferenceManager.setIsGunUnLocked (gunMoveCounter + 1, true);
@@ -650,8 +650,8 @@ public class NewStoreScript : MonoBehaviour {
 			GunUpgradePanel.SetActive (true);
 			
 			txtGunDamageCost.text = getGunDamagePrice (gunMoveCounter + 1).ToString ();
-			txtCurrentDamage.text = PreferenceManager.getGunDamage (gunMoveCounter + 1).ToString ();
-			txtNextDamage.text=getGunDamageLevel(gunMoveCounter).ToString ();
+			txtCurrentDamage.text = System.Math.Round(PreferenceManager.getGunDamage (gunMoveCounter + 1),3).ToString ();
+			txtNextDamage.text=System.Math.Round(getGunDamageLevel(gunMoveCounter),3).ToString ();
 			
 		} else {
 			txtGunPrice.text = STATCONSTANTS.gunCoinPrice [gunMoveCounter].ToString ();

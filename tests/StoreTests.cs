@@ -27,8 +27,10 @@ public class StoreTests
 	[Fact]
 	public void TenDamageUpgradesReachTheMaximum()
 	{
-		string output = GameRun.Run("wait 1\ntap btnStore\ntap btnGunPanel\n" + string.Concat(Enumerable.Repeat("tap btnUpgradeGunDamage\n", 10))
-			+ "show fullyUpgradedDamage\nwait 1\nshow\n", Prefs("int PlayerCash 30000"));
+		string output = GameRun.Run("wait 1\ntap btnStore\ntap btnGunPanel\ntap btnUpgradeGunDamage\ntap btnUpgradeGunDamage\ntap btnBack\ntap btnGunPanel\nwait 1.5\nshow\n"
+			+ string.Concat(Enumerable.Repeat("tap btnUpgradeGunDamage\n", 8)) + "show fullyUpgradedDamage\nwait 1\nshow\n", Prefs("int PlayerCash 30000"));
+		// The panel shown again prints the float damage as the game does (7.8, not 7.7999997).
+		Assert.Contains("txtCurrentDamage: 7.2\n  txtNextDamage: 7.8\n", output);
 		Assert.Matches("fullyUpgradedDamage: .* active True", output);
 		Assert.Contains("txtCurrentDamage: 12", output);
 		Assert.Contains("cash: 1614,", output);
