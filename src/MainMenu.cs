@@ -34,7 +34,7 @@ public class MainMenu : MonoBehaviour
 		AdManager.ShowPHContent("main_menu");
 		if(PreferenceManager.HasLogIn)
 		{
-			
+			Social.localUser.Authenticate(OnAuthCB);
 		}
 	}
 	

@@ -16,7 +16,9 @@ public class MenuTests
 	public void MainMenuSignsInShowsListsLevelSelectAndStoreAndEscapeQuits()
 	{
 		// Before the store tutorial has been shown, Escape on the menu does nothing.
-		Assert.Contains("> show\nscene: Menus\nCurrent_Scene: MENU", GameRun.Run("wait 1\nkey Escape\nshow\n"));
+		string fresh = GameRun.Run("wait 1\nkey Escape\nshow\nshow SigIn_Btn\n");
+		Assert.Contains("> show\nscene: Menus\nCurrent_Scene: MENU", fresh);
+		Assert.Contains("SigIn_Btn: position (0, 0, 0) rotation (-0, 0, 0) active True", fresh);
 
 		string prefs = Prefs();
 		string output = GameRun.Run("wait 1\ntap SigIn_Btn\nshow SigIn_Btn\ntap btnLeaderboard\ntap btnAchievements\ntap btnPlay\nshow\n"
@@ -34,6 +36,10 @@ public class MenuTests
 		Assert.Contains("GA design: Splash:MainMenu:LeaderBoard:Achievements:Play:Store:MainMenu", output);
 		Assert.StartsWith("> key Escape\nCurrent Scene : MENU\nAndroid: ", output.Substring(output.LastIndexOf("> key")));
 		Assert.Contains("int\tHas_LogIn\t1", File.ReadAllText(prefs));
+		// The next start signs the player in again.
+		output = GameRun.Run("wait 1\nshow SigIn_Btn\n", prefs);
+		Assert.Contains("GPGUI: Got Login Response: True", output);
+		Assert.Contains("SigIn_Btn: position (0, 0, 0) rotation (-0, 0, 0) active False", output);
 	}
 
 	[Fact]
