@@ -62,6 +62,10 @@ public static class Commands
 			if (target != null) break;
 		}
 		if (target == null) { Console.WriteLine("! no active " + type); return; }
+		// Only billing's answer reaches the purchase path: InAppHandler and the handlers of its events.
+		foreach (Component c in target.GetComponents<Component>())
+			if (c is InAppHandler || c is TopBarScript && (method == "AdStatus" || method == "OnCashGemsBought"))
+			{ Console.WriteLine("! " + c.GetType().Name + "." + method + " is the purchase path: refused"); return; }
 		object value = null;
 		if (arg != null)
 		{

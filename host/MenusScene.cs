@@ -74,6 +74,7 @@ public static partial class Scenes
 		top.CashGemBuy = Obj("CashGemBuy", panel.transform);
 		Button("btnGems", top.CashGemBuy.transform, panel, "OnBuyCoinClicked");
 		Button("btnCash", top.CashGemBuy.transform, panel, "OnBuyCashClicked");
+		Button("btnRemoveAds", top.CashGemBuy.transform, panel, "OnRemoveAds");
 		top.CashGemPanelSub = Hidden(Obj("CashGemPanelSub", panel.transform));
 		// The packs: btnBuyCoinsN / btnBuyCashN buy gem / cash pack N (InAppScreenHandler.OnBuyCoinsN / OnBuyCashN).
 		InAppScreenHandler inApp = top.inAppScreen;

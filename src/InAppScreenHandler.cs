@@ -4,7 +4,7 @@ using UnityEngine;
 /// Gem and cash pack panels of the top bar's purchase screen. OnBuyCoinClicked and
 /// OnBuyCashClicked swap the gems-or-cash choice for the packs of that kind; each pack button
 /// buys its pack through InAppHandler. The top bar's back button returns from the packs to the
-/// choice (STORE_CASHGEM_BUY).
+/// choice (STORE_CASHGEM_BUY). The ad-removal button buys ad removal the same way.
 /// </summary>
 public class InAppScreenHandler : MonoBehaviour
 {
@@ -48,4 +48,7 @@ public class InAppScreenHandler : MonoBehaviour
 	public void OnBuyCash4() { InAppHandler.Purchase_Cash4(); }
 	public void OnBuyCash5() { InAppHandler.Purchase_Cash5(); }
 	public void OnBuyCash6() { InAppHandler.Purchase_Cash6(); }
+
+	// Ad removal.
+	public void OnRemoveAds() { InAppHandler.Purchase_AdRemoval(); }
 }

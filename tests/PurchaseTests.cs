@@ -42,14 +42,25 @@ public class PurchaseTests
 	}
 
 	[Fact]
-	public void OwnedAdRemovalHidesTheBannerAndStopsTheAds()
+	public void AdRemovalIsBoughtFromItsButtonAndNoCommandPassesThePurchaseCheck()
 	{
 		string prefs = Prefs();
-		// The account bought ad removal earlier: billing reports it owned from the start.
-		string output = GameRun.Run("wait 2\ntap btnPlay\ntap btnLevel\nwait 1\n", prefs, game => {
-			GameRun.Call(game, "GoogleIAB", "AnswerPaidInTest", "nb.noads");
-			GameRun.Call(game, "GoogleIAB", "purchaseProduct", "nb.noads");
-		});
+		string output = GameRun.Run("wait 2\nsend InAppHandler updateLocalCurrency nb0005\nsend TopBarScript AdStatus True\nsend TopBarScript OnCashGemsBought 890\n"
+			+ "tap btnBuyGemCoins\ntap btnRemoveAds\nwait 1\nshow\n", prefs);
+		Assert.Contains("! InAppHandler.updateLocalCurrency is the purchase path: refused", output);
+		Assert.Contains("! TopBarScript.AdStatus is the purchase path: refused", output);
+		Assert.Contains("! TopBarScript.OnCashGemsBought is the purchase path: refused", output);
+		Assert.Contains("Purchasing ad removal\nGoogleIAB: purchaseProduct(nb.noads)", output);
+		Assert.Contains("purchaseFailedEvent: Unable to buy item nb.noads: not paid", output);
+		Assert.Contains("cash: 10000, gems: 10,", output);
+		Assert.DoesNotContain("MoPub: hideBanner(True)", output);
+		Assert.DoesNotContain("Ads_Removed", File.ReadAllText(prefs));
+
+		// Paid (in this test only): the receipt check refuses the first answer; bought again, billing
+		// says the account owns it, and its inventory removes the ads.
+		output = GameRun.Run("wait 2\ntap btnBuyGemCoins\ntap btnRemoveAds\nwait 1\ntap btnRemoveAds\nwait 2\ntap btnBack\ntap btnPlay\ntap btnLevel\nwait 1\n",
+			prefs, game => GameRun.Call(game, "GoogleIAB", "AnswerPaidInTest", "nb.noads"));
+		Assert.Contains("Fake Purchase", output);
 		string after = output.Substring(output.IndexOf("Ad Status = True"));
 		Assert.Contains("MoPub: hideBanner(True)", after);
 		Assert.Contains("> tap btnLevel", after);
