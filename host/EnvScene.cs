@@ -33,9 +33,10 @@ public static partial class Scenes
 		BuildHeli();
 		RenderSettings.skybox = new Material(); // the sky whose tint DayNightCycle steps
 
-		// The top bar (its back goes from the end screen to the menu) and the store the end screen's
-		// Next opens.
+		// The top bar (its back goes from the end screen to the menu), hidden until the end screen brings
+		// it up, and the store the end screen's Next opens.
 		TopBarScript top = BuildTopBar(null, null);
+		Hidden(top.gameObject);
 		BuildStore(top, null);
 	}
 
@@ -164,7 +165,7 @@ public static partial class Scenes
 		Button("btnNext", c, go, "OnNextPressed");
 		end.failItems = Obj("failItems", go.transform);
 		Text("txtFailed", end.failItems.transform, "Mission Failed");
-		Button("btnRetry", go.transform, go, "OnRetryPressed");
+		Button("btnRetry", end.failItems.transform, go, "OnRetryPressed");
 		Button("btnMenu", go.transform, go, "OnMenuPressed");
 		GameObject rate = Hidden(Obj("RateUs", go.transform, null, typeof(RateUsScript)));
 		foreach (string method in new[] { "OnYes", "OnMayBe", "OnDontShow" })

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The one end screen for a completed and a failed level; Constants.isGameOver says which.
-/// HudScript shows it, so it starts hidden. On a completed level it pays the kill and stage bonus
+/// HudScript shows it, so it starts hidden, as does the top bar it brings up. On a completed level it pays the kill and stage bonus
 /// into cash, awards XP and advances the level before the per-level counters are reset.
 /// </summary>
 public class LevelCompleteFailScript : MonoBehaviour
@@ -11,6 +11,7 @@ public class LevelCompleteFailScript : MonoBehaviour
 	public GameObject failItems;
 	public TextMesh txtKillBonus, txtStageBonus, txtTotalCash, txtXp;
 	public RateUsScript rateUs;
+	public GameObject topBar;
 
 	void OnEnable()
 	{
@@ -21,6 +22,8 @@ public class LevelCompleteFailScript : MonoBehaviour
 		{
 			onLevelComplete();
 		}
+		// The top bar comes on over the end screen once the level has paid out, so it reads the new counts.
+		topBar.SetActive(true);
 		Constants.reset();
 	}
 

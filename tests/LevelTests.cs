@@ -136,7 +136,7 @@ public class LevelTests
 		string prefs = Prefs();
 		// Two levels were completed earlier in this run, so this third one brings up rate-us.
 		string output = GameRun.Run(Start + Level(40, "show killShotBullet\n") + "show RateUs\ntap btnRateYes\nshow RateUs\n"
-			+ "tap btnNext\nwait 1\nshow\ntap btnStorePlay\nwait 7\nshow\n", prefs, game => game.GetType("Constants").GetField("RATEUS_COUNTER").SetValue(null, 2));
+			+ "tap btnRetry\ntap btnNext\nwait 1\nshow\ntap btnStorePlay\nwait 7\nshow\n", prefs, game => game.GetType("Constants").GetField("RATEUS_COUNTER").SetValue(null, 2));
 		// The last enemy's kill shot flies in slow motion.
 		Assert.Matches("killShotBullet: position \\([-0-9.]+, 1.6, [1-6][0-9.]+\\) .* active True", output);
 		// Stage bonus: 2 a kill and 2 a health point; cash is paid, the level rises, XP 260 is a gem.
@@ -147,12 +147,15 @@ public class LevelTests
 		Assert.Equal(26 * 2 + 2 * Health(m.Groups[5].Value), stage);
 		Assert.Equal(kill + stage, int.Parse(m.Groups[4].Value));
 		Assert.Equal(10000 + kill + stage, cash);
+		// The top bar comes on with the end screen, after the payout; Retry belongs to a failed level.
+		Assert.Contains("  txtCashCount: " + cash + "\n  txtGemCount: 11\n  txtLevelCount: 1\n", output);
+		Assert.Contains("> tap btnRetry\n! no active object btnRetry", output);
 		Assert.Contains("Score 260 submitted", output);
 		// Rate-us: Yes opens the store page and is remembered.
 		Assert.Matches("RateUs: .* active True\n.*\n> tap btnRateYes\nApplication.OpenURL\\(market://details\\?id=.*\n> show RateUs\nRateUs: .* active False", output);
 		Assert.Contains("int\tHas_Rated_Us\t1", File.ReadAllText(prefs));
 		// Next opens the store, whose Play starts level 2.
-		Assert.Contains("scene: env\nCurrent_Scene: STORE", output);
+		Assert.Matches("scene: env\nCurrent_Scene: STORE\n.*\n  txtCashCount: " + cash + "\n", output);
 		Assert.Contains("txtLvl: Level:2", output);
 	}
 
