@@ -2,7 +2,7 @@
 // and sticks), the HUD (tagged Hud) with its texts, bars, buttons, pause panel, briefing, end screen
 // and tutorial, the enemy spawner (tagged SpawnManager) with its spawn points and enemy prefabs, the
 // level switcher, timer, powers, pools and the helicopter route. The player stands at the origin
-// facing +z; four spawn points, 75 units away at 0, 20, -20 and 40 degrees, send their enemies 5
+// facing +z; spawn points, 75 units away at 0, 20, -20 and 40 degrees in turn, send their enemies 5
 // units nearer. Enemy colliders are on layer Enemy and the player's on layer Player, the layers the
 // two rays use; the blasts are triggers named as EnemyScript expects, the air strike's wide enough
 // to reach the enemies' ground from the player's.
@@ -47,7 +47,9 @@ public static partial class Scenes
 		GameObject go = Obj("Player", Obj("Boat", null, null, typeof(MeshRenderer)).transform, "Player");
 		go.transform.position = new Vector3(0, 30, -60);
 		go.layer = PlayerLayer;
-		Box(go, new Vector3(0, 1, 0), new Vector3(1, 2, 1), false);
+		// Wide and deep enough that a commando's rocket, which bursts within 1 unit of the player's
+		// position, touches it.
+		Box(go, new Vector3(0, 0.5f, 0), new Vector3(2, 3, 2), false);
 		Kinematic(go);
 		var player = go.AddComponent<PlayerScript>();
 		var look = go.AddComponent<MouseLook>();
@@ -142,9 +144,15 @@ public static partial class Scenes
 		hud.newUnityScreen = Hidden(Obj("newUnityScreen", h));
 		hud.newUnitName = Text("newUnitName", hud.newUnityScreen.transform, "");
 		Button("btnNewUnitContinue", hud.newUnityScreen.transform, go, "onNewUnityContinue");
-		hud.totalUnityScreen = Hidden(Obj("totalUnityScreen", h));
-		hud.totalUnitCount = Text("totalUnitCount", hud.totalUnityScreen.transform);
-		Button("btnBriefingContinue", hud.totalUnityScreen.transform, go, "onTotalUnityContinue");
+		// The briefing (TotalUnitsScript) shows the panel of the mission type; Continue starts the level.
+		hud.totalUnityScreen = Hidden(Obj("totalUnityScreen", h, null, typeof(TotalUnitsScript)));
+		var briefing = hud.totalUnityScreen.GetComponent<TotalUnitsScript>();
+		briefing.NUnitMode = Obj("NUnitMode", hud.totalUnityScreen.transform);
+		briefing.TUnitMode = Obj("TUnitMode", hud.totalUnityScreen.transform);
+		briefing.TimeMode = Obj("TimeMode", hud.totalUnityScreen.transform);
+		briefing.totalEnemies = hud.totalUnitCount = Text("totalUnitCount", briefing.NUnitMode.transform);
+		briefing.totalTime = Text("totalTime", briefing.TimeMode.transform, "");
+		Button("btnBriefingContinue", hud.totalUnityScreen.transform, hud.totalUnityScreen, "onYes");
 
 		BuildEndScreen(h);
 		BuildTutorial(h);
@@ -211,13 +219,15 @@ public static partial class Scenes
 		spawner.bossPrefab = Enemy<EnemyCarrierShip>("CarrierShip", LMC.UnitId.BOSS, 3, 2f, hud, false);
 		spawner.bossPrefab.recycleDelay = 8;
 
-		// A spawn point's trigger reaches the player, who adds it to the spawner on entering it.
+		// A spawn point's trigger reaches the player, who adds it to the spawner on entering it. Outside
+		// the tutorial a point serves one enemy, so there is one for each enemy of the largest level (33)
+		// and its boss, on the four lines in turn; the tutorial uses the first four.
 		float[] yaw = { 0, 20, -20, 40 };
 		const float range = 70;
 		spawner.tutorialPoints = new SpawnPoint[yaw.Length];
-		for (int i = 0; i < yaw.Length; i++)
+		for (int i = 0; i < 34; i++)
 		{
-			Quaternion q = Quaternion.Euler(0, yaw[i], 0);
+			Quaternion q = Quaternion.Euler(0, yaw[i % 4], 0);
 			GameObject p = Obj("SpawnPoint" + (i + 1), null, "SpawnPoint", typeof(SpawnPoint));
 			p.transform.position = q * new Vector3(0, 0, range + 5);
 			var area = p.AddComponent<SphereCollider>();
@@ -227,7 +237,7 @@ public static partial class Scenes
 			point.spawnPoint = p.transform;
 			point.ReachPoint = Obj("ReachPoint", p.transform).transform;
 			point.ReachPoint.position = q * new Vector3(0, 0, range);
-			spawner.tutorialPoints[i] = point;
+			if (i < yaw.Length) spawner.tutorialPoints[i] = point;
 		}
 	}
 

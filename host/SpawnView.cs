@@ -120,6 +120,22 @@ public static partial class Scenes
 			root.transform.localPosition = new Vector3(0, 370, 0);
 			go.AddComponent<PauseScript>().Root = root;
 		};
+		// The main panel, the two upgrade panels it switches to (hidden) and their buttons.
+		s["SharkStoreScript"] = go =>
+		{
+			Obj("panelMain", go.transform);
+			Hidden(Obj("panelGunUpgrade", go.transform));
+			Hidden(Obj("panelShipUpgrade", go.transform));
+			Button("btnGunUpgrade", go.transform);
+			Button("btnShipUpgrade", go.transform);
+		};
+		// A button a pack: btnGoldPack1-5, btnCashPack1-5 and btnGold.
+		s["CashCoinCallbacks"] = go =>
+		{
+			for (int i = 1; i <= 5; i++)
+				foreach (string kind in new[] { "Gold", "Cash" }) Button("btn" + kind + "Pack" + i, go.transform, go, "Buy" + kind + "Pack" + i);
+			Button("btnGold", go.transform, go, "BuyGold");
+		};
 		s["CurrentSceneScript"] = go => go.AddComponent<CurrentSceneScript>().Scene = Constants.Android_Scene.LEVELSELECT;
 		s["SwitchScreenScript"] = go => LoadingScreen(go.AddComponent<SwitchScreenScript>());
 	}

@@ -117,6 +117,15 @@ public static partial class Scenes
 			}
 		};
 		s["DummyEnemy"] = go => Box(go, new Vector3(0, 1, 0), new Vector3(1, 2, 1), true);
+		// A ground slab with its burst, and a body 3 units over it that falls onto it.
+		s["BulletGroundCollision"] = go =>
+		{
+			Box(go, new Vector3(0, -0.5f, 0), new Vector3(10, 1, 10), false);
+			go.AddComponent<BulletGroundCollision>().particleBoom = Engine.MakePrefab(Obj("Boom", null, null, typeof(ParticleSystem)));
+			GameObject body = Obj("Body", null, null, typeof(Rigidbody));
+			Box(body, Vector3.zero, Vector3.one, false);
+			body.transform.position = go.transform.position + new Vector3(0, 3, 0);
+		};
 	}
 
 	/// <summary>Puts the object under the active enemy nearest to it (none: left to the linker).</summary>

@@ -559,7 +559,7 @@ public class EnemyScript : MonoBehaviour
 
     public virtual void playDeathAnimation()
     {
-        if (_point != null)
+        if (_point != null && !PreferenceManager.getGameTutorialShowin())
         {
             _point.isUsed = false;
         }

@@ -11,6 +11,7 @@ public class BehaviourViewTests
 			+ "spawn CNThrowableTouchpad\nstick CNThrowableTouchpad 0 1\nwait 1\nstick CNThrowableTouchpad 0 0\nshow CNThrowableTouchpadWalker\n"
 			+ "spawn HUD\nsend HUD AimPressed\nshow FireItems\nspawn CameraMove\nkey LeftArrow\nshow CameraMove\n"
 			+ "spawn GenericMovement 0 0 40\nsend GenericMovement startMovement\nwait 3\nsend GenericMovement stopMovementAndFire\nshow GenericMovement\n"
+			+ "spawn SharkStoreScript\ntap btnGunUpgrade\nshow panelMain\nshow panelGunUpgrade\nspawn CashCoinCallbacks\ntap btnCashPack5\n"
 			+ "spawn DebugControls\ntap btnTimeChange\nspawn ScreenshotScript\nspawn PauseScript\nshow Root\nkey Space\nwait 1\nshow Root\nshow\n", prefs);
 		Assert.DoesNotContain("Exception:", output);
 		// The stick strafes the aiming PlayerControl right at 5 a second; the touchpad walks its walker forward.
@@ -21,6 +22,10 @@ public class BehaviourViewTests
 		// GenericMovement stops 20 units from the player and hands over to its cannon, which hurts them.
 		Assert.Contains("Firring************************S", output);
 		Assert.Contains("GenericMovement: position (-0, 0, 19.67) rotation (-0, 180, 0)", output);
+		// The store panel switcher's button hides the main panel for its own; a pack button logs its pack.
+		Assert.Contains("panelMain: position (0, 0, 0) rotation (-0, 0, 0) active False", output);
+		Assert.Contains("panelGunUpgrade: position (0, 0, 0) rotation (-0, 0, 0) active True", output);
+		Assert.Contains("> tap btnCashPack5\nCash 5\n", output);
 		Assert.Contains("txtTime: Time : 1", output);
 		// Space takes a screenshot and pauses the game: the pause panel's Root slides in on unscaled time.
 		Assert.Contains("Application.CaptureScreenshot(screenshot0.png)", output);

@@ -8,14 +8,16 @@ public class BehaviourWeaponTests
 		string prefs = GameRun.Prefs("int GameTutorial 1", "int StoreTutorial 1");
 		string output = GameRun.Run("wait 1\ntap btnStore\ntap btnStorePlay\nwait 5\ntap btnBriefingContinue\n"
 			+ "spawn WeaponScript 10 0 10\nsend WeaponScript startFiring\nwait 1.1\nshow HealthBar\n"
-			+ "spawn EnemyRocketScript 0 1 30\nsend EnemyRocketScript straightFire 10\n"
+			+ "spawn EnemyRocketScript 0 1.5 70\nsend EnemyRocketScript followFire 10\n"
 			+ "spawn EnemyBigMgBulletScript 20 1 20\nsend EnemyBigMgBulletScript straightFire 7\n"
 			+ "spawn ShipRocketScript 0 0 30\nsend ShipRocketScript fire 5 Player\n"
 			+ "spawn Turret 0 0 5\nkey Mouse0\nspawn CheckPointGuns 3 0 3\nsend CheckPointGuns HideCheckPointGun\n"
 			+ "wait 2\nshow ShipRocketScript\nshow Bullet(Clone)\nshow CheckPointGun1\n"
 			+ "spawn ParatrooperDropper 0 0 30\nsend ParatrooperDropper drop\nwait 5\n"
-			+ "spawn BodyPartScript 0 0 60\nsend BodyPartScript setDamage 500\n", prefs);
-		// The machine gunner hits twice (3 each) in its first 1.1 s; the rocket and the big bullet hit on contact.
+			+ "spawn BodyPartScript 0 0 60\nsend BodyPartScript setDamage 500\n"
+			+ "spawn BulletGroundCollision 0 0 20\nwait 1\nshow Body\nshow Boom(Clone)\n", prefs);
+		// The machine gunner hits twice (3 each) in its first 1.1 s; the big bullet hits on contact, and a
+		// commando's rocket from its spawn line where it bursts, within 1 unit of the player.
 		Assert.Contains("HealthBar: position (0, 0, 0) rotation (-0, 0, 0) active True\n  scale (0.94, 1, 1)", output);
 		Assert.Contains("Rocket damage : 10", output);
 		Assert.Contains("Big Mg damage : 7", output);
@@ -25,6 +27,9 @@ public class BehaviourWeaponTests
 		Assert.Contains("Dropping para units", output);
 		// A body part on the nearest enemy hands on the damage that kills it.
 		Assert.Contains("> send BodyPartScript setDamage 500\nGA design: Level1:Enemy1", output);
+		// The body that falls onto the ground slab is destroyed and its burst made.
+		Assert.Contains("! no object Body", output);
+		Assert.Contains("Boom(Clone): position", output);
 		Assert.DoesNotContain("Exception:", output);
 		Assert.DoesNotContain("Error:", output);
 	}

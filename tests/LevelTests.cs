@@ -41,7 +41,7 @@ public class LevelTests
 	public void StorePlayStartsTheLevel()
 	{
 		string output = GameRun.Run("wait 1\ntap btnStore\nwait 1\nshow\ntap btnStorePlay\nwait 0.5\nshow\nwait 1\ntap btnBriefingContinue\n"
-			+ "show Player\nshow\nwait 3\nshow\n", Prefs());
+			+ "show Player\nshow\nwait 3\nshow\nshow totalUnityScreen\n", Prefs());
 		Assert.Contains("level: 1, energy: 100\n", output);
 		Assert.Matches("scene: LoadingScene\n.*\n.*energy: 90", output);
 		Assert.Contains("! no active object btnBriefingContinue", output);
@@ -49,6 +49,7 @@ public class LevelTests
 		Assert.Contains("scene: env\nCurrent_Scene: GAMEPLAY", output);
 		Assert.Contains("txtLvl: Level:1\n  txtCash: 10000\n  txtCoin: 10\n  txtEnemyCount: 26\n", output);
 		Assert.Contains("totalUnitCount: 26", output);
+		Assert.Contains("totalUnityScreen: position (0, 0, 0) rotation (-0, 0, 0) active True\n  components: Transform, TotalUnitsScript\n", output);
 		Assert.Contains("TotalSpawnAre:::0  TotalEnemiesinLevel26", output);
 	}
 
@@ -80,7 +81,7 @@ public class LevelTests
 			+ "show bloodEffect\nwait 10\nshow\n";
 		string output = GameRun.Run(Start + "tap btnBriefingContinue\n" + dying + "tap BtnFire\ntap btnRetry\nwait 8\nshow\ntap btnBriefingContinue\n"
 			+ dying + "key Escape\nwait 1\nshow\n" + "tap btnStore\ntap btnStorePlay\nwait 8\ntap btnBriefingContinue\n" + dying + "tap btnBack\nwait 1\nshow\n", Prefs());
-		// Four spawn points hold four enemies at most, walked up to their reach points.
+		// Five enemies at most stand on the field, walked up to their reach points.
 		Assert.Contains("TotalSpawnAre:::4", output);
 		Assert.DoesNotContain("TotalSpawnAre:::5", output);
 		Assert.Matches("Soldier\\(Clone\\): position \\([-0-9.]+, 0, [0-9.]+\\) rotation \\(-?0, (180|200|160|220)", output);
@@ -110,17 +111,17 @@ public class LevelTests
 			+ "tap btnHealthUp\nshow HealthBar\nshow\n", Prefs());
 		// Refills at full health and power and a torpedo with no ship cost nothing.
 		Assert.Contains("No Ship or submarmine to attack", output);
-		Assert.Contains("txtCoin: 10\n  txtEnemyCount: 22\n", output);
+		Assert.Contains("txtCoin: 10\n  txtEnemyCount: 21\n", output);
 		// The shield takes a third of the power and the hits of the next 6 s; the refill fills the bar.
 		Assert.Matches("PowerBar: .*\n  scale \\(0.67, 1, 1\\)", output);
 		string[] health = System.Text.RegularExpressions.Regex.Matches(output, "HealthBar: .*\n(  scale \\((0.[0-9]+), 1, 1\\)\n)?")
 			.Select(m => m.Groups[2].Value).ToArray();
 		Assert.Equal(new[] { health[0], health[0], "" }, health);
 		Assert.NotEqual("", health[0]);
-		// The strike's bombs kill the four enemies, the laser a fifth, the artillery a sixth.
+		// The strike's bombs kill the five enemies, the laser a sixth, the artillery the two on one line.
 		Assert.Contains("FireRoutine : fireRoutine", output);
-		Assert.Contains("txtEnemyCount: 21", output);
 		Assert.Contains("txtEnemyCount: 20", output);
+		Assert.Contains("txtEnemyCount: 18", output);
 		Assert.Matches("PowerBar: .*\n  scale \\(0.01, 1, 1\\)", output);
 		Assert.Contains("mTotalFires4", output);
 		Assert.Contains("Mine: position", output);
@@ -162,20 +163,22 @@ public class LevelTests
 	[Fact]
 	public void BossLevelEndsWhenTheCarrierDies()
 	{
-		string prefs = Prefs("int Level 5", "int SelectedGun 8", "int Enemy_1 1");
+		string prefs = Prefs("int Level 10", "int SelectedGun 8", "int Enemy_1 1", "int Enemy_2 1");
 		string output = GameRun.Run(Start + Level(50, "tap btnTorpedo\n") + "tap btnMenu\nwait 1\nshow\n", prefs);
-		// After the wave the carrier comes in; the torpedo goes for it and cools down.
+		// All 33 enemies spawn, each on a spawn point of its own; after the wave the carrier comes in,
+		// and the torpedo goes for it and cools down.
+		Assert.Contains("TotalSpawnAre:::32  TotalEnemiesinLevel33", output);
 		Assert.Contains("IsBossLevelTrue", output);
 		Assert.Contains("FireRoutine : torpedoRoutine", output);
 		Assert.Contains("(btnTorpedo is locked)", output);
 		Assert.Contains("Cooldier ObjectCarrierShip(Clone)", output);
-		Assert.Contains("GA design: Level5:BossKilled", output);
+		Assert.Contains("GA design: Level10:BossKilled", output);
 		Assert.DoesNotContain("killShotBullet", output);
-		// Its death ends the level once: level 6, boss stage bonus 4 a kill.
-		var m = System.Text.RegularExpressions.Regex.Match(output, "level: 6.*\n  txtComplete: Mission Complete\n  txtKillBonus: \\d+\n"
+		// Its death ends the level once: level 11, boss stage bonus 4 a kill.
+		var m = System.Text.RegularExpressions.Regex.Match(output, "level: 11.*\n  txtComplete: Mission Complete\n  txtKillBonus: \\d+\n"
 			+ "  txtStageBonus: (\\d+)\n(.*\n)+?> show HealthBar\n.*\n  scale \\((0.\\d+), 1, 1\\)");
 		Assert.True(m.Success);
-		Assert.Equal(31 * 4 + 2 * Health(m.Groups[3].Value), int.Parse(m.Groups[1].Value));
+		Assert.Equal(33 * 4 + 2 * Health(m.Groups[3].Value), int.Parse(m.Groups[1].Value));
 		Assert.Contains("int\tBossKills\t1", File.ReadAllText(prefs));
 		Assert.Contains("scene: Menus\nCurrent_Scene: MENU", output);
 	}
