@@ -220,14 +220,15 @@ public static partial class Scenes
 		spawner.bossPrefab.recycleDelay = 8;
 
 		// A spawn point's trigger reaches the player, who adds it to the spawner on entering it. Outside
-		// the tutorial a point serves one enemy, so there is one for each enemy of the largest level (33)
-		// and its boss, on the four lines in turn; the tutorial uses the first four.
+		// the tutorial a point serves one enemy, so there is one for each enemy of the largest level (the
+		// last tier's, from level 10) and its boss, on the four lines in turn; the tutorial uses the first four.
 		float[] yaw = { 0, 20, -20, 40 };
 		const float range = 70;
+		int points = new AsLevelManager(10).getTotalEnemies() + 1;
 		spawner.tutorialPoints = new SpawnPoint[yaw.Length];
-		for (int i = 0; i < 34; i++)
+		for (int i = 0; i < points; i++)
 		{
-			Quaternion q = Quaternion.Euler(0, yaw[i % 4], 0);
+			Quaternion q = Quaternion.Euler(0, yaw[i % yaw.Length], 0);
 			GameObject p = Obj("SpawnPoint" + (i + 1), null, "SpawnPoint", typeof(SpawnPoint));
 			p.transform.position = q * new Vector3(0, 0, range + 5);
 			var area = p.AddComponent<SphereCollider>();

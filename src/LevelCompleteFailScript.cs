@@ -2,8 +2,9 @@ using UnityEngine;
 
 /// <summary>
 /// The one end screen for a completed and a failed level; Constants.isGameOver says which.
-/// HudScript shows it, so it starts hidden, as does the top bar it brings up. On a completed level it pays the kill and stage bonus
-/// into cash, awards XP and advances the level before the per-level counters are reset.
+/// HudScript shows it, so it starts hidden, as does the top bar it brings up. On a completed level
+/// it pays the kill and stage bonus into cash, awards XP and advances the level before the
+/// per-level counters are reset.
 /// </summary>
 public class LevelCompleteFailScript : MonoBehaviour
 {
