@@ -139,14 +139,14 @@ public class EnemyScript : MonoBehaviour
             self = gameObject.GetComponent<NavMeshAgent>();
         }
         self.enabled = false;
-        // In PointAtoB missions the player target is never looked up, so target, targetTransform
-        // and playerScript stay as they were from earlier lives or stay null.
+        playerScript = Methods.getPlayer().GetComponent<PlayerScript>();
+        // In PointAtoB missions the player target is never looked up, so target and
+        // targetTransform stay as they were from earlier lives or stay null.
         if (Constants.currentMissionType != Constants.MissionType.PointAtoB)
         {
 
             target = GameObject.FindGameObjectWithTag("Player");
             targetTransform = target.transform;
-            playerScript = target.GetComponent<PlayerScript>();
         }
         stopDistance = pStopDistamce;
 
