@@ -667,9 +667,9 @@ public class EnemyScript : MonoBehaviour
         }
         else 
         {
-            // From level 9 on, a unit more than 50 units away chases by NavMesh; a new coroutine
-            // starts on every such frame.
-            if (getDistanceFromPlayer() > 50.0f && PreferenceManager.getLevelNumber() > 8)
+            // From level 9 on, a living unit more than 50 units away chases by NavMesh; a new
+            // coroutine starts on every such frame.
+            if (isAlive && getDistanceFromPlayer() > 50.0f && PreferenceManager.getLevelNumber() > 8)
             {
                 if (self != null)
                 {

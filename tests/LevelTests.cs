@@ -102,6 +102,17 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void AKilledEnemyStaysWhereItFell()
+	{
+		// From level 9 on, enemies far off chase the player by NavMesh; a dead one waits for its recycle where it fell.
+		string output = GameRun.Run(Start + "tap btnBriefingContinue\nspawn BodyPartScript 0 0 60\nsend BodyPartScript setDamage 500\n"
+			+ "show Soldier(Clone)\nwait 2\nshow Soldier(Clone)\n", Prefs("int Level 9"));
+		string[] at = System.Text.RegularExpressions.Regex.Matches(output, "Soldier\\(Clone\\): position .*").Select(m => m.Value).ToArray();
+		Assert.Equal(2, at.Length);
+		Assert.Equal(at[0], at[1]);
+	}
+
+	[Fact]
 	public void PowersAndRefills()
 	{
 		string output = GameRun.Run(Start + "tap btnBriefingContinue\ntap btnHealthUp\ntap btnPowerUp\ntap btnTorpedo\nwait 16\n"
