@@ -108,10 +108,11 @@ public class Canon : MonoBehaviour {
     }
 
     /// <summary>
-    /// Runs until the player dies. Damage is applied each tick without a hit test, so rateOfFire
-    /// sets hits per second: 0.25 s gives four.
+    /// Waits the start delay, then runs until the player dies. Damage is applied each tick without
+    /// a hit test, so rateOfFire sets hits per second: 0.25 s gives four.
     /// </summary>
-    IEnumerator continuousFire() {
+    IEnumerator continuousFire(float delay) {
+        yield return new WaitForSeconds(delay);
         while (!playerScript.isPlayerDead()) {
             Fire();
             setDamageToPlayer();

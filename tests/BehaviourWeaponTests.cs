@@ -33,4 +33,14 @@ public class BehaviourWeaponTests
 		Assert.DoesNotContain("Exception:", output);
 		Assert.DoesNotContain("Error:", output);
 	}
+
+	[Fact]
+	public void PlacedCanonWaitsItsStartDelay()
+	{
+		string output = GameRun.Run("wait 1\ntap btnStore\ntap btnStorePlay\nwait 5\ntap btnBriefingContinue\n"
+			+ "spawn Canon 0 0 10\nsend Canon setFire Canon\nwait 0.9\nshow HealthBar\nwait 0.2\nshow HealthBar\n", GameRun.Prefs("int GameTutorial 1", "int StoreTutorial 1"));
+		// The first hit (2) comes after the cannon's 1 s start delay.
+		Assert.Contains("> wait 0.9\n> show HealthBar\nHealthBar: position (0, 0, 0) rotation (-0, 0, 0) active True\n  components", output);
+		Assert.Contains("scale (0.98, 1, 1)", output);
+	}
 }
