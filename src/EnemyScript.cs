@@ -116,7 +116,6 @@ public class EnemyScript : MonoBehaviour
         Constants.UNITS_IN_SCENE++;
         isFirstTime = true;
         Constants.totalSpawn++;
-        LMC.g_enemiesKilled++;
         // The spawn point is marked used so other spawns skip it; playDeathAnimation frees it
         // again.
         if (point != null)
@@ -471,13 +470,14 @@ public class EnemyScript : MonoBehaviour
             Invoke("AlertAllUnits", 2.0f);
             
         }
-		// isAlive guards the death handling so counters are decremented only once, however many
+		// isAlive guards the death handling so counters change only once, however many
 		// hits arrive after death.
 		if (health <= 0)
         {
             if (isAlive)
             {
                 LMC.g_enemyUnitsRemaining--;
+                LMC.g_enemiesKilled++;
                 Constants.UNITS_IN_SCENE--;
                 // When one enemy remains, setkillShot checks again after 1.2 s, since another
                 // death may land first.
