@@ -776,6 +776,7 @@ public class EnemyScript : MonoBehaviour
     private void PABRecycle()
     {
         Constants.PAB_CurrentEscapeCount++;
+        Constants.UNITS_IN_SCENE--;
         // When enough units have escaped, gameplay stops and game over is shown.
         if (Constants.PAB_CurrentEscapeCount >= Constants.PAB_UnitToEscape)
         {
