@@ -305,7 +305,7 @@ public class EnemySpawnManager : MonoBehaviour
                     return;
                 }
                 EnemyTerroristScript es1 = ObjectPool.Spawn(terroristPrefab, isKillPAB ? pABSoldierStartPoint().position : temp1.gameObject.transform.position);
-                es1.onSpawn(levelManagerScript.getEnemyHealth(1), 8 + (rocketSign * 2), isKill, pABSoldierEndPoint(), temp1);
+                es1.onSpawn(levelManagerScript.getEnemyHealth(1), 8 + (jeepSign * 2), isKill, pABSoldierEndPoint(), temp1);
                 es1.onSpawn(false);
                 enemyList.Add(es1);
                 break;
@@ -361,7 +361,9 @@ public class EnemySpawnManager : MonoBehaviour
                 break;
             case (int)LMC.UnitId.COMMANDO:
                 EnemyCommandoScript es2 = ObjectPool.Spawn(commandoPrefab, pPos);
+                es2.Invulnerable = isInvul;
                 es2.onSpawn(levelManagerScript.getEnemyHealth(2), 15, false, pABSoldierEndPoint(), p);
+                es2.onSpawn();
                 enemyList.Add(es2);
                 break;
 
