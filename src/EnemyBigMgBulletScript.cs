@@ -66,6 +66,7 @@ public class EnemyBigMgBulletScript
 	IEnumerator explodeRoutine()
 	{
 		this.StopCoroutine("followFireRoutine");
+		this.StopCoroutine("straightFireRoutine");
 		this.meshRenderer.enabled = false;
 		this.blast.emit = true;
 		this.thrust.enableEmission = false;

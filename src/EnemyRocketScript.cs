@@ -64,6 +64,7 @@ public class EnemyRocketScript
 	IEnumerator explodeRoutine()
 	{
 		this.StopCoroutine("followFireRoutine");
+		this.StopCoroutine("straightFireRoutine");
 		this.meshRenderer.enabled = false;
 		this.blast.gameObject.SetActive(true);
 		this.blast.Play();
