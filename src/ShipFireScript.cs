@@ -52,7 +52,8 @@ public class ShipFireScript : MonoBehaviour
 	{
 		Muzzle.SetActive(true);
 		Muzzle.transform.localScale = MuzzleScale;	
-		// Shrinks the flash to zero over one second, then hides it.
+		// Shrinks the flash to zero over one second, then hides it; a shot still shrinking is cut off.
+		LeanTween.cancel(Muzzle);
 		LeanTween.scale(Muzzle,Vector3.zero,1).setOnComplete(onMuzzleComplete);			
 	}
 	
