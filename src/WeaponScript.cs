@@ -303,12 +303,14 @@ public class WeaponScript : MonoBehaviour
 
     void fireAnim()
     {
-        // Tanks play all three fire sounds together on every shot.
+        // Tanks play the tank's fire sound; soldiers the rocket's or the SMG's, by their weapon.
         if (isTank)
         {
-            Methods.playSound(soldierRocketFireSound);
-            Methods.playSound(soldierSmgFireSound);
             Methods.playSound(tankFireSound);
+        }
+        else
+        {
+            Methods.playSound(Weapon == Constants.WeaponType.StraightRocket || Weapon == Constants.WeaponType.FollowRocket ? soldierRocketFireSound : soldierSmgFireSound);
         }
 
         if (animScript != null)
