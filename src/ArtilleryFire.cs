@@ -114,11 +114,11 @@ public class ArtilleryFire : MonoBehaviour
 			return null;
 		}
 		
-		// Outside the tutorial, the first enemy is chosen when its render object is visible, and
-		// the second otherwise.
+		// Until the game tutorial has been shown, the first enemy is chosen when it is the only one
+		// or its render object is visible, and the second otherwise.
 		if(!PreferenceManager.getGameTutorialShowin())
 		{
-			if(selectedEnemies[0].GetComponent<HealthScript>().renderObject.renderer.isVisible)
+			if(selectedEnemies.Length == 1 || selectedEnemies[0].GetComponent<HealthScript>().renderObject.renderer.isVisible)
 				return selectedEnemies[0];
 			else
 				return selectedEnemies[1];

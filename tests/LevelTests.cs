@@ -212,6 +212,30 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void TutorialArtilleryTakesALoneUnseenEnemy()
+	{
+		// Until the game tutorial is shown, a shell takes the first enemy when it is the only one, seen or not.
+		PlayerPrefs.SetInt("GameTutorial", 0);
+		var enemy = new GameObject("Soldier") { tag = "enemy" };
+		enemy.transform.position = new Vector3(0, 0, 50);
+		var model = new GameObject("model");
+		model.AddComponent<MeshRenderer>().enabled = false;
+		enemy.AddComponent<HealthScript>().renderObject = model;
+		var shell = new GameObject("Shell");
+		shell.SetActive(false);
+		var fire = shell.AddComponent<ArtilleryFire>();
+		fire.speed = 28;
+		fire.blast = new GameObject("Blast").AddComponent<ParticleSystem>();
+		shell.SetActive(true);
+		fire.onSpawn();
+		fire.FireAttillery();
+		for (int i = 0; i < 30; i++) Engine.Step();
+		Assert.True(shell.transform.position.z > 20);
+		enemy.SetActive(false);
+		shell.SetActive(false);
+	}
+
+	[Fact]
 	public void PooledBulletFliesExplodesAndIsReused()
 	{
 		var explosion = Engine.MakePrefab(new GameObject("Explosion")).AddComponent<Explosion>();
