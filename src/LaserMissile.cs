@@ -92,8 +92,8 @@ public class LaserMissile
 			return null;
 		}
 
-		// Before the game tutorial is shown, a fixed pick is used: the second enemy if it is
-		// visible, otherwise the first. This needs at least two enemies.
+		// Before the game tutorial is shown, a fixed pick is used: the second enemy if there is one
+		// and it is visible, otherwise the first.
 		if(PreferenceManager.getGameTutorialShowin())
 		{
 			if ( !isTorpedo )
@@ -103,7 +103,7 @@ public class LaserMissile
 		}
 		else
 		{
-			if(temp[1].GetComponent<HealthScript>().renderObject.renderer.isVisible)
+			if(temp.Length > 1 && temp[1].GetComponent<HealthScript>().renderObject.renderer.isVisible)
 			{
 				return temp[1];
 			}

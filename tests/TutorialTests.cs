@@ -24,4 +24,15 @@ public class TutorialTests
 		Assert.Single(output.Split("Show tutorial 1").Skip(1));
 		Assert.Contains("totalUnitCount: 26", output);
 	}
+
+	[Fact]
+	public void TutorialMissileTakesTheFirstTarget()
+	{
+		string output = GameRun.Run("wait 1\ntap btnStore\ntap btnStorePlay\nwait 8\ntap welcomeDialogContinue\nwait 4\ntap moveDialogContinue\n"
+			+ "stick StickMove 0 1\nwait 1\nstick StickMove 0 0\nwait 4\ntap btnZoom\nwait 1\nsend PowerLaserMissile fireMissile false\nwait 1\n",
+			GameRun.Prefs("int StoreTutorial 1"));
+		// Alone on the field, the first target is the missile's.
+		Assert.Contains("Name:::Soldier(Clone)\nFireRoutine : fireRoutine", output);
+		Assert.DoesNotContain("Exception:", output);
+	}
 }
