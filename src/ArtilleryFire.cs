@@ -30,7 +30,8 @@ public class ArtilleryFire : MonoBehaviour
 	blast.Stop();
 	blast.gameObject.SetActive(false);
 	target =  getTarget();
-	distance = getDistance();
+	if (target != null)
+		distance = getDistance();
 	// CURRENT_FIRES also drives which enemy getTargetVisible picks, so the order of shots matters.
 	Constants.CURRENT_FIRES++;
 	Debug.Log("CurrentFires" + Constants.CURRENT_FIRES);
