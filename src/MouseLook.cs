@@ -305,7 +305,7 @@ public class MouseLook : MonoBehaviour
 
         // From state 2 the barrels go to state 1 after 0.2 seconds and to 0 after 0.5; from any
         // other state they go straight to 0 after 0.5.
-        if (Left.GetInteger("State") == 2)
+        if (Left != null && Left.GetInteger("State") == 2)
         {
             StartCoroutine("SlowBarrel");
             StartCoroutine("StopBarrel");
@@ -338,7 +338,7 @@ public class MouseLook : MonoBehaviour
         StartCoroutine(SlowBarrel());
         StartCoroutine(StopBarrel());
 
-        if (Left.GetInteger("State") != 0)
+        if (Left != null && Left.GetInteger("State") != 0)
         {
         }
 
@@ -677,6 +677,7 @@ public class MouseLook : MonoBehaviour
     {
         yield return new WaitForSeconds(0.5f);
 
+        if (Left == null) { yield break; }
         Left.SetInteger("State", 0);
         Right.SetInteger("State", 0);
 
@@ -687,6 +688,7 @@ public class MouseLook : MonoBehaviour
 
         yield return new WaitForSeconds(0.2f);
 
+        if (Left == null) { yield break; }
         Left.SetInteger("State", 1);
         Right.SetInteger("State", 1);
 

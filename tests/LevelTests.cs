@@ -60,7 +60,7 @@ public class LevelTests
 	{
 		string output = GameRun.Run(Start + "tap btnBriefingContinue\ntap BtnFire\ntap btnZoom\nwait 1\nshow Main Camera\n"
 			+ "tap BtnFire\nshow Soldier(Clone)\nwait 0.3\nstick StickRorate 0 0.04\nstick StickRorate 0 0\ntap BtnFire\nshow headShot\nshow\n"
-			+ "tap btnPause\ntap BtnFire\ntap btnPauseNo\n" + Turn(20) + "show Player\ntap btnZoom\nwait 1\nshow Main Camera\n", Prefs());
+			+ "tap btnPause\ntap BtnFire\ntap btnPauseNo\n" + Turn(20) + "show Player\ntap btnZoom\nwait 1\nshow Main Camera\nsend PlayerControl2 DeFire\nwait 0.6\n", Prefs());
 		// Fire shows only while aiming; aiming zooms to 35 degrees.
 		Assert.Contains("> tap BtnFire\n! no active object BtnFire", output);
 		Assert.Contains("Camera fov 35", output);
@@ -74,6 +74,8 @@ public class LevelTests
 		Assert.Contains("> tap btnPause\n> tap BtnFire\n! no active object BtnFire", output);
 		Assert.Matches("Player: position \\(0, 0, 0\\) rotation \\([0-9.]+, 20, 0\\)", output);
 		Assert.Contains("Camera fov 60", output);
+		// Letting go of fire spins down only the barrels a gun has.
+		Assert.DoesNotContain("Exception:", output);
 	}
 
 	[Fact]
