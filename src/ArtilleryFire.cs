@@ -39,9 +39,11 @@ public class ArtilleryFire : MonoBehaviour
 
     public void FireAttillery()
     {
-        // Only launches when a live target exists; otherwise the missile stays idle.
+        // Only launches when a live target exists; otherwise the missile explodes in place.
         if (target != null && target.activeSelf)
 		StartCoroutine("fireRoutine");
+        else
+		explode();
     }
 
     IEnumerator fireRoutine()

@@ -75,6 +75,10 @@ public class LaserMissile
 			Debug.Log ("FireRoutine : "+fireRoutineName);
 			this.StartCoroutine( this.fireRoutineName );
 		}
+		else
+		{
+			this.explode();
+		}
 	}
 
 	private GameObject getTarget()

@@ -41,7 +41,7 @@ public class LevelTests
 	public void StorePlayStartsTheLevel()
 	{
 		string output = GameRun.Run("wait 1\ntap btnStore\nwait 1\nshow\ntap btnStorePlay\nwait 0.5\nshow\nwait 1\ntap btnBriefingContinue\n"
-			+ "tap btnArtillery\nshow Player\nshow\nwait 3\nshow\nshow totalUnityScreen\n", Prefs());
+			+ "tap btnArtillery\nshow Player\nshow\nwait 3\nshow\nshow totalUnityScreen\nshow ArtilleryShell(Clone)\n", Prefs());
 		Assert.Contains("level: 1, energy: 100\n", output);
 		Assert.Matches("scene: LoadingScene\n.*\n.*energy: 90", output);
 		Assert.Contains("! no active object btnBriefingContinue", output);
@@ -51,8 +51,9 @@ public class LevelTests
 		Assert.Contains("totalUnitCount: 26", output);
 		Assert.Contains("totalUnityScreen: position (0, 0, 0) rotation (-0, 0, 0) active True\n  components: Transform, TotalUnitsScript\n", output);
 		Assert.Contains("TotalSpawnAre:::0  TotalEnemiesinLevel26", output);
-		// The artillery tapped before the first enemy comes in has no target.
+		// The artillery tapped before the first enemy comes in has no target: its shells burst in place.
 		Assert.DoesNotContain("Exception:", output);
+		Assert.Contains("ArtilleryShell(Clone): position (0, 0, 0) rotation (-0, 0, 0) active False", output);
 	}
 
 	[Fact]

@@ -26,11 +26,13 @@ public class TutorialTests
 	}
 
 	[Fact]
-	public void TutorialMissileTakesTheFirstTarget()
+	public void TutorialMissileBurstsWithNoTargetAndTakesALoneOne()
 	{
 		string output = GameRun.Run("wait 1\ntap btnStore\ntap btnStorePlay\nwait 8\ntap welcomeDialogContinue\nwait 4\ntap moveDialogContinue\n"
-			+ "stick StickMove 0 1\nwait 1\nstick StickMove 0 0\nwait 4\ntap btnZoom\nwait 1\nsend PowerLaserMissile fireMissile false\nwait 1\n",
-			GameRun.Prefs("int StoreTutorial 1"));
+			+ "stick StickMove 0 1\nwait 1\nstick StickMove 0 0\nwait 4\nsend PowerLaserMissile fireMissile true\ntap btnZoom\nwait 1.5\n"
+			+ "show LaserMissile(Clone)\nsend PowerLaserMissile fireMissile false\nwait 1\n", GameRun.Prefs("int StoreTutorial 1"));
+		// With no enemy yet the torpedo bursts where it is and goes back to the pool.
+		Assert.Contains("LaserMissile(Clone): position (0, 0, 0) rotation (-0, 0, 0) active False", output);
 		// Alone on the field, the first target is the missile's.
 		Assert.Contains("Name:::Soldier(Clone)\nFireRoutine : fireRoutine", output);
 		Assert.DoesNotContain("Exception:", output);
