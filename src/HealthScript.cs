@@ -28,9 +28,8 @@ public class HealthScript : MonoBehaviour
 						return;
 				}
 
-				// The vertical offset shrinks by 0.01 on every OnGUI call, which can run several
-				// times per frame, so the bar keeps creeping upward.
-				positionOffset = new Vector2 (positionOffset.x, positionOffset.y - 0.01f);
+				// The bar is drawn 0.01 above the offset, which stays as set.
+				Vector2 offset = new Vector2 (positionOffset.x, positionOffset.y - 0.01f);
 		Vector3 pos = Camera.main.WorldToScreenPoint (transform.position);
 		// Screen coordinates grow upward, GUI coordinates grow downward, so y is flipped.
 		pos.y = Screen.height - pos.y;
@@ -39,9 +38,9 @@ public class HealthScript : MonoBehaviour
 									
 						// The background is 4 pixels taller than the bar, and the bar is drawn 2
 						// pixels lower, leaving a 2 px border above and below.
-						GUI.DrawTexture (new Rect (pos.x + positionOffset.x, pos.y + positionOffset.y, width, height + 4), bgTexture, 
+						GUI.DrawTexture (new Rect (pos.x + offset.x, pos.y + offset.y, width, height + 4), bgTexture, 
 					                ScaleMode.StretchToFill, true, 0);
-						GUI.DrawTexture (new Rect (pos.x + positionOffset.x, pos.y + positionOffset.y + 2, width * health, height), barTexture, 
+						GUI.DrawTexture (new Rect (pos.x + offset.x, pos.y + offset.y + 2, width * health, height), barTexture, 
 					                ScaleMode.StretchToFill, true, 0);
 				}
 				}

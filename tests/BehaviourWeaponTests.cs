@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 public class BehaviourWeaponTests
@@ -32,5 +33,22 @@ public class BehaviourWeaponTests
 		Assert.Contains("Boom(Clone): position", output);
 		Assert.DoesNotContain("Exception:", output);
 		Assert.DoesNotContain("Error:", output);
+	}
+
+	[Fact]
+	public void HealthBarStaysAtItsOffset()
+	{
+		var cam = new GameObject("Main Camera") { tag = "MainCamera" };
+		cam.AddComponent<Camera>();
+		var model = new GameObject("model");
+		model.AddComponent<MeshRenderer>();
+		var bar = new GameObject("Soldier").AddComponent<HealthScript>();
+		bar.renderObject = model;
+		bar.positionOffset = new Vector2(-14, -30);
+		for (int i = 0; i < 30; i++) Engine.Step();
+		// Drawn every frame, the bar keeps the offset it was given.
+		Assert.Equal(new Vector2(-14, -30), bar.positionOffset);
+		cam.SetActive(false);
+		bar.gameObject.SetActive(false);
 	}
 }
