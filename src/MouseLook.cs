@@ -727,9 +727,10 @@ public class MouseLook : MonoBehaviour
         // At 0.01 the scene runs at a hundredth of normal speed while the bullet flies to the hit
         // point.
         Time.timeScale = 0.01f;
+        waiting = true;
         LeanTween.move(killShotBullet, pos, 0.07f).setOnComplete(killShotAnimFinish);
 
-        // killShotAnimFinish clears this flag when the bullet tween completes.
+        // Set for each kill shot; killShotAnimFinish clears it when the bullet tween completes.
         while (waiting)
         {
             yield return null;
