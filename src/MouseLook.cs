@@ -721,6 +721,8 @@ public class MouseLook : MonoBehaviour
         hud.hudItems.SetActive(false);
         hud.gameItems.SetActive(false);
         Vector3 pos = hit.point;
+        // Kept for killShotAnimFinish, which splats blood at the hit point.
+        this.hit = hit;
         // Kept so the bullet can be put back for the next kill shot.
         origPos = killShotBullet.transform.position;
         killShotBullet.SetActive(true);

@@ -141,10 +141,12 @@ public class LevelTests
 	{
 		string prefs = Prefs();
 		// Two levels were completed earlier in this run, so this third one brings up rate-us.
-		string output = GameRun.Run(Start + Level(40, "show killShotBullet\n") + "show RateUs\ntap btnRateYes\nshow RateUs\n"
+		string output = GameRun.Run(Start + Level(40, "show killShotBullet\n") + "show BloodSplat\nshow RateUs\ntap btnRateYes\nshow RateUs\n"
 			+ "tap btnRetry\ntap btnNext\nwait 1\nshow\ntap btnStorePlay\nwait 7\nshow\n", prefs, game => game.GetType("Constants").GetField("RATEUS_COUNTER").SetValue(null, 2));
 		// The last enemy's kill shot flies in slow motion.
 		Assert.Matches("killShotBullet: position \\([-0-9.]+, 1.6, [1-6][0-9.]+\\) .* active True", output);
+		// The soldier it kills bleeds where the bullet hits.
+		Assert.Matches("BloodSplat: position \\([-0-9.]+, [0-9.]+, [6-7][0-9.]+\\)", output);
 		// Stage bonus: 2 a kill and 2 a health point; cash is paid, the level rises, XP 260 is a gem.
 		var m = System.Text.RegularExpressions.Regex.Match(output, "cash: (\\d+), gems: 11, level: 2.*\n  txtComplete: Mission Complete\n"
 			+ "  txtKillBonus: (\\d+)\n  txtStageBonus: (\\d+)\n  txtTotalCash: (\\d+)\n  txtXp: 260\n(?:  .*\n)*> show HealthBar\n.*\n  scale \\((0.\\d+), 1, 1\\)");
