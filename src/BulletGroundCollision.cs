@@ -14,11 +14,11 @@ public class BulletGroundCollision : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Removes the colliding object; the burst spawns at the prefab's stored position.
+    /// Removes the colliding object; the burst spawns where that object hit.
     /// </summary>
     void OnCollisionEnter(Collision collision)
     {
-        GameObject temp = (GameObject)Instantiate(particleBoom);
+        GameObject temp = (GameObject)Instantiate(particleBoom, collision.transform.position, particleBoom.transform.rotation);
         Destroy(collision.gameObject);
     }
 }

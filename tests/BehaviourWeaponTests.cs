@@ -28,9 +28,9 @@ public class BehaviourWeaponTests
 		Assert.Contains("Dropping para units", output);
 		// A body part on the nearest enemy hands on the damage that kills it.
 		Assert.Contains("> send BodyPartScript setDamage 500\nGA design: Level1:Enemy1", output);
-		// The body that falls onto the ground slab is destroyed and its burst made.
+		// The body that falls onto the ground slab is destroyed and its burst made where it landed.
 		Assert.Contains("! no object Body", output);
-		Assert.Contains("Boom(Clone): position", output);
+		Assert.Matches("Boom\\(Clone\\): position \\(0, 0\\.[0-9]+, 20\\)", output);
 		Assert.DoesNotContain("Exception:", output);
 		Assert.DoesNotContain("Error:", output);
 	}
