@@ -380,8 +380,8 @@ public class MouseLook : MonoBehaviour
         yield return new WaitForSeconds(fireRate);
         canFire = true;
         animateMuzzle();
-        // Once more bullets have been fired than the capacity allows, the barrels spin down and
-        // firing is not re-armed by this routine.
+        // Once more bullets have been fired than the capacity allows, the barrels spin down; firing
+        // stays re-armed, as nothing else re-arms it after a reload.
         if (AirGunCapacity < Constants.Bullet_Fired)
         {
             isTouchOver = true;
