@@ -215,6 +215,7 @@ public class LaserMissile
 			if ( this.target == null || !this.target.activeSelf )
 			{
 				this.explode();
+				yield break;
 			}
 
 			Vector3 targetPos = this.target.transform.position;
@@ -248,6 +249,7 @@ public class LaserMissile
 			if ( this.target == null || !this.target.activeSelf )
 			{
 				this.explode();
+				yield break;
 			}
 
 			Vector3 targetPos = this.target.transform.position;
