@@ -485,6 +485,9 @@ public class PlayerScript : MonoBehaviour {
 		// A second call while the shield is active does nothing, so the timer is not restarted.
 		if(!isShieldEnabled)
 		{
+			// A shield taken again while the last one shrinks ends that shrink and its hiding.
+			StopCoroutine("disableShieldCyclone");
+			LeanTween.cancel(shield);
 			ShieldCyclone.SetActive(true);
 			GreenShield.SetActive(true);
 			isShieldEnabled=true;
@@ -514,7 +517,7 @@ public class PlayerScript : MonoBehaviour {
 		LeanTween.scale(shield, Vector3.zero, 2);
 		StopCoroutine("spinShield");
 		// The cyclone and green shield stay visible for the 2 seconds the shrink tween takes.
-		StartCoroutine(disableShieldCyclone());
+		StartCoroutine("disableShieldCyclone");
 
 		if(OnShieldDisaled != null)
 		{
