@@ -30,7 +30,8 @@ public class ArtilleryFire : MonoBehaviour
 	blast.Stop();
 	blast.gameObject.SetActive(false);
 	target =  getTarget();
-	distance = getDistance();
+	if (target != null)
+		distance = getDistance();
 	// CURRENT_FIRES also drives which enemy getTargetVisible picks, so the order of shots matters.
 	Constants.CURRENT_FIRES++;
 	Debug.Log("CurrentFires" + Constants.CURRENT_FIRES);
@@ -38,9 +39,11 @@ public class ArtilleryFire : MonoBehaviour
 
     public void FireAttillery()
     {
-        // Only launches when a live target exists; otherwise the missile stays idle.
+        // Only launches when a live target exists; otherwise the missile explodes in place.
         if (target != null && target.activeSelf)
 		StartCoroutine("fireRoutine");
+        else
+		explode();
     }
 
     IEnumerator fireRoutine()
@@ -114,11 +117,11 @@ public class ArtilleryFire : MonoBehaviour
 			return null;
 		}
 		
-		// Outside the tutorial, the first enemy is chosen when its render object is visible, and
-		// the second otherwise.
+		// Until the game tutorial has been shown, the first enemy is chosen when it is the only one
+		// or its render object is visible, and the second otherwise.
 		if(!PreferenceManager.getGameTutorialShowin())
 		{
-			if(selectedEnemies[0].GetComponent<HealthScript>().renderObject.renderer.isVisible)
+			if(selectedEnemies.Length == 1 || selectedEnemies[0].GetComponent<HealthScript>().renderObject.renderer.isVisible)
 				return selectedEnemies[0];
 			else
 				return selectedEnemies[1];

@@ -75,6 +75,10 @@ public class LaserMissile
 			Debug.Log ("FireRoutine : "+fireRoutineName);
 			this.StartCoroutine( this.fireRoutineName );
 		}
+		else
+		{
+			this.explode();
+		}
 	}
 
 	private GameObject getTarget()
@@ -92,8 +96,8 @@ public class LaserMissile
 			return null;
 		}
 
-		// Before the game tutorial is shown, a fixed pick is used: the second enemy if it is
-		// visible, otherwise the first. This needs at least two enemies.
+		// Before the game tutorial is shown, a fixed pick is used: the second enemy if there is one
+		// and it is visible, otherwise the first.
 		if(PreferenceManager.getGameTutorialShowin())
 		{
 			if ( !isTorpedo )
@@ -103,7 +107,7 @@ public class LaserMissile
 		}
 		else
 		{
-			if(temp[1].GetComponent<HealthScript>().renderObject.renderer.isVisible)
+			if(temp.Length > 1 && temp[1].GetComponent<HealthScript>().renderObject.renderer.isVisible)
 			{
 				return temp[1];
 			}
@@ -211,6 +215,7 @@ public class LaserMissile
 			if ( this.target == null || !this.target.activeSelf )
 			{
 				this.explode();
+				yield break;
 			}
 
 			Vector3 targetPos = this.target.transform.position;
@@ -244,6 +249,7 @@ public class LaserMissile
 			if ( this.target == null || !this.target.activeSelf )
 			{
 				this.explode();
+				yield break;
 			}
 
 			Vector3 targetPos = this.target.transform.position;

@@ -305,7 +305,7 @@ public class MouseLook : MonoBehaviour
 
         // From state 2 the barrels go to state 1 after 0.2 seconds and to 0 after 0.5; from any
         // other state they go straight to 0 after 0.5.
-        if (Left.GetInteger("State") == 2)
+        if (Left != null && Left.GetInteger("State") == 2)
         {
             StartCoroutine("SlowBarrel");
             StartCoroutine("StopBarrel");
@@ -338,7 +338,7 @@ public class MouseLook : MonoBehaviour
         StartCoroutine(SlowBarrel());
         StartCoroutine(StopBarrel());
 
-        if (Left.GetInteger("State") != 0)
+        if (Left != null && Left.GetInteger("State") != 0)
         {
         }
 
@@ -380,8 +380,8 @@ public class MouseLook : MonoBehaviour
         yield return new WaitForSeconds(fireRate);
         canFire = true;
         animateMuzzle();
-        // Once more bullets have been fired than the capacity allows, the barrels spin down and
-        // firing is not re-armed by this routine.
+        // Once more bullets have been fired than the capacity allows, the barrels spin down; firing
+        // stays re-armed, as nothing else re-arms it after a reload.
         if (AirGunCapacity < Constants.Bullet_Fired)
         {
             isTouchOver = true;
@@ -677,6 +677,7 @@ public class MouseLook : MonoBehaviour
     {
         yield return new WaitForSeconds(0.5f);
 
+        if (Left == null) { yield break; }
         Left.SetInteger("State", 0);
         Right.SetInteger("State", 0);
 
@@ -687,6 +688,7 @@ public class MouseLook : MonoBehaviour
 
         yield return new WaitForSeconds(0.2f);
 
+        if (Left == null) { yield break; }
         Left.SetInteger("State", 1);
         Right.SetInteger("State", 1);
 
@@ -719,15 +721,18 @@ public class MouseLook : MonoBehaviour
         hud.hudItems.SetActive(false);
         hud.gameItems.SetActive(false);
         Vector3 pos = hit.point;
+        // Kept for killShotAnimFinish, which splats blood at the hit point.
+        this.hit = hit;
         // Kept so the bullet can be put back for the next kill shot.
         origPos = killShotBullet.transform.position;
         killShotBullet.SetActive(true);
         // At 0.01 the scene runs at a hundredth of normal speed while the bullet flies to the hit
         // point.
         Time.timeScale = 0.01f;
+        waiting = true;
         LeanTween.move(killShotBullet, pos, 0.07f).setOnComplete(killShotAnimFinish);
 
-        // killShotAnimFinish clears this flag when the bullet tween completes.
+        // Set for each kill shot; killShotAnimFinish clears it when the bullet tween completes.
         while (waiting)
         {
             yield return null;

@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 public class BehaviourWeaponTests
@@ -27,9 +28,9 @@ public class BehaviourWeaponTests
 		Assert.Contains("Dropping para units", output);
 		// A body part on the nearest enemy hands on the damage that kills it.
 		Assert.Contains("> send BodyPartScript setDamage 500\nGA design: Level1:Enemy1", output);
-		// The body that falls onto the ground slab is destroyed and its burst made.
+		// The body that falls onto the ground slab is destroyed and its burst made where it landed.
 		Assert.Contains("! no object Body", output);
-		Assert.Contains("Boom(Clone): position", output);
+		Assert.Matches("Boom\\(Clone\\): position \\(0, 0\\.[0-9]+, 20\\)", output);
 		Assert.DoesNotContain("Exception:", output);
 		Assert.DoesNotContain("Error:", output);
 	}
@@ -42,5 +43,22 @@ public class BehaviourWeaponTests
 		// The first hit (2) comes after the cannon's 1 s start delay.
 		Assert.Contains("> wait 0.9\n> show HealthBar\nHealthBar: position (0, 0, 0) rotation (-0, 0, 0) active True\n  components", output);
 		Assert.Contains("scale (0.98, 1, 1)", output);
+	}
+
+	[Fact]
+	public void HealthBarStaysAtItsOffset()
+	{
+		var cam = new GameObject("Main Camera") { tag = "MainCamera" };
+		cam.AddComponent<Camera>();
+		var model = new GameObject("model");
+		model.AddComponent<MeshRenderer>();
+		var bar = new GameObject("Soldier").AddComponent<HealthScript>();
+		bar.renderObject = model;
+		bar.positionOffset = new Vector2(-14, -30);
+		for (int i = 0; i < 30; i++) Engine.Step();
+		// Drawn every frame, the bar keeps the offset it was given.
+		Assert.Equal(new Vector2(-14, -30), bar.positionOffset);
+		cam.SetActive(false);
+		bar.gameObject.SetActive(false);
 	}
 }

@@ -41,7 +41,7 @@ public class LevelTests
 	public void StorePlayStartsTheLevel()
 	{
 		string output = GameRun.Run("wait 1\ntap btnStore\nwait 1\nshow\ntap btnStorePlay\nwait 0.5\nshow\nwait 1\ntap btnBriefingContinue\n"
-			+ "show Player\nshow\nwait 3\nshow\nshow totalUnityScreen\n", Prefs());
+			+ "tap btnArtillery\nshow Player\nshow\nwait 3\nshow\nshow totalUnityScreen\nshow ArtilleryShell(Clone)\n", Prefs());
 		Assert.Contains("level: 1, energy: 100\n", output);
 		Assert.Matches("scene: LoadingScene\n.*\n.*energy: 90", output);
 		Assert.Contains("! no active object btnBriefingContinue", output);
@@ -51,6 +51,9 @@ public class LevelTests
 		Assert.Contains("totalUnitCount: 26", output);
 		Assert.Contains("totalUnityScreen: position (0, 0, 0) rotation (-0, 0, 0) active True\n  components: Transform, TotalUnitsScript\n", output);
 		Assert.Contains("TotalSpawnAre:::0  TotalEnemiesinLevel26", output);
+		// The artillery tapped before the first enemy comes in has no target: its shells burst in place.
+		Assert.DoesNotContain("Exception:", output);
+		Assert.Contains("ArtilleryShell(Clone): position (0, 0, 0) rotation (-0, 0, 0) active False", output);
 	}
 
 	[Fact]
@@ -58,7 +61,7 @@ public class LevelTests
 	{
 		string output = GameRun.Run(Start + "tap btnBriefingContinue\ntap BtnFire\ntap btnZoom\nwait 1\nshow Main Camera\n"
 			+ "tap BtnFire\nshow Soldier(Clone)\nwait 0.3\nstick StickRorate 0 0.04\nstick StickRorate 0 0\ntap BtnFire\nshow headShot\nshow\n"
-			+ "tap btnPause\ntap BtnFire\ntap btnPauseNo\n" + Turn(20) + "show Player\ntap btnZoom\nwait 1\nshow Main Camera\n", Prefs());
+			+ "tap btnPause\ntap BtnFire\ntap btnPauseNo\n" + Turn(20) + "show Player\ntap btnZoom\nwait 1\nshow Main Camera\nsend PlayerControl2 DeFire\nwait 0.6\n", Prefs());
 		// Fire shows only while aiming; aiming zooms to 35 degrees.
 		Assert.Contains("> tap BtnFire\n! no active object BtnFire", output);
 		Assert.Contains("Camera fov 35", output);
@@ -72,6 +75,8 @@ public class LevelTests
 		Assert.Contains("> tap btnPause\n> tap BtnFire\n! no active object BtnFire", output);
 		Assert.Matches("Player: position \\(0, 0, 0\\) rotation \\([0-9.]+, 20, 0\\)", output);
 		Assert.Contains("Camera fov 60", output);
+		// Letting go of fire spins down only the barrels a gun has.
+		Assert.DoesNotContain("Exception:", output);
 	}
 
 	[Fact]
@@ -147,10 +152,12 @@ public class LevelTests
 	{
 		string prefs = Prefs();
 		// Two levels were completed earlier in this run, so this third one brings up rate-us.
-		string output = GameRun.Run(Start + Level(40, "show killShotBullet\n") + "show RateUs\ntap btnRateYes\nshow RateUs\n"
+		string output = GameRun.Run(Start + Level(40, "show killShotBullet\n") + "show BloodSplat\nshow RateUs\ntap btnRateYes\nshow RateUs\n"
 			+ "tap btnRetry\ntap btnNext\nwait 1\nshow\ntap btnStorePlay\nwait 7\nshow\n", prefs, game => game.GetType("Constants").GetField("RATEUS_COUNTER").SetValue(null, 2));
 		// The last enemy's kill shot flies in slow motion.
 		Assert.Matches("killShotBullet: position \\([-0-9.]+, 1.6, [1-6][0-9.]+\\) .* active True", output);
+		// The soldier it kills bleeds where the bullet hits.
+		Assert.Matches("BloodSplat: position \\([-0-9.]+, [0-9.]+, [6-7][0-9.]+\\)", output);
 		// Stage bonus: 2 a kill and 2 a health point; cash is paid, the level rises, XP 260 is a gem.
 		var m = System.Text.RegularExpressions.Regex.Match(output, "cash: (\\d+), gems: 11, level: 2.*\n  txtComplete: Mission Complete\n"
 			+ "  txtKillBonus: (\\d+)\n  txtStageBonus: (\\d+)\n  txtTotalCash: (\\d+)\n  txtXp: 260\n(?:  .*\n)*> show HealthBar\n.*\n  scale \\((0.\\d+), 1, 1\\)");
@@ -220,6 +227,30 @@ public class LevelTests
 		Assert.Equal("00000122000001000001000001000001", string.Concat(Enumerable.Range(0, 32).Select(i => ids.generateEnemyId())));
 		Assert.Equal(new[] { false, true, false, true, false }, new[] { 4, 5, 6, 10, 99 }.Select(l => new AsLevelManager(l).IsBossLevel()));
 		Assert.Equal(400f, new AsLevelManager(5).getEnemyHealth((int)LMC.UnitId.BOSS));
+	}
+
+	[Fact]
+	public void TutorialArtilleryTakesALoneUnseenEnemy()
+	{
+		// Until the game tutorial is shown, a shell takes the first enemy when it is the only one, seen or not.
+		PlayerPrefs.SetInt("GameTutorial", 0);
+		var enemy = new GameObject("Soldier") { tag = "enemy" };
+		enemy.transform.position = new Vector3(0, 0, 50);
+		var model = new GameObject("model");
+		model.AddComponent<MeshRenderer>().enabled = false;
+		enemy.AddComponent<HealthScript>().renderObject = model;
+		var shell = new GameObject("Shell");
+		shell.SetActive(false);
+		var fire = shell.AddComponent<ArtilleryFire>();
+		fire.speed = 28;
+		fire.blast = new GameObject("Blast").AddComponent<ParticleSystem>();
+		shell.SetActive(true);
+		fire.onSpawn();
+		fire.FireAttillery();
+		for (int i = 0; i < 30; i++) Engine.Step();
+		Assert.True(shell.transform.position.z > 20);
+		enemy.SetActive(false);
+		shell.SetActive(false);
 	}
 
 	[Fact]
