@@ -103,15 +103,13 @@ public class NewStoreScript : MonoBehaviour {
 
 	}
 	
-	/// <summary>
-	/// btnHealthandVoltUpgrade and btnUpgradeGunDamage are added in OnEnable but not removed here.
-	/// After a disable/enable cycle they fire their handler once per enable.
-	/// </summary>
 	void OnDisable()
 	{
 		btnBack.OnClick-=onBackPressed;
 		btnGunLeft.OnClick-=onGunLeftPressed;
 		btnGunRight.OnClick-=onGunRightPressed;
+		btnHealthandVoltUpgrade.OnClick-=onHealthUpgradePressed;
+		btnUpgradeGunDamage.OnClick-=onUpgradeGunDamagePressed;
 		btnBuyGun.OnClick-=onBuyGunPressed;
 		btnSelect.OnClick-=onSelectGunPressed;
 		btnPlay.OnClick-=onPlayPressed;

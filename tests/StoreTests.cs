@@ -37,6 +37,13 @@ public class StoreTests
 	}
 
 	[Fact]
+	public void StoreClosedAndOpenedAgainChargesAnUpgradeOnce()
+	{
+		string output = GameRun.Run("wait 1\ntap btnStore\ntap btnBack\ntap btnLevel\ntap btnGunPanel\ntap btnUpgradeGunDamage\nshow\n", Prefs());
+		Assert.Contains("cash: 9750,", output);
+	}
+
+	[Fact]
 	public void PlayerAndSpecialUpgrades()
 	{
 		string output = GameRun.Run("wait 1\ntap SigIn_Btn\ntap btnStore\ntap btnPlayerPanel\ntap btnVolt\ntap btnHealthandVoltUpgrade\n"
