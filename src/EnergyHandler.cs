@@ -50,6 +50,8 @@ public class EnergyHandler : MonoBehaviour
 		{
 			readStartingTime();
 			setStartingEnergy();
+			// The time away is now counted, so a second resume does not add it again.
+			saveTime();
 		}
 	}
 	#endregion

@@ -77,6 +77,9 @@ public class MenuTests
 		Assert.InRange(second[1] - second[0], 0.99f, 1.01f);
 		// A new visit of the menu does not count the time away again.
 		Assert.InRange(second[2] - second[1], 0, 0.2f);
+		// The resume the engine sends at a start adds the time away (600 s: 20) only once.
+		string longAway = "float\tK_Energy\t50\nstring\tsysString\t" + DateTime.Now.AddSeconds(-600).ToBinary();
+		Assert.InRange(Energies(GameRun.Run("resume\nshow\n", Prefs(longAway)))[0], 70, 70.5f);
 	}
 
 	[Fact]
