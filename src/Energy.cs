@@ -38,6 +38,8 @@ public class Energy {
 		}
 		else
 		{
+			GetInstance().CurrentEnergy = 100;
+			GetInstance().LastTimeStampTicks = DateTime.Now.Ticks;
 			PlayerPrefs.SetInt("Energy_CurrentEnergy", 100);
 			// Ticks are stored as a string because PlayerPrefs has no long type.
 			PlayerPrefs.SetString("Energy_LastTimeStampTicks", DateTime.Now.Ticks.ToString());
