@@ -449,13 +449,13 @@ public class TutorialScript : MonoBehaviour {
         bg.SetActive(false);
         hud.OnResumePressed();
         tutorialCompleteDialog.SetActive(false);
-        // Invoke is still run on an inactive object, so lvlComplete fires after the second that
-        // follows.
+        // lvlComplete is scheduled while this object is still active; an Invoke already pending
+        // still runs after the object is deactivated.
+        Invoke("lvlComplete", 1);
         gameObject.SetActive(false);
 
         PreferenceManager.setGameTutorialShown();
 
-        Invoke("lvlComplete", 1);
         enableAllBtns();
     }
 
