@@ -31,14 +31,14 @@ public class SingeltonBase<T> : MonoBehaviour where T: Component
 	public virtual void Awake () 
 	{
 		// Any duplicate created later destroys its own GameObject, so the first instance lives on
-		// across scene loads.
+		// across scene loads; an Instance read before this Awake has already found this one.
 		DontDestroyOnLoad(gameObject);
 		
 		if (_instance == null)
 		{
 			_instance = this as T;
 		}
-		else 
+		else if (_instance != this)
 		{
 			Destroy(gameObject);
 		}
