@@ -38,6 +38,8 @@ public class TopBarScript : MonoBehaviour
 
 	bool isCash = false;
 	bool isGem = false;
+	// The cancel handler of the latest gem or cash offer; it replaces the one before it.
+	Action offerCanceled;
 
 	public static event Action onBackPressed;
 
@@ -94,6 +96,11 @@ public class TopBarScript : MonoBehaviour
 
 		btnBack.OnClick -= OnBackClicked;
 
+	}
+
+	void OnDestroy()
+	{
+		InAppHandler.InAppCanceled -= offerCanceled;
 	}
 
 
@@ -187,9 +194,8 @@ public class TopBarScript : MonoBehaviour
 			Constants.EventStringStore +="Diamonds"+890.ToString()+":";
 		}
 
-		// Every call adds one more handler to the static event and none are removed, so handlers
-		// pile up over calls.
-		InAppHandler.InAppCanceled += delegate {
+		InAppHandler.InAppCanceled -= offerCanceled;
+		offerCanceled = delegate {
 			btnBack.gameObject.SetActive(true);
 			cashGemPanel.SetActive (true);
 			inAppScreen.OnBuyCoinClicked ();
@@ -198,6 +204,7 @@ public class TopBarScript : MonoBehaviour
 			// logged.
 			Constants.EventStringStore = "Level"+ PreferenceManager.getLevelNumber().ToString()+":"+"Store"+":";
 		};
+		InAppHandler.InAppCanceled += offerCanceled;
 	}
 
 	private void CashOffer(int ReqCash)
@@ -235,13 +242,15 @@ public class TopBarScript : MonoBehaviour
 			Constants.EventStringStore +="Cash"+(1264000).ToString()+":";
 		}
 
-		InAppHandler.InAppCanceled += delegate {
+		InAppHandler.InAppCanceled -= offerCanceled;
+		offerCanceled = delegate {
 			btnBack.gameObject.SetActive(true);
 			cashGemPanel.SetActive (true);
 			inAppScreen.OnBuyCashClicked ();
 			SingeltonBase<GAManager>.Instance.LogDesignEvent (Constants.EventStringStore + "Fail");
 			Constants.EventStringStore = "Level"+ PreferenceManager.getLevelNumber().ToString()+":"+"Store"+":";
 		};
+		InAppHandler.InAppCanceled += offerCanceled;
 	}
 
 	private void OnBackClicked()

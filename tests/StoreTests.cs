@@ -44,6 +44,19 @@ public class StoreTests
 	}
 
 	[Fact]
+	public void ShortBuysAskedAgainBeforeTheAnswerReopenThePacksOnce()
+	{
+		// Gems short twice, then cash short and gems short: the one cancel runs the latest offer's handler alone.
+		foreach (string taps in new[] { "tap btnGunPanel\ntap btnGunRight\ntap btnGunRight\ntap btnBuyGun\ntap btnBuyGun\n",
+			"tap btnPlayerPanel\ntap btnHealthandVoltUpgrade\ntap btnVolt\ntap btnHealthandVoltUpgrade\n" })
+		{
+			string output = GameRun.Run("wait 1\ntap btnStore\n" + taps + "wait 1\n", Prefs("int PlayerCash 50", "int PlayerCoins 0"));
+			Assert.Single(System.Text.RegularExpressions.Regex.Matches(output, "Packs shown"));
+			Assert.DoesNotContain("GA design: Level1:Store:Fail", output);
+		}
+	}
+
+	[Fact]
 	public void PlayerAndSpecialUpgrades()
 	{
 		string output = GameRun.Run("wait 1\ntap SigIn_Btn\ntap btnStore\ntap btnPlayerPanel\ntap btnVolt\ntap btnHealthandVoltUpgrade\n"
