@@ -197,8 +197,6 @@ public class Methods {
 		mono.StartCoroutine(animateTextCoroutineRealTime(txt, from, to, time));
 	}
 	
-	private static float prevTime = 0;
-	
 	/// <summary>
 	/// Counts txt from `from` to `to` over about `time` seconds of scaled time; it stalls while
 	/// timeScale is 0. A time of 0 makes speed infinite or NaN.
@@ -232,12 +230,11 @@ public class Methods {
 		float speed = (to - from) / time;
 		
 		float dT = 0;
+		float prevTime = Time.time;
 		if(speed > 0) {
 			while(from < to) {
-				// prevTime is set to dT rather than to Time.time, and it is static, so it is
-				// shared by every running animation.
 				dT = Time.time - prevTime;
-				prevTime = dT;
+				prevTime = Time.time;
 				from = from + speed * dT;
 				
 				yield return null;
@@ -246,7 +243,7 @@ public class Methods {
 		} else {
 			while(from > to) {
 				dT = Time.time - prevTime;
-				prevTime = dT;
+				prevTime = Time.time;
 				from = from + speed * dT;
 				
 				yield return null;

@@ -60,6 +60,9 @@ public class MenuTests
 		Assert.Contains("txtCashCount: 250", output);
 		// The buy button is ignored while the energy tween runs.
 		Assert.DoesNotContain("IAPStore", output.Substring(output.IndexOf("> tap btnStorePlay")));
+		// A later visit of the menu counts the level up from 0 over 0.2 s, not at once.
+		output = GameRun.Run("wait 5\ntap btnPlay\nkey Escape\nwait 0.1\nshow\n", Prefs("int\tK_PlayerXPLevel\t10\n"));
+		Assert.Matches("txtLevelCount: [1-9]\n", output);
 	}
 
 	[Fact]
