@@ -41,14 +41,15 @@ public class StoreTutorial : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Handlers are subscribed even when the tutorial is already shown, because SetActive(false)
-	/// here triggers OnDisable, which removes them again.
+	/// Once the tutorial has been shown it deactivates itself and subscribes nothing: its OnDisable
+	/// has already run inside SetActive(false).
 	/// </summary>
 	void OnEnable()
 	{
 		if(PreferenceManager.getStoreTutorialShown())
 		{
 			this.gameObject.SetActive(false);
+			return;
 		}
 		else
 		{
