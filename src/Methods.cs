@@ -34,7 +34,7 @@ public class Methods {
 	/// min and max divide by zero.
 	/// </summary>
 	public static float getPercentage(float min, float max, float current) {
-		return 1 - ((min - current) / (min - max));
+		return (min - current) / (min - max);
 	}
 	
 	/// <summary>

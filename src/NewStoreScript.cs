@@ -958,7 +958,8 @@ public class NewStoreScript : MonoBehaviour {
 		
 		float c = getReloadTime(id);
 		
-		float p = 100*Methods.getPercentage(MinReload, MaxReload, c);
+		// The reload time falls from max to min as it is upgraded, so the price's fraction runs from max.
+		float p = 100*Methods.getPercentage(MaxReload, MinReload, c);
 		
 		float gunGunReloadPrice = Mathf.Ceil(STATCONSTANTS.GunRateBasePrice [id-1] + p* STATCONSTANTS.GunRatePriceStep [id-1]);
 		
