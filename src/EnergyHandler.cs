@@ -17,6 +17,7 @@ public class EnergyHandler : MonoBehaviour
 	{
 
 		Instance = this;
+		previousRealTime = Time.realtimeSinceStartup;
 		// Runs the resume path once at startup, so energy gained while the app was closed is added
 		// before the first Update.
 		OnApplicationPause(false);

@@ -126,7 +126,7 @@ public class NewStoreScript : MonoBehaviour {
 		{
 			return;
 		}
-		txtGunDamageCost.text = getGunDamagePrice (1).ToString ();
+		txtGunDamageCost.text = getGunDamagePrice (gunMoveCounter+1).ToString ();
 		Debug.Log("gun upgrade"+Constants.isEnergyBarTweening);
 
 		if (!PreferenceManager.getStoreTutorialShown ()) {

@@ -342,14 +342,13 @@ public class PreferenceManager
 	}
 
 	/// <summary>
-	/// The cap is checked before the increment is added, so the stored damage can end above
-	/// GunMaxDamage. For example, with max 50, current 48 and pDamage 5, the stored value becomes
-	/// 53.
+	/// The increment stops at GunMaxDamage: with max 50, current 48 and pDamage 5, the stored
+	/// value becomes 50.
 	/// </summary>
 	public static void upgradeGunDamage (int gunId,float pDamage)
 	{
 		if (STATCONSTANTS.GunMaxDamage [gunId - 1] > getGunDamage (gunId)) {
-			setGunDamage (gunId, getGunDamage (gunId) + pDamage);
+			setGunDamage (gunId, Mathf.Min (getGunDamage (gunId) + pDamage, STATCONSTANTS.GunMaxDamage [gunId - 1]));
 		}
 	}
 
