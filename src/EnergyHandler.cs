@@ -17,6 +17,7 @@ public class EnergyHandler : MonoBehaviour
 	{
 
 		Instance = this;
+		previousRealTime = Time.realtimeSinceStartup;
 		// Runs the resume path once at startup, so energy gained while the app was closed is added
 		// before the first Update.
 		OnApplicationPause(false);
@@ -50,6 +51,8 @@ public class EnergyHandler : MonoBehaviour
 		{
 			readStartingTime();
 			setStartingEnergy();
+			// The time away is now counted, so a second resume does not add it again.
+			saveTime();
 		}
 	}
 	#endregion

@@ -103,15 +103,13 @@ public class NewStoreScript : MonoBehaviour {
 
 	}
 	
-	/// <summary>
-	/// btnHealthandVoltUpgrade and btnUpgradeGunDamage are added in OnEnable but not removed here.
-	/// After a disable/enable cycle they fire their handler once per enable.
-	/// </summary>
 	void OnDisable()
 	{
 		btnBack.OnClick-=onBackPressed;
 		btnGunLeft.OnClick-=onGunLeftPressed;
 		btnGunRight.OnClick-=onGunRightPressed;
+		btnHealthandVoltUpgrade.OnClick-=onHealthUpgradePressed;
+		btnUpgradeGunDamage.OnClick-=onUpgradeGunDamagePressed;
 		btnBuyGun.OnClick-=onBuyGunPressed;
 		btnSelect.OnClick-=onSelectGunPressed;
 		btnPlay.OnClick-=onPlayPressed;
@@ -128,7 +126,7 @@ public class NewStoreScript : MonoBehaviour {
 		{
 			return;
 		}
-		txtGunDamageCost.text = getGunDamagePrice (1).ToString ();
+		txtGunDamageCost.text = getGunDamagePrice (gunMoveCounter+1).ToString ();
 		Debug.Log("gun upgrade"+Constants.isEnergyBarTweening);
 
 		if (!PreferenceManager.getStoreTutorialShown ()) {
@@ -960,7 +958,8 @@ public class NewStoreScript : MonoBehaviour {
 		
 		float c = getReloadTime(id);
 		
-		float p = 100*Methods.getPercentage(MinReload, MaxReload, c);
+		// The reload time falls from max to min as it is upgraded, so the price's fraction runs from max.
+		float p = 100*Methods.getPercentage(MaxReload, MinReload, c);
 		
 		float gunGunReloadPrice = Mathf.Ceil(STATCONSTANTS.GunRateBasePrice [id-1] + p* STATCONSTANTS.GunRatePriceStep [id-1]);
 		

@@ -60,6 +60,9 @@ public class MenuTests
 		Assert.Contains("txtCashCount: 250", output);
 		// The buy button is ignored while the energy tween runs.
 		Assert.DoesNotContain("IAPStore", output.Substring(output.IndexOf("> tap btnStorePlay")));
+		// A later visit of the menu counts the level up from 0 over 0.2 s, not at once.
+		output = GameRun.Run("wait 5\ntap btnPlay\nkey Escape\nwait 0.1\nshow\n", Prefs("int\tK_PlayerXPLevel\t10\n"));
+		Assert.Matches("txtLevelCount: [1-9]\n", output);
 	}
 
 	[Fact]
@@ -77,6 +80,9 @@ public class MenuTests
 		Assert.InRange(second[1] - second[0], 0.99f, 1.01f);
 		// A new visit of the menu does not count the time away again.
 		Assert.InRange(second[2] - second[1], 0, 0.2f);
+		// The resume the engine sends at a start adds the time away (600 s: 20) only once.
+		string longAway = "float\tK_Energy\t50\nstring\tsysString\t" + DateTime.Now.AddSeconds(-600).ToBinary();
+		Assert.InRange(Energies(GameRun.Run("resume\nshow\n", Prefs(longAway)))[0], 70, 70.5f);
 	}
 
 	[Fact]
