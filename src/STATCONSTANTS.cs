@@ -70,7 +70,7 @@ public class STATCONSTANTS
 	public static readonly float[] GunMinReloadTime = {1.0f, 1.0f, 1.0f, 1.0f};
 	public static readonly float[] GunMaxReloadTime = {5.0f, 5.0f, 5.0f, 5.0f};
 	public static readonly float[] GunMinRateOfFire = {6f, 12f, 20f, 28f, 34f};
-	public static readonly float[] GunMaxRateOfFire = {12f, 20f, 28f, 34, 42f};
+	public static readonly float[] GunMaxRateOfFire = {12f, 20f, 28f, 34, 32f};
 	public static readonly float[] GunRateOfFireBasePrice = {600, 800, 1200, 1400};
 	public static readonly float[] GunRateOfFirePriceStep = {310, 420, 535, 680};
 	public static readonly float rateOfFireStep = 0.25f;
