@@ -77,7 +77,7 @@ public class MenuTests
 		File.WriteAllText(prefs, Regex.Replace(File.ReadAllText(prefs), "sysString\t.*", "sysString\t" + away));
 		float[] second = Energies(GameRun.Run("wait 1\nshow\nwait 30\nshow\ntap btnPlay\nkey Escape\nwait 1\nshow\n", prefs));
 		Assert.InRange(second[0], 95, 95.5f);
-		Assert.InRange(second[1] - second[0], 0.99f, 1.01f);
+		Assert.InRange(Math.Round(second[1] - second[0], 2), 0.99, 1.01); // the printed energies have two decimals
 		// A new visit of the menu does not count the time away again.
 		Assert.InRange(second[2] - second[1], 0, 0.2f);
 		// The resume the engine sends at a start adds the time away (600 s: 20) only once.
