@@ -95,9 +95,9 @@ public class SharkMovement : MonoBehaviour
                 SinusoidalMovementDirection = SinusoidalDirectionMovement.FORWARD;
             }
 
-            // With the defaults the threshold is 1, so rolls 2 to 99 pass (98 in 100). The
-            // distance check, more than 120 units at XZScale 4, usually decides.
-            if (    Random.Range(0, ProbabilityScale) > HitOuttaMoveProbability * ProbabilityScale
+            // With the defaults the threshold is 1, so only a roll of 0 passes (1 in 100), and
+            // only more than 120 units from the player at XZScale 4.
+            if (    Random.Range(0, ProbabilityScale) < HitOuttaMoveProbability * ProbabilityScale
                     && Vector3.Distance(transform.position, FocalObject.position) > 30*XZScale)
             {
                 // The curve tween is cancelled first, otherwise it and the new coroutine would
