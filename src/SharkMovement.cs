@@ -107,10 +107,10 @@ public class SharkMovement : MonoBehaviour
                 break;
             }
             // With the defaults, rolls 0 to 9 (10 in 100) start circling, but only when the shark
-            // is at or above y 1.5.
+            // is at or above its swimming height, y -1.5.
             if (Random.Range(0, ProbabilityScale) < CircleMovementOuttaMoveProbability*ProbabilityScale)
             {
-                if (transform.position.y >= 1.5f)
+                if (transform.position.y >= -1.5f)
                 {
                     LeanTween.cancel(gameObject);
                     SpiralFlag = true;
