@@ -168,7 +168,7 @@ public class SharkMovement : MonoBehaviour
                 // horizontal size of the shark's collider.
                 if (Vector3.Distance(FocalObject.parent.position, transform.position) > (collider.bounds.size.x > collider.bounds.size.z ? collider.bounds.size.x : collider.bounds.size.z))
                 {
-                    transform.Translate(transform.right * SpiralFactor * Time.deltaTime);
+                    transform.Translate(transform.right * SpiralFactor * Time.deltaTime, Space.World);
                 }
             }
             random = Random.Range(0, ProbabilityScale);
@@ -247,12 +247,12 @@ public class SharkMovement : MonoBehaviour
         transform.position = new Vector3(transform.position.x, -5 * XZScale, transform.position.z);
         while (Vector3.Distance(transform.position, FocalObject.parent.position) < 30*XZScale)
         {
-            transform.Translate(transform.forward * Speed * Time.deltaTime);
+            transform.Translate(transform.forward * Speed * Time.deltaTime, Space.World);
             yield return null;
         }
         while (transform.position.y < seaLevel)
         {
-            transform.Translate(transform.up * Speed * Time.deltaTime);
+            transform.Translate(transform.up * Speed * Time.deltaTime, Space.World);
             yield return null;
         }
         StartCoroutine("Move");
