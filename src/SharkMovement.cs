@@ -221,7 +221,8 @@ public class SharkMovement : MonoBehaviour
         float BoatLength = boatBounds.size.x > boatBounds.size.z ? boatBounds.size.x : boatBounds.size.z;
         if (Vector3.Distance(transform.position, FocalObject.parent.position) < BoatLength)
         {
-            StartCoroutine(MoveAround(BoatLength));
+            StopCoroutine("MoveAround");
+            StartCoroutine("MoveAround", BoatLength);
         }
     }
     /// <summary>
