@@ -3,8 +3,8 @@ using System.Collections;
 
 /// <summary>
 /// Drives a shark through coroutines. It approaches along x, swims alternating curves, then either
-/// makes a hit run or circles until a jump attack. Coroutines are started by name so OnTriggerEnter
-/// can stop them by name.
+/// makes a hit run or circles until a jump attack. Coroutines are started by name so they can be
+/// stopped by name.
 /// </summary>
 public class SharkMovement : MonoBehaviour
 {
@@ -290,8 +290,8 @@ public class SharkMovement : MonoBehaviour
     void OnTriggerEnter(Collider collider){
         if (collider.name == "Boat")
         {
-            StopCoroutine("Move");
-            StopCoroutine("Hit");
+            StopAllCoroutines();
+            LeanTween.cancel(gameObject);
             // This is 50 units along the facing from the world origin, not from the current
             // position.
             transform.position = transform.forward * 50.0f;
