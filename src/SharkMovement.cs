@@ -62,7 +62,7 @@ public class SharkMovement : MonoBehaviour
         float DistanceRangeMin              = 5*XZScale, DistanceRangeMax = 20*XZScale;
         float initialLength,finalLength,distance;
 
-        distance = FocalObject.parent.position.x - transform.position.x;
+        distance = Mathf.Abs(FocalObject.parent.position.x - transform.position.x);
         // The tween time is distance over Speed. For example, 100 units at Speed 50 takes 2 s.
         LeanTween.moveX(gameObject, FocalObject.parent.position.x, (1.0f / Speed) * distance);
         yield return new WaitForSeconds((1.0f / Speed) * distance);
