@@ -48,13 +48,12 @@ public class Zombie : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Restores whatever animation was current before the hit once 0.5 s have passed, even if the
-	/// state changed in between.
+	/// Once 0.5 s have passed, goes back to the walk or the attack that the reached flag calls for
+	/// then, so a second hit cannot leave the zombie in the hit, nor undo a reach during the hit.
 	/// </summary>
 	IEnumerator HitAnimationWithRecover() {
-		ZombieAnimationHandler.AnimState prevAnim = animHandler.currAnim;
 		animHandler.playAnimation (ZombieAnimationHandler.AnimState.Hit);
 		yield return new WaitForSeconds(0.5f);
-		animHandler.playAnimation(prevAnim);
+		animHandler.playAnimation(isReached ? ZombieAnimationHandler.AnimState.Attack : ZombieAnimationHandler.AnimState.Walk);
 	}
 }
