@@ -71,9 +71,7 @@ public class CrocodileAnimator : MonoBehaviour
         _AnimationClip = _Animation.GetClip(AnimationState_AnimationClip_Mapping[state]);
         // Setting wrapMode changes the shared clip, so the setting stays on it for later plays.
         _AnimationClip.wrapMode = looping ? WrapMode.Loop : WrapMode.Once;
-        // Play() with no argument plays the component's default clip, not necessarily the clip
-        // fetched above.
-        _Animation.Play();
+        _Animation.Play(AnimationState_AnimationClip_Mapping[state]);
     }
 
     public void StopAnimation()
