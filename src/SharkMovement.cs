@@ -281,11 +281,12 @@ public class SharkMovement : MonoBehaviour
     IEnumerator FallOffJumpAttack()
     {
         Vector3 returnPoint = transform.position + new Vector3(0, -10*XZScale, 0);
-        while (Vector3.Distance(transform.position, returnPoint) > 0)
+        while (Vector3.Distance(transform.position, returnPoint) > 0.1f)
         {
             transform.position = Vector3.Lerp(transform.position, returnPoint, 0.05f);
             yield return null;
         }
+        StartCoroutine("Move");
     }
     void OnTriggerEnter(Collider collider){
         if (collider.name == "Boat")
