@@ -93,6 +93,7 @@ public static class Commands
 	static object Arg(string s, Type p)
 	{
 		if (p == typeof(Vector3)) { string[] v = s.Split(','); return new Vector3(F(v[0]), F(v[1]), F(v[2])); }
+		if (p.IsEnum) return Enum.Parse(p, s);
 		if (!typeof(UnityEngine.Object).IsAssignableFrom(p)) return Convert.ChangeType(s, p, CultureInfo.InvariantCulture);
 		GameObject go = Active(s);
 		return go == null || p == typeof(GameObject) ? (object)go : go.GetComponent(p);
@@ -158,6 +159,7 @@ public static class Commands
 			string s = c.GetType().Name;
 			if (c is Behaviour && !((Behaviour)c).enabled || c is Collider && !((Collider)c).enabled || c is Renderer && !((Renderer)c).enabled) s += " (disabled)";
 			if (c is TextMesh) s += " \"" + ((TextMesh)c).text + "\"";
+			if (c is Animation && ((Animation)c).isPlaying) s += " " + ((Animation)c).clip.name;
 			if (c is Camera && !((Camera)c).orthographic) s += " fov " + ((Camera)c).fieldOfView.ToString(CultureInfo.InvariantCulture);
 			names.Add(s);
 		}
