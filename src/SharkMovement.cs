@@ -3,8 +3,8 @@ using System.Collections;
 
 /// <summary>
 /// Drives a shark through coroutines. It approaches along x, swims alternating curves, then either
-/// makes a hit run or circles until a jump attack. Coroutines are started by name so OnTriggerEnter
-/// can stop them by name.
+/// makes a hit run or circles until a jump attack. Coroutines are started by name so they can be
+/// stopped by name.
 /// </summary>
 public class SharkMovement : MonoBehaviour
 {
@@ -62,7 +62,7 @@ public class SharkMovement : MonoBehaviour
         float DistanceRangeMin              = 5*XZScale, DistanceRangeMax = 20*XZScale;
         float initialLength,finalLength,distance;
 
-        distance = FocalObject.parent.position.x - transform.position.x;
+        distance = Mathf.Abs(FocalObject.parent.position.x - transform.position.x);
         // The tween time is distance over Speed. For example, 100 units at Speed 50 takes 2 s.
         LeanTween.moveX(gameObject, FocalObject.parent.position.x, (1.0f / Speed) * distance);
         yield return new WaitForSeconds((1.0f / Speed) * distance);
@@ -95,9 +95,9 @@ public class SharkMovement : MonoBehaviour
                 SinusoidalMovementDirection = SinusoidalDirectionMovement.FORWARD;
             }
 
-            // With the defaults the threshold is 1, so rolls 2 to 99 pass (98 in 100). The
-            // distance check, more than 120 units at XZScale 4, usually decides.
-            if (    Random.Range(0, ProbabilityScale) > HitOuttaMoveProbability * ProbabilityScale
+            // With the defaults the threshold is 1, so only a roll of 0 passes (1 in 100), and
+            // only more than 120 units from the player at XZScale 4.
+            if (    Random.Range(0, ProbabilityScale) < HitOuttaMoveProbability * ProbabilityScale
                     && Vector3.Distance(transform.position, FocalObject.position) > 30*XZScale)
             {
                 // The curve tween is cancelled first, otherwise it and the new coroutine would
@@ -107,10 +107,10 @@ public class SharkMovement : MonoBehaviour
                 break;
             }
             // With the defaults, rolls 0 to 9 (10 in 100) start circling, but only when the shark
-            // is at or above y 1.5.
+            // is at or above its swimming height, y -1.5.
             if (Random.Range(0, ProbabilityScale) < CircleMovementOuttaMoveProbability*ProbabilityScale)
             {
-                if (transform.position.y >= 1.5f)
+                if (transform.position.y >= -1.5f)
                 {
                     LeanTween.cancel(gameObject);
                     SpiralFlag = true;
@@ -168,7 +168,7 @@ public class SharkMovement : MonoBehaviour
                 // horizontal size of the shark's collider.
                 if (Vector3.Distance(FocalObject.parent.position, transform.position) > (collider.bounds.size.x > collider.bounds.size.z ? collider.bounds.size.x : collider.bounds.size.z))
                 {
-                    transform.Translate(transform.right * SpiralFactor * Time.deltaTime);
+                    transform.Translate(transform.right * SpiralFactor * Time.deltaTime, Space.World);
                 }
             }
             random = Random.Range(0, ProbabilityScale);
@@ -221,7 +221,8 @@ public class SharkMovement : MonoBehaviour
         float BoatLength = boatBounds.size.x > boatBounds.size.z ? boatBounds.size.x : boatBounds.size.z;
         if (Vector3.Distance(transform.position, FocalObject.parent.position) < BoatLength)
         {
-            StartCoroutine(MoveAround(BoatLength));
+            StopCoroutine("MoveAround");
+            StartCoroutine("MoveAround", BoatLength);
         }
     }
     /// <summary>
@@ -247,12 +248,12 @@ public class SharkMovement : MonoBehaviour
         transform.position = new Vector3(transform.position.x, -5 * XZScale, transform.position.z);
         while (Vector3.Distance(transform.position, FocalObject.parent.position) < 30*XZScale)
         {
-            transform.Translate(transform.forward * Speed * Time.deltaTime);
+            transform.Translate(transform.forward * Speed * Time.deltaTime, Space.World);
             yield return null;
         }
         while (transform.position.y < seaLevel)
         {
-            transform.Translate(transform.up * Speed * Time.deltaTime);
+            transform.Translate(transform.up * Speed * Time.deltaTime, Space.World);
             yield return null;
         }
         StartCoroutine("Move");
@@ -280,17 +281,18 @@ public class SharkMovement : MonoBehaviour
     IEnumerator FallOffJumpAttack()
     {
         Vector3 returnPoint = transform.position + new Vector3(0, -10*XZScale, 0);
-        while (Vector3.Distance(transform.position, returnPoint) > 0)
+        while (Vector3.Distance(transform.position, returnPoint) > 0.1f)
         {
             transform.position = Vector3.Lerp(transform.position, returnPoint, 0.05f);
             yield return null;
         }
+        StartCoroutine("Move");
     }
     void OnTriggerEnter(Collider collider){
         if (collider.name == "Boat")
         {
-            StopCoroutine("Move");
-            StopCoroutine("Hit");
+            StopAllCoroutines();
+            LeanTween.cancel(gameObject);
             // This is 50 units along the facing from the world origin, not from the current
             // position.
             transform.position = transform.forward * 50.0f;
