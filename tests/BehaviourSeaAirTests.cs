@@ -46,12 +46,14 @@ public class BehaviourSeaAirTests
 	public void PlacedAircraftCircleFlyPickAModelAndBomb()
 	{
 		string output = GameRun.Run(IntoLevel + "spawn PlaneAroundScript 0 30 40\nspawn F22Script -50 40 0\nspawn PlaneModelSeletion 0 20 60\n"
-			+ "spawn DropBomb 0 40 0\nshow Bomb(Clone)\nwait 0.5\nshow Bomb(Clone)\nshow PlaneAroundScript\nshow F22Script\nshow Model1\nshow Model2\nshow Model3\n", Prefs());
+			+ "spawn DropBomb 0 40 0\nshow Bomb(Clone)\nwait 0.5\nshow Bomb(Clone)\nshow PlaneAroundScript\nshow F22Script\nshow Model1\nshow Model2\nshow Model3\nwait 3\nshow\n", Prefs());
 		Assert.DoesNotContain("Exception:", output);
 		// The player under the bomber lets one load fall from it; the blast kills the soldier on the field.
 		Assert.Contains("Bomb(Clone): position (-0.03, 36.02,", output);
 		Assert.Contains("MeshRenderer (disabled)", output);
 		Assert.Contains("GA design: Level1:Enemy1", output);
+		// Its bombs' blasts touching the bomber's trigger drop no second load (that load's blasts would drop more, and the run would never end).
+		Assert.Contains("txtEnemyCount: 25", output);
 		// 2 units from the Cube at (0, 30, 40); the F22 at its path's end; one model of three.
 		Assert.Contains("PlaneAroundScript: position (1.27, 30, 38.45)", output);
 		Assert.Contains("F22Script: position (-50, 40, 100)", output);
