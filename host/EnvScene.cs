@@ -224,7 +224,7 @@ public static partial class Scenes
 		// last tier's, from level 10) and its boss, on the four lines in turn; the tutorial uses the first four.
 		float[] yaw = { 0, 20, -20, 40 };
 		const float range = 70;
-		int points = new AsLevelManager(10).getTotalEnemies() + 1;
+		int points = new AsLevelManager(LMC.BASE_LEVEL_ENEMY_T3).getTotalEnemies() + 1;
 		spawner.tutorialPoints = new SpawnPoint[yaw.Length];
 		for (int i = 0; i < points; i++)
 		{
