@@ -9,9 +9,7 @@ public class F22Script : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		{
-			iTween.PutOnPath(gameObject, WayPoints, 1);
-		}
+		iTween.PutOnPath(gameObject, WayPoints, 1);
 	}
 	
 	// Update is called once per frame
