@@ -26,7 +26,7 @@ public class EnemyCommandoScript : EnemyScript
 	{
 		Methods.stopSound(stepsSound);
 		baseGunScale = gunObject.transform.localScale;
-		anim.setAnimState(2);	
+		anim.setAnimState(SoldierAnimScript.A_FIRE);	
 		// The flag makes the new-unit HUD notice appear once; NEW_UNIT_NAME must be set before
 		// onNewUnitSpawn reads it.
 		if(PreferenceManager.IsEnemey2==false)
@@ -55,7 +55,7 @@ public class EnemyCommandoScript : EnemyScript
 	/// </summary>
 	private IEnumerator Fire()
 	{
-		anim.setAnimState(2);
+		anim.setAnimState(SoldierAnimScript.A_FIRE);
 		yield return new WaitForSeconds(0.2f);
 		Debug.Log("Fire");
 		rocket = PoolHandler.Instance.getEnemyRocket(firePosition.position);
@@ -70,7 +70,7 @@ public class EnemyCommandoScript : EnemyScript
 	{
 		yield return new WaitForSeconds(0.5f);
 		Debug.Log("DeFire");
-		anim.setAnimState(1);
+		anim.setAnimState(SoldierAnimScript.A_IDLE);
 	}
 	
 	/// <summary>
@@ -92,7 +92,7 @@ public class EnemyCommandoScript : EnemyScript
 		// Adds 8 to 12 to the kill bonus, depending on what getRandomNumber's bounds include.
 		Constants.killBonus += Methods.getRandomNumber(8,12);
 		Constants.kill_count_rocket++;
-		anim.setAnimState(3);
+		anim.setAnimState(SoldierAnimScript.A_DIE);
 		Methods.stopSound(stepsSound);
 		Constants.total_kill++;
 			

@@ -192,7 +192,7 @@ public class EnemyScript : MonoBehaviour
 
     private void OnPositionReached()
     {
-        anim.setAnimState(1);
+        anim.setAnimState(SoldierAnimScript.A_IDLE);
         Methods.stopSound(stepsSound);
     }
 
@@ -207,7 +207,7 @@ public class EnemyScript : MonoBehaviour
             // Flips sign every frame and nudges the unit by 1e-6 units, a movement too small to
             // see.
             offsetForShake *= -1;
-            anim.setAnimState(0);
+            anim.setAnimState(SoldierAnimScript.A_RUN);
             transform.Translate(0.000001f * offsetForShake, 0, 0);
 
             if (target != null)
@@ -220,7 +220,7 @@ public class EnemyScript : MonoBehaviour
                     {
                         if (PreferenceManager.getGameTutorialShowin())
                         {
-                            anim.setAnimState(0);
+                            anim.setAnimState(SoldierAnimScript.A_RUN);
                         }
                         // The destination is set only while the agent is enabled, since assigning
                         // it on a disabled agent is not allowed.
@@ -232,7 +232,7 @@ public class EnemyScript : MonoBehaviour
                     }
                     else
                     {
-                        anim.setAnimState(1);
+                        anim.setAnimState(SoldierAnimScript.A_IDLE);
                         if (!PreferenceManager.getGameTutorialShowin())
                         {
                             self.enabled = false;
@@ -527,7 +527,7 @@ public class EnemyScript : MonoBehaviour
         {
             // Animation state 4 plays on a hit the unit survives, and recover returns it to state
             // 1 after 0.4 s.
-            anim.setAnimState(4);
+            anim.setAnimState(SoldierAnimScript.A_HIT);
 			StartCoroutine("recover");
 		}
 	}
@@ -535,7 +535,7 @@ public class EnemyScript : MonoBehaviour
     IEnumerator recover()
     {
         yield return new WaitForSeconds(0.4f);
-        anim.setAnimState(1);
+        anim.setAnimState(SoldierAnimScript.A_IDLE);
     }
 
     private void stopMovement()
@@ -594,7 +594,7 @@ public class EnemyScript : MonoBehaviour
 
 	IEnumerator startFire()
     {
-        anim.setAnimState(1);
+        anim.setAnimState(SoldierAnimScript.A_IDLE);
         yield return new WaitForSeconds(startDelay);
 		// The loop ends only when the player dies or stopFiring stops the coroutine.
 		while (!playerScript.isPlayerDead())

@@ -36,7 +36,7 @@ public class EnemySoldierScript : EnemyScript
 		this.baseGunScale = this.gunObject.transform.localScale;
 		
 		Methods.stopSound(this.stepsSound);
-		this.anim.setAnimState(2);
+		this.anim.setAnimState(SoldierAnimScript.A_FIRE);
 
 	}  
 
@@ -52,7 +52,7 @@ public class EnemySoldierScript : EnemyScript
 
 	IEnumerator Fire()
 	{
-		this.anim.setAnimState(2);
+		this.anim.setAnimState(SoldierAnimScript.A_FIRE);
 		yield return new WaitForSeconds(fireRate);
 
 		this.StartCoroutine("IDle");
@@ -72,7 +72,7 @@ public class EnemySoldierScript : EnemyScript
 	/// </summary>
 	public override void playDeathAnimation() 
 	{
-		this.anim.setAnimState(3);
+		this.anim.setAnimState(SoldierAnimScript.A_DIE);
 		this.arrow.SetActive(false);
 		Methods.stopSound(this.stepsSound);
 		this.fireSound.Stop();

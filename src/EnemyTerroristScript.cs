@@ -36,7 +36,7 @@ public class EnemyTerroristScript : EnemyScript
 		// runs tweens toward a zero scale.
 		baseGunScale = gunObject.transform.localScale;
 		Methods.stopSound(stepsSound);
-		anim.setAnimState(2);
+		anim.setAnimState(SoldierAnimScript.A_FIRE);
 		if(PreferenceManager.IsEnemey1==false)
 		{
 			PreferenceManager.IsEnemey1=true;
@@ -60,7 +60,7 @@ public class EnemyTerroristScript : EnemyScript
 	private IEnumerator Fire()
 	{
 	
-		anim.setAnimState(2);
+		anim.setAnimState(SoldierAnimScript.A_FIRE);
 		// Holds the firing pose for one fireRate interval.
 		yield return new WaitForSeconds(fireRate);
 		StartCoroutine("IDle");	
@@ -74,7 +74,7 @@ public class EnemyTerroristScript : EnemyScript
 	public override void playDeathAnimation()
 	{
 		// Sound and arrow are stopped before the base death step runs.
-		anim.setAnimState(3);
+		anim.setAnimState(SoldierAnimScript.A_DIE);
 		arrow.SetActive(false);
 		Methods.stopSound(stepsSound);
 		fireSound.Stop();

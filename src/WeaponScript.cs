@@ -314,7 +314,7 @@ public class WeaponScript : MonoBehaviour
         }
 
         if (animScript != null)
-            animScript.setAnimState(2);
+            animScript.setAnimState(SoldierAnimScript.A_FIRE);
     }
 
     void idleAnim()
