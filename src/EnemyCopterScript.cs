@@ -58,7 +58,7 @@ public class EnemyCopterScript : EnemyScript
 	{
 		while(true){
 			// Orbits the target at 5 degrees per second, so a full circle takes 72 seconds.
-			transform.RotateAround(getTarget().transform.position, Vector3.up, 5*Time.deltaTime);
+			transform.RotateAround(getTarget().transform.position, Vector3.up, speed*Time.deltaTime);
 			yield return new WaitForEndOfFrame();
 		}
 	}

@@ -744,7 +744,7 @@ public class EnemyScript : MonoBehaviour
             self.destination = targetTransform.position;
             // Distance is checked before it is updated, so the 5-unit escape test lags by one
             // frame.
-            if (distance <= 5)
+            if (distance <= EXIT_DISTANCE_OFFSET)
             {
                 PABRecycle();
             }
@@ -764,7 +764,7 @@ public class EnemyScript : MonoBehaviour
             transform.rotation = Quaternion.Slerp(transform.rotation,
                    Quaternion.LookRotation(targetTransform.position - transform.position), rotationSpeed * Time.deltaTime);
             transform.position += transform.forward * moveSpeed * Time.deltaTime;
-            if (distance <= 5)
+            if (distance <= EXIT_DISTANCE_OFFSET)
             {
                 PABRecycle();
             }
