@@ -147,7 +147,7 @@ public class EnemySpawnManager : MonoBehaviour
             {
                 if (tutorialEnemyCounter < TUTORIAL_ENEMIES)
                 {
-                    spawnEnemy(0);
+                    spawnEnemy(LMC.SOLDIER);
                     // Next delay is 3.5 to 6.0 seconds: a random 350..600 divided by 100.
                     spawnTimer = Methods.getRandomNumber(350, 600) / 100f;
                 }
@@ -293,7 +293,7 @@ public class EnemySpawnManager : MonoBehaviour
                 EnemySoldierScript es = ObjectPool.Spawn(simpleSoldierPrefab, isKillPAB ? pABSoldierStartPoint().position : temp.gameObject.transform.position);
                 // The second onSpawn overload runs after the stat setup; false means no arrow is
                 // shown.
-                es.onSpawn(levelManagerScript.getEnemyHealth(0), 8 + (soldierSign * 2), isKill, pABSoldierEndPoint(), temp);
+                es.onSpawn(levelManagerScript.getEnemyHealth(LMC.SOLDIER), 8 + (soldierSign * 2), isKill, pABSoldierEndPoint(), temp);
                 es.onSpawn(false);
                 enemyList.Add(es);
                 break;
@@ -305,7 +305,7 @@ public class EnemySpawnManager : MonoBehaviour
                     return;
                 }
                 EnemyTerroristScript es1 = ObjectPool.Spawn(terroristPrefab, isKillPAB ? pABSoldierStartPoint().position : temp1.gameObject.transform.position);
-                es1.onSpawn(levelManagerScript.getEnemyHealth(1), 8 + (jeepSign * 2), isKill, pABSoldierEndPoint(), temp1);
+                es1.onSpawn(levelManagerScript.getEnemyHealth(LMC.TERRORIST), 8 + (jeepSign * 2), isKill, pABSoldierEndPoint(), temp1);
                 es1.onSpawn(false);
                 enemyList.Add(es1);
                 break;
@@ -319,7 +319,7 @@ public class EnemySpawnManager : MonoBehaviour
                     return;
                 }
                 EnemyCommandoScript es3 = ObjectPool.Spawn(commandoPrefab, isKillPAB ? pABSoldierStartPoint().position : temp3.gameObject.transform.position);
-                es3.onSpawn(levelManagerScript.getEnemyHealth(2), 8 + (rocketSign * 2), isKill, pABSoldierEndPoint(), temp3);
+                es3.onSpawn(levelManagerScript.getEnemyHealth(LMC.ROCKET), 8 + (rocketSign * 2), isKill, pABSoldierEndPoint(), temp3);
                 es3.onSpawn();
                 enemyList.Add(es3);
                 break;
@@ -355,26 +355,26 @@ public class EnemySpawnManager : MonoBehaviour
                 Debug.Log("Soldier");
                 EnemySoldierScript es = ObjectPool.Spawn(simpleSoldierPrefab, pPos);
                 es.Invulnerable = isInvul;
-                es.onSpawn(levelManagerScript.getEnemyHealth(0), 8, false, pABSoldierEndPoint(), p);
+                es.onSpawn(levelManagerScript.getEnemyHealth(LMC.SOLDIER), 8, false, pABSoldierEndPoint(), p);
                 es.onSpawn(pShowArrow);
                 enemyList.Add(es);
                 break;
             case (int)LMC.UnitId.COMMANDO:
                 EnemyCommandoScript es2 = ObjectPool.Spawn(commandoPrefab, pPos);
                 es2.Invulnerable = isInvul;
-                es2.onSpawn(levelManagerScript.getEnemyHealth(2), 15, false, pABSoldierEndPoint(), p);
+                es2.onSpawn(levelManagerScript.getEnemyHealth(LMC.ROCKET), 15, false, pABSoldierEndPoint(), p);
                 es2.onSpawn();
                 enemyList.Add(es2);
                 break;
 
             case (int)LMC.UnitId.TANK:
                 EnemyTankScript es5 = ObjectPool.Spawn(tankPrefab, getFixedTankSpawnPoint());
-                es5.onTankSpawn(levelManagerScript.getEnemyHealth(5), 20, false, pABVehicleEndPoint());
+                es5.onTankSpawn(levelManagerScript.getEnemyHealth(LMC.TANK), 20, false, pABVehicleEndPoint());
                 enemyList.Add(es5);
                 break;
             case (int)LMC.UnitId.COPTER:
                 EnemyCopterScript es3 = ObjectPool.Spawn(helicopterPrefab, getFixedCopterSpawnPoint());
-                es3.onCopterSpawn(levelManagerScript.getEnemyHealth(4), COMMON_SPAWN_POINT, false, pABCopterEndPoint());
+                es3.onCopterSpawn(levelManagerScript.getEnemyHealth(LMC.COPTER), COMMON_SPAWN_POINT, false, pABCopterEndPoint());
                 enemyList.Add(es3);
                 break;
 
@@ -390,7 +390,7 @@ public class EnemySpawnManager : MonoBehaviour
         LMC.g_enemyUnitsRemaining = LMC.g_enemyUnitsRemaining + 5;
         for (int i = 0; i < 5; i++)
         {
-            spawnEnemy(0);
+            spawnEnemy(LMC.SOLDIER);
         }
     }
 
