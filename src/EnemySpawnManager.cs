@@ -96,7 +96,7 @@ public class EnemySpawnManager : MonoBehaviour
         // onTutorialSpawning.
         if (PreferenceManager.getGameTutorialShowin() == false)
         {
-            LMC.g_enemyUnitsRemaining = 7;
+            LMC.g_enemyUnitsRemaining = TUTORIAL_ENEMIES;
         }
         else
         {
@@ -149,7 +149,7 @@ public class EnemySpawnManager : MonoBehaviour
                 {
                     spawnEnemy(LMC.SOLDIER);
                     // Next delay is 3.5 to 6.0 seconds: a random 350..600 divided by 100.
-                    spawnTimer = Methods.getRandomNumber(350, 600) / 100f;
+                    spawnTimer = Methods.getRandomNumber(LMC.ENEMY_INTERVAL_MIN, LMC.ENEMY_INTERVAL_MAX) / 100f;
                 }
 
                 // The counter advances even when no enemy spawned, so at most TUTORIAL_ENEMIES
@@ -215,12 +215,12 @@ public class EnemySpawnManager : MonoBehaviour
         yield return new WaitForSeconds(mStartSpawnDelay);
         while (LMC.g_enemyUnitsRemaining > 0)
         {
-            // At most 4 units on screen at once; a skipped tick keeps the previous spawnTimer as
-            // its wait.
-            if (spawnPointArray.Count > 0 && !Methods.isPaused() && !player.isPlayerDead() && !Constants.hasGameplayStopped && Constants.UNITS_IN_SCENE < 5)
+            // At most MAX_SPAWNABLE units on screen at once; a skipped tick keeps the previous
+            // spawnTimer as its wait.
+            if (spawnPointArray.Count > 0 && !Methods.isPaused() && !player.isPlayerDead() && !Constants.hasGameplayStopped && Constants.UNITS_IN_SCENE < Constants.MAX_SPAWNABLE)
             {
                 spawnEnemy(levelManagerScript.generateEnemyId());
-                spawnTimer = Methods.getRandomNumber(350, 600) / 100f;
+                spawnTimer = Methods.getRandomNumber(LMC.ENEMY_INTERVAL_MIN, LMC.ENEMY_INTERVAL_MAX) / 100f;
                 Debug.Log("Spawning");
             }
 
@@ -251,7 +251,7 @@ public class EnemySpawnManager : MonoBehaviour
             if (!Methods.isPaused() && !player.isPlayerDead() && Constants.PAB_CurrentEnemyPresent < Constants.PAB_MaxEnemyPresent)
             {
                 spawnEnemy(levelManagerScript.generateEnemyId());
-                spawnTimer = Methods.getRandomNumber(350, 600) / 100f;
+                spawnTimer = Methods.getRandomNumber(LMC.ENEMY_INTERVAL_MIN, LMC.ENEMY_INTERVAL_MAX) / 100f;
             }
             yield return new WaitForSeconds(spawnTimer);
         }
@@ -437,12 +437,12 @@ public class EnemySpawnManager : MonoBehaviour
         if (num < 5)
         {
             sign = UnityEngine.Random.Range(0, 10) > 4 ? -1 : 1;
-            SpawnPos = new Vector3(UnityEngine.Random.Range(-50f, 50f), -1.2f, COMMON_SPAWN_POINT * sign); ;
+            SpawnPos = new Vector3(UnityEngine.Random.Range(-COMMON_SPAWN_POINT, COMMON_SPAWN_POINT), -1.2f, COMMON_SPAWN_POINT * sign); ;
         }
         else
         {
             sign = UnityEngine.Random.Range(0, 10) > 4 ? -1 : 1;
-            SpawnPos = new Vector3(COMMON_SPAWN_POINT * sign, -1.2f, UnityEngine.Random.Range(-50f, 50f)); ;
+            SpawnPos = new Vector3(COMMON_SPAWN_POINT * sign, -1.2f, UnityEngine.Random.Range(-COMMON_SPAWN_POINT, COMMON_SPAWN_POINT)); ;
         }
         return SpawnPos;
     }
