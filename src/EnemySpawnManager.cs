@@ -338,7 +338,7 @@ public class EnemySpawnManager : MonoBehaviour
         {
             return;
         }
-        EnemyData enemySoldierStats = (EnemyData)enemySoldierQueue.Dequeue();
+        EnemyData enemySoldierStats = enemySoldierQueue.Dequeue();
         spawnEnemy(enemySoldierStats.type);
     }
 

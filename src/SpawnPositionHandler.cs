@@ -54,8 +54,7 @@ public class SpawnPositionHandler : MonoBehaviour
 					return this.tutorialData;
 				}
 
-				SPData pos = this.SoldierSpawnPositions[posId];
-				return pos;
+				return this.SoldierSpawnPositions[posId];
 		}
 
 		private void soliderPosSizeCheck()
