@@ -53,7 +53,7 @@ public class EnemySpawnManager : MonoBehaviour
 
     private int soldierSign = 1;
     private int rocketSign = 1;
-    private int jeepSign = 1;
+    private int terroristSign = 1;
     private int rocketJeepSign = 1;
     private int copterSign = 1;
     private int tankSign = 1;
@@ -298,14 +298,14 @@ public class EnemySpawnManager : MonoBehaviour
                 enemyList.Add(es);
                 break;
             case (int)LMC.UnitId.TERRORIST:
-                jeepSign *= -1;
+                terroristSign *= -1;
                 SpawnPoint temp1 = getFixedSpawnPoint();
                 if (temp1 == null)
                 {
                     return;
                 }
                 EnemyTerroristScript es1 = ObjectPool.Spawn(terroristPrefab, isKillPAB ? pABSoldierStartPoint().position : temp1.gameObject.transform.position);
-                es1.onSpawn(levelManagerScript.getEnemyHealth(LMC.TERRORIST), 8 + (jeepSign * 2), isKill, pABSoldierEndPoint(), temp1);
+                es1.onSpawn(levelManagerScript.getEnemyHealth(LMC.TERRORIST), 8 + (terroristSign * 2), isKill, pABSoldierEndPoint(), temp1);
                 es1.onSpawn(false);
                 enemyList.Add(es1);
                 break;
