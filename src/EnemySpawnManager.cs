@@ -53,7 +53,7 @@ public class EnemySpawnManager : MonoBehaviour
 
     private int soldierSign = 1;
     private int rocketSign = 1;
-    private int jeepSign = 1;
+    private int terroristSign = 1;
     private int rocketJeepSign = 1;
     private int copterSign = 1;
     private int tankSign = 1;
@@ -96,7 +96,7 @@ public class EnemySpawnManager : MonoBehaviour
         // onTutorialSpawning.
         if (PreferenceManager.getGameTutorialShowin() == false)
         {
-            LMC.g_enemyUnitsRemaining = 7;
+            LMC.g_enemyUnitsRemaining = TUTORIAL_ENEMIES;
         }
         else
         {
@@ -147,9 +147,9 @@ public class EnemySpawnManager : MonoBehaviour
             {
                 if (tutorialEnemyCounter < TUTORIAL_ENEMIES)
                 {
-                    spawnEnemy(0);
+                    spawnEnemy(LMC.SOLDIER);
                     // Next delay is 3.5 to 6.0 seconds: a random 350..600 divided by 100.
-                    spawnTimer = Methods.getRandomNumber(350, 600) / 100f;
+                    spawnTimer = Methods.getRandomNumber(LMC.ENEMY_INTERVAL_MIN, LMC.ENEMY_INTERVAL_MAX) / 100f;
                 }
 
                 // The counter advances even when no enemy spawned, so at most TUTORIAL_ENEMIES
@@ -215,12 +215,12 @@ public class EnemySpawnManager : MonoBehaviour
         yield return new WaitForSeconds(mStartSpawnDelay);
         while (LMC.g_enemyUnitsRemaining > 0)
         {
-            // At most 4 units on screen at once; a skipped tick keeps the previous spawnTimer as
-            // its wait.
-            if (spawnPointArray.Count > 0 && !Methods.isPaused() && !player.isPlayerDead() && !Constants.hasGameplayStopped && Constants.UNITS_IN_SCENE < 5)
+            // At most MAX_SPAWNABLE units on screen at once; a skipped tick keeps the previous
+            // spawnTimer as its wait.
+            if (spawnPointArray.Count > 0 && !Methods.isPaused() && !player.isPlayerDead() && !Constants.hasGameplayStopped && Constants.UNITS_IN_SCENE < Constants.MAX_SPAWNABLE)
             {
                 spawnEnemy(levelManagerScript.generateEnemyId());
-                spawnTimer = Methods.getRandomNumber(350, 600) / 100f;
+                spawnTimer = Methods.getRandomNumber(LMC.ENEMY_INTERVAL_MIN, LMC.ENEMY_INTERVAL_MAX) / 100f;
                 Debug.Log("Spawning");
             }
 
@@ -251,7 +251,7 @@ public class EnemySpawnManager : MonoBehaviour
             if (!Methods.isPaused() && !player.isPlayerDead() && Constants.PAB_CurrentEnemyPresent < Constants.PAB_MaxEnemyPresent)
             {
                 spawnEnemy(levelManagerScript.generateEnemyId());
-                spawnTimer = Methods.getRandomNumber(350, 600) / 100f;
+                spawnTimer = Methods.getRandomNumber(LMC.ENEMY_INTERVAL_MIN, LMC.ENEMY_INTERVAL_MAX) / 100f;
             }
             yield return new WaitForSeconds(spawnTimer);
         }
@@ -293,19 +293,19 @@ public class EnemySpawnManager : MonoBehaviour
                 EnemySoldierScript es = ObjectPool.Spawn(simpleSoldierPrefab, isKillPAB ? pABSoldierStartPoint().position : temp.gameObject.transform.position);
                 // The second onSpawn overload runs after the stat setup; false means no arrow is
                 // shown.
-                es.onSpawn(levelManagerScript.getEnemyHealth(0), 8 + (soldierSign * 2), isKill, pABSoldierEndPoint(), temp);
+                es.onSpawn(levelManagerScript.getEnemyHealth(LMC.SOLDIER), 8 + (soldierSign * 2), isKill, pABSoldierEndPoint(), temp);
                 es.onSpawn(false);
                 enemyList.Add(es);
                 break;
             case (int)LMC.UnitId.TERRORIST:
-                jeepSign *= -1;
+                terroristSign *= -1;
                 SpawnPoint temp1 = getFixedSpawnPoint();
                 if (temp1 == null)
                 {
                     return;
                 }
                 EnemyTerroristScript es1 = ObjectPool.Spawn(terroristPrefab, isKillPAB ? pABSoldierStartPoint().position : temp1.gameObject.transform.position);
-                es1.onSpawn(levelManagerScript.getEnemyHealth(1), 8 + (jeepSign * 2), isKill, pABSoldierEndPoint(), temp1);
+                es1.onSpawn(levelManagerScript.getEnemyHealth(LMC.TERRORIST), 8 + (terroristSign * 2), isKill, pABSoldierEndPoint(), temp1);
                 es1.onSpawn(false);
                 enemyList.Add(es1);
                 break;
@@ -319,7 +319,7 @@ public class EnemySpawnManager : MonoBehaviour
                     return;
                 }
                 EnemyCommandoScript es3 = ObjectPool.Spawn(commandoPrefab, isKillPAB ? pABSoldierStartPoint().position : temp3.gameObject.transform.position);
-                es3.onSpawn(levelManagerScript.getEnemyHealth(2), 8 + (rocketSign * 2), isKill, pABSoldierEndPoint(), temp3);
+                es3.onSpawn(levelManagerScript.getEnemyHealth(LMC.ROCKET), 8 + (rocketSign * 2), isKill, pABSoldierEndPoint(), temp3);
                 es3.onSpawn();
                 enemyList.Add(es3);
                 break;
@@ -338,7 +338,7 @@ public class EnemySpawnManager : MonoBehaviour
         {
             return;
         }
-        EnemyData enemySoldierStats = (EnemyData)enemySoldierQueue.Dequeue();
+        EnemyData enemySoldierStats = enemySoldierQueue.Dequeue();
         spawnEnemy(enemySoldierStats.type);
     }
 
@@ -355,26 +355,26 @@ public class EnemySpawnManager : MonoBehaviour
                 Debug.Log("Soldier");
                 EnemySoldierScript es = ObjectPool.Spawn(simpleSoldierPrefab, pPos);
                 es.Invulnerable = isInvul;
-                es.onSpawn(levelManagerScript.getEnemyHealth(0), 8, false, pABSoldierEndPoint(), p);
+                es.onSpawn(levelManagerScript.getEnemyHealth(LMC.SOLDIER), 8, false, pABSoldierEndPoint(), p);
                 es.onSpawn(pShowArrow);
                 enemyList.Add(es);
                 break;
             case (int)LMC.UnitId.COMMANDO:
                 EnemyCommandoScript es2 = ObjectPool.Spawn(commandoPrefab, pPos);
                 es2.Invulnerable = isInvul;
-                es2.onSpawn(levelManagerScript.getEnemyHealth(2), 15, false, pABSoldierEndPoint(), p);
+                es2.onSpawn(levelManagerScript.getEnemyHealth(LMC.ROCKET), 15, false, pABSoldierEndPoint(), p);
                 es2.onSpawn();
                 enemyList.Add(es2);
                 break;
 
             case (int)LMC.UnitId.TANK:
                 EnemyTankScript es5 = ObjectPool.Spawn(tankPrefab, getFixedTankSpawnPoint());
-                es5.onTankSpawn(levelManagerScript.getEnemyHealth(5), 20, false, pABVehicleEndPoint());
+                es5.onTankSpawn(levelManagerScript.getEnemyHealth(LMC.TANK), 20, false, pABVehicleEndPoint());
                 enemyList.Add(es5);
                 break;
             case (int)LMC.UnitId.COPTER:
                 EnemyCopterScript es3 = ObjectPool.Spawn(helicopterPrefab, getFixedCopterSpawnPoint());
-                es3.onCopterSpawn(levelManagerScript.getEnemyHealth(4), COMMON_SPAWN_POINT, false, pABCopterEndPoint());
+                es3.onCopterSpawn(levelManagerScript.getEnemyHealth(LMC.COPTER), COMMON_SPAWN_POINT, false, pABCopterEndPoint());
                 enemyList.Add(es3);
                 break;
 
@@ -390,7 +390,7 @@ public class EnemySpawnManager : MonoBehaviour
         LMC.g_enemyUnitsRemaining = LMC.g_enemyUnitsRemaining + 5;
         for (int i = 0; i < 5; i++)
         {
-            spawnEnemy(0);
+            spawnEnemy(LMC.SOLDIER);
         }
     }
 
@@ -437,12 +437,12 @@ public class EnemySpawnManager : MonoBehaviour
         if (num < 5)
         {
             sign = UnityEngine.Random.Range(0, 10) > 4 ? -1 : 1;
-            SpawnPos = new Vector3(UnityEngine.Random.Range(-50f, 50f), -1.2f, COMMON_SPAWN_POINT * sign); ;
+            SpawnPos = new Vector3(UnityEngine.Random.Range(-COMMON_SPAWN_POINT, COMMON_SPAWN_POINT), -1.2f, COMMON_SPAWN_POINT * sign); ;
         }
         else
         {
             sign = UnityEngine.Random.Range(0, 10) > 4 ? -1 : 1;
-            SpawnPos = new Vector3(COMMON_SPAWN_POINT * sign, -1.2f, UnityEngine.Random.Range(-50f, 50f)); ;
+            SpawnPos = new Vector3(COMMON_SPAWN_POINT * sign, -1.2f, UnityEngine.Random.Range(-COMMON_SPAWN_POINT, COMMON_SPAWN_POINT)); ;
         }
         return SpawnPos;
     }
