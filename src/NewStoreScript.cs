@@ -323,11 +323,11 @@ public class NewStoreScript : MonoBehaviour {
 		// an integer string or this throws. The labels are also set directly below, so the final
 		// text does not depend on the animation finishing.
 		Methods.AnimateText (this,txtCurrentHealth,Convert.ToInt32(txtCurrentHealth.text),PreferenceManager.getPlayeHealth(),0.2f);
-		Methods.AnimateText (this,txtNextHealth,PreferenceManager.getPlayeHealth(),PreferenceManager.getPlayeHealth()+10,1);
+		Methods.AnimateText (this,txtNextHealth,PreferenceManager.getPlayeHealth(),PreferenceManager.getPlayeHealth()+SC.HEALTH_STEP,1);
 
 
 		txtCurrentHealth.text = PreferenceManager.getPlayeHealth().ToString();
-		txtNextHealth.text=(PreferenceManager.getPlayeHealth()+10).ToString();
+		txtNextHealth.text=(PreferenceManager.getPlayeHealth()+SC.HEALTH_STEP).ToString();
 		txtHealthUpgradeCost.text = getHealthCost().ToString();
 		VoltHealthSprite.SetSprite (11);
 		
@@ -338,11 +338,11 @@ public class NewStoreScript : MonoBehaviour {
 		txtHealthVoltTitle.text = "Volt Level";
 		
 		Methods.AnimateText (this,txtCurrentHealth,Convert.ToInt32(txtCurrentHealth.text),PreferenceManager.getPlayePower(),0.2f);
-		Methods.AnimateText (this,txtNextHealth,PreferenceManager.getPlayePower(),PreferenceManager.getPlayePower()+5,0.2f);
+		Methods.AnimateText (this,txtNextHealth,PreferenceManager.getPlayePower(),PreferenceManager.getPlayePower()+SC.POWER_STEP,0.2f);
 		
 		
 		txtCurrentHealth.text = PreferenceManager.getPlayePower().ToString();
-		txtNextHealth.text=(PreferenceManager.getPlayePower()+5).ToString();
+		txtNextHealth.text=(PreferenceManager.getPlayePower()+SC.POWER_STEP).ToString();
 		txtHealthUpgradeCost.text = getVoltCost().ToString();
 		VoltHealthSprite.SetSprite (13);
 	}
@@ -357,9 +357,9 @@ public class NewStoreScript : MonoBehaviour {
 			int cost = getHealthCost();
 			if (PreferenceManager.getPlayerCash() >= cost) {
 				GAManager.Instance.LogDesignEvent("Level"+PreferenceManager.getLevelNumber()+":Store:Player:Health:Success");
-				// The health level rises by 10 per purchase and volt by 5. These deltas must stay
-				// in step with the +10 and +5 previews in OnHealthPressed and OnVoltPressed.
-				PreferenceManager.UpdatePlayerHealth(10);
+				// The health level rises by SC.HEALTH_STEP per purchase and volt by SC.POWER_STEP,
+				// the same steps the previews in OnHealthPressed and OnVoltPressed add.
+				PreferenceManager.UpdatePlayerHealth(SC.HEALTH_STEP);
 
 				PreferenceManager.decrementPlayerCash(cost);
 				Debug.Log("HealtPrice "+cost);
@@ -387,7 +387,7 @@ public class NewStoreScript : MonoBehaviour {
 			int cost = getVoltCost();
 			if (PreferenceManager.getPlayerCoins() >= cost) {
 				GAManager.Instance.LogDesignEvent("Level"+PreferenceManager.getLevelNumber()+":Store:Player:VoltLevel:Success");
-				PreferenceManager.UpdatePlayerPower(5);
+				PreferenceManager.UpdatePlayerPower(SC.POWER_STEP);
 				
 				PreferenceManager.decrementPlayerCoins(cost);
 				Debug.Log("VoltPrice "+cost);
@@ -415,10 +415,10 @@ public class NewStoreScript : MonoBehaviour {
 		// The same rule applies to txtCurrentSpecial: it is shared by shield, air strike and
 		// laser, and must hold an integer.
 		Methods.AnimateText (this,txtCurrentSpecial,Convert.ToInt32(txtCurrentSpecial.text),PreferenceManager.getInvisiabilityLevel(),0.2f);
-		Methods.AnimateText (this,txtNextSpecial,PreferenceManager.getInvisiabilityLevel(),PreferenceManager.getInvisiabilityLevel()+1,1);
+		Methods.AnimateText (this,txtNextSpecial,PreferenceManager.getInvisiabilityLevel(),PreferenceManager.getInvisiabilityLevel()+SC.SPECIAL_POWER_STEP,1);
 
 		txtCurrentSpecial.text = PreferenceManager.getInvisiabilityLevel().ToString();
-		txtNextSpecial.text=(PreferenceManager.getInvisiabilityLevel()+1).ToString();
+		txtNextSpecial.text=(PreferenceManager.getInvisiabilityLevel()+SC.SPECIAL_POWER_STEP).ToString();
 		txtSpecialUpgradeCost.text = getInvulCost ().ToString();
 		txtSpecial.text = "Shield level";
 		isShield = true;
@@ -428,10 +428,10 @@ public class NewStoreScript : MonoBehaviour {
 	
 	void OnAirStrikePressed () {
 		Methods.AnimateText (this,txtCurrentSpecial,Convert.ToInt32(txtCurrentSpecial.text),PreferenceManager.getAirStrikeLevel(),0.2f);
-		Methods.AnimateText (this,txtNextSpecial,PreferenceManager.getAirStrikeLevel(),PreferenceManager.getAirStrikeLevel()+1,1);
+		Methods.AnimateText (this,txtNextSpecial,PreferenceManager.getAirStrikeLevel(),PreferenceManager.getAirStrikeLevel()+SC.SPECIAL_POWER_STEP,1);
 
 		txtCurrentSpecial.text = PreferenceManager.getAirStrikeLevel().ToString();
-		txtNextSpecial.text=(PreferenceManager.getAirStrikeLevel()+1).ToString();
+		txtNextSpecial.text=(PreferenceManager.getAirStrikeLevel()+SC.SPECIAL_POWER_STEP).ToString();
 		txtSpecialUpgradeCost.text = getAirCost ().ToString();
 		txtSpecial.text = "Air Strike level";
 		isShield = false;
@@ -441,10 +441,10 @@ public class NewStoreScript : MonoBehaviour {
 	
 	void OnLaserPressed () {
 		Methods.AnimateText (this,txtCurrentSpecial,Convert.ToInt32(txtCurrentSpecial.text),PreferenceManager.getLaserLevel(),0.2f);
-		Methods.AnimateText (this,txtNextSpecial,PreferenceManager.getLaserLevel(),PreferenceManager.getLaserLevel()+1,1);
+		Methods.AnimateText (this,txtNextSpecial,PreferenceManager.getLaserLevel(),PreferenceManager.getLaserLevel()+SC.SPECIAL_POWER_STEP,1);
 		Debug.Log("LASER====="+PreferenceManager.getLaserLevel());
 		txtCurrentSpecial.text = PreferenceManager.getLaserLevel().ToString();
-		txtNextSpecial.text=(PreferenceManager.getLaserLevel()+1).ToString();
+		txtNextSpecial.text=(PreferenceManager.getLaserLevel()+SC.SPECIAL_POWER_STEP).ToString();
 		txtSpecialUpgradeCost.text = getLaserCost ().ToString();
 
 		txtSpecial.text = "Laser Bomb level";
@@ -471,7 +471,7 @@ public class NewStoreScript : MonoBehaviour {
 				}
 
 				GAManager.Instance.LogDesignEvent("Level"+PreferenceManager.getLevelNumber()+":Store:SpecialPower:Shiled:Success");
-				PreferenceManager.upgradeInvisiabilityLevel(1);
+				PreferenceManager.upgradeInvisiabilityLevel(SC.SPECIAL_POWER_STEP);
 				PreferenceManager.decrementPlayerCoins (cost);
 				PreferenceManager.setShieldPrice(cost);
 				updateCashCoin ();
@@ -493,7 +493,7 @@ public class NewStoreScript : MonoBehaviour {
 
 			if (PreferenceManager.getPlayerCoins () >= cost) {
 				GAManager.Instance.LogDesignEvent("Level"+PreferenceManager.getLevelNumber()+":Store:SpecialPower:AirStrike:Success");
-				PreferenceManager.upgradeAirStrikeLevel (1);
+				PreferenceManager.upgradeAirStrikeLevel (SC.SPECIAL_POWER_STEP);
 				PreferenceManager.decrementPlayerCoins (cost);
 				PreferenceManager.setAirStrikePrice(cost);
 				updateCashCoin ();
@@ -512,7 +512,7 @@ public class NewStoreScript : MonoBehaviour {
 			int cost = getLaserCost ();
 			if (PreferenceManager.getPlayerCoins () >= cost) {
 				GAManager.Instance.LogDesignEvent("Level"+PreferenceManager.getLevelNumber()+":Store:SpecialPower:LaserMissile:Success");
-				PreferenceManager.upgradeLaserLevel (1);
+				PreferenceManager.upgradeLaserLevel (SC.SPECIAL_POWER_STEP);
 				PreferenceManager.decrementPlayerCoins (cost);
 				PreferenceManager.setRocketPrice(cost);
 				updateCashCoin ();
@@ -749,7 +749,7 @@ public class NewStoreScript : MonoBehaviour {
 		Debug.Log("Price"+cost);
 		if (cost == 0)
 		{
-			cost=100;
+			cost=SC.HEALTH_BASE_COST;
 			return cost;
 		}
 		// The stored health price is the last one paid, so each buy multiplies it by 1.2 and
@@ -767,12 +767,12 @@ public class NewStoreScript : MonoBehaviour {
 		Debug.Log("Price"+cost);
 		if (cost == 0)
 		{
-			cost=7;
+			cost=SC.POWER_BASE_COST;
 			return cost;
 		}
 		// Volt is paid in coins and grows by 1.15 per buy, rounded up: 7, 9, 11, 13. Ceil makes
 		// every step add at least 1, so the price never stalls at small values.
-		float updateCost = Mathf.Ceil (cost * 1.15f);
+		float updateCost = Mathf.Ceil (cost * SC.POWER_STEP_COST);
 		return (int)updateCost;
 		
 	}
@@ -781,11 +781,11 @@ public class NewStoreScript : MonoBehaviour {
 		int cost = PreferenceManager.getShieldPrice();
 		if (cost == 0)
 		{
-			cost = 9;
+			cost = SC.BASE_PRICE_INVUL;
 			return cost;
 		}
 		// Shield runs 9, 11, 14, 17 at a factor of 1.2 with ceiling.
-		float updateCost = Mathf.Ceil (cost * 1.2f);
+		float updateCost = Mathf.Ceil (cost * SC.INVUL_PRICE_STEP);
 		return (int)updateCost;
 	}
 	
@@ -795,11 +795,11 @@ public class NewStoreScript : MonoBehaviour {
 		Debug.Log("Price"+cost);
 		if (cost == 0)
 		{
-			cost=11;
+			cost=SC.BASE_PRICE_AIRSTRIKE;
 			return cost;
 		}
 		// Air strike runs 11, 14, 17, 21 at a factor of 1.19 with ceiling.
-		float updateCost = Mathf.Ceil (cost * 1.19f);
+		float updateCost = Mathf.Ceil (cost * SC.AIRSTRIKE_PRICE_STEP);
 		return (int)updateCost;
 		
 	}
@@ -809,11 +809,11 @@ public class NewStoreScript : MonoBehaviour {
 		Debug.Log("Price"+cost);
 		if (cost == 0)
 		{
-			cost=13;
+			cost=SC.BASE_PRICE_LASER;
 			return cost;
 		}
 		// Laser runs 13, 16, 19, 23 at a factor of 1.18 with ceiling.
-		float updateCost = Mathf.Ceil (cost * 1.18f);
+		float updateCost = Mathf.Ceil (cost * SC.LASER_PRICE_STEP);
 		return (int)updateCost;
 		
 	}
@@ -821,12 +821,12 @@ public class NewStoreScript : MonoBehaviour {
 	/// Returns 2 below level 6, 3 from 6 to 11, and 4 from 12 up.
 	/// </summary>
 	private int getPowerCoinStep (int powerLevel) {
-		if (powerLevel >= 12)
-			return 4;
+		if (powerLevel >= SC.P_LEVEL_3)
+			return SC.PRICE_STEPPING_POWER_ADVANCED;
 		
-		if (powerLevel >= 6)
-			return 3;
-		return 2;
+		if (powerLevel >= SC.P_LEVEL_2)
+			return SC.PRICE_STEPPING_POWER_INTERMEDIATE;
+		return SC.PRICE_STEPPING_POWER_PRIMARY;
 	}
 	
 	public float getReloadTime(int id) {
