@@ -20,8 +20,9 @@ public class BuyWeaponDialogScript : MonoBehaviour {
 		btnYes.OnClick += OnYesClicked;
 		btnNo.OnClick += OnNoClicked;
 
-		// Always offers model 3. Ids are 1-based and the arrays 0-based, hence the -1.
-		currentModelId = 3;
+		// Always offers the one-time offer's gun, 3. Ids are 1-based and the arrays 0-based, hence
+		// the -1.
+		currentModelId = Constants.OneTimeOffer_Id;
 
 		// Shows the list price, while the charge is 80% of it, rounded. For example, 125 shows but
 		// 100 is taken.

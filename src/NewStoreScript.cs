@@ -86,7 +86,7 @@ public class NewStoreScript : MonoBehaviour {
 		// most once. If gun 3 is already owned, the offer is marked shown so it never appears
 		// later.
 		if (PreferenceManager.getLevelNumber () == 4) {
-			if(!PreferenceManager.getIsGunUnLocked(3))
+			if(!PreferenceManager.getIsGunUnLocked(Constants.OneTimeOffer_Id))
 			{	
 				if(PreferenceManager.OneTimeOfferShown==false)
 				{
@@ -1052,19 +1052,19 @@ public class NewStoreScript : MonoBehaviour {
 
 	void EnergyWarningDialogYesButtonCallback()
 	{
-		// A full energy refill costs a flat 10 coins. When short, the gem shop opens for 10, and
-		// the dialog closes in either case.
-		if(PreferenceManager.getPlayerCoins() >= 10)
+		// A full energy refill costs a flat REFILL_COST_GEM (10) coins. When short, the gem shop
+		// opens for that much, and the dialog closes in either case.
+		if(PreferenceManager.getPlayerCoins() >= Constants.REFILL_COST_GEM)
 		{
 			
 			EnergyHandler.Instance.fillFullEnergy();
-			PreferenceManager.decrementPlayerCoins(10);
+			PreferenceManager.decrementPlayerCoins(Constants.REFILL_COST_GEM);
 			topBar.updateCashAndGems();
 		}
 		else
 		{	
 			Constants.beforePlusScene = Constants.Current_Scene;
-			topBar.showGemsDirect(10);
+			topBar.showGemsDirect(Constants.REFILL_COST_GEM);
 		}
 
 		EnergyWarningDialog.SetActive(false);
@@ -1094,9 +1094,9 @@ public class NewStoreScript : MonoBehaviour {
 
 		bool isAllFulyUpgraded = false;
 
-		// This loop checks gun ids 1 to 8. It exits on the first gun that is not at max capacity
-		// and max damage, so the flag is true only if all 8 are maxed.
-		for (int i = 1; i <= 8; i++) {
+		// This loop checks gun ids 1 to TOTAL_GUNS. It exits on the first gun that is not at max
+		// capacity and max damage, so the flag is true only if all of them are maxed.
+		for (int i = 1; i <= STATCONSTANTS.TOTAL_GUNS; i++) {
 
 			bool isFirstGunFUCap      = PreferenceManager.getGunCapacity	(i) >= STATCONSTANTS.GunMaxCapacity	[i-1];
 			bool isFirsrGunFUDam 	  = PreferenceManager.getGunDamage		(i) >= STATCONSTANTS.GunMaxDamage	[i-1];
