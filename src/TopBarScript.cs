@@ -281,8 +281,8 @@ public class TopBarScript : MonoBehaviour
 			{
 				MainMenu.gameObject.SetActive(true);
 				Debug.Log ("PrevScne"+Constants.prevScene);
-				// A prevScene cast value of 0 is handled the same as MENU here.
-				if(Constants.prevScene == Constants.Android_Scene.MENU ||(int)Constants.prevScene == 0)
+				// A prevScene still at its default, SPLASH, is handled the same as MENU here.
+				if(Constants.prevScene == Constants.Android_Scene.MENU ||Constants.prevScene == Constants.Android_Scene.SPLASH)
 					btnBack.gameObject.SetActive (false);
 			}
 					
