@@ -399,8 +399,8 @@ public class TopBarScript : MonoBehaviour
 	{
 		// XP is measured within the current level: progress is the XP above the previous cap,
 		// divided by the width of the level band.
-		int PrevLevelXP = PreferenceManager.getPlayerXP() - STATCONSTANTS.getPrevMaxXp ();
-		int CurrentXP = STATCONSTANTS.getCurrentMaxXp () - STATCONSTANTS.getPrevMaxXp ();
+		int xpInLevel = PreferenceManager.getPlayerXP() - STATCONSTANTS.getPrevMaxXp ();
+		int levelXpWidth = STATCONSTANTS.getCurrentMaxXp () - STATCONSTANTS.getPrevMaxXp ();
 
 		Debug.Log ("PreferenceManager.getPlayerXP()" + PreferenceManager.getPlayerXP());
 		Debug.Log ("STATCONSTANTS.getPrevMaxXp()" + STATCONSTANTS.getPrevMaxXp());
@@ -408,11 +408,11 @@ public class TopBarScript : MonoBehaviour
 		float xpInPercentage = 0;
 		
 		
-		// Without this check, zero progress would still divide by CurrentXP, so the bar is left at
+		// Without this check, zero progress would still divide by levelXpWidth, so the bar is left at
 		// 0.
-		if(PrevLevelXP !=0)
+		if(xpInLevel !=0)
 		{
-			xpInPercentage = (float)(PrevLevelXP) / (float)(CurrentXP);
+			xpInPercentage = (float)xpInLevel / levelXpWidth;
 		}
 		
 		Vector3 tempScale = xpBar.transform.localScale; 
