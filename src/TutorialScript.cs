@@ -121,9 +121,9 @@ public class TutorialScript : MonoBehaviour {
 
         HudScript.onAirStrike += onAirStrike;
 
-        // The tutorial mission counts 4 enemies, which matches TOTAL_ENEMIES.
-        LMC.g_enemyUnitsRemaining = 4;
-        Constants.totalEnemies = 4;
+        // The tutorial mission counts TOTAL_ENEMIES (4) enemies.
+        LMC.g_enemyUnitsRemaining = TOTAL_ENEMIES;
+        Constants.totalEnemies = TOTAL_ENEMIES;
     }
 
 	void OnDisable()
