@@ -45,7 +45,7 @@ public class Constants {
 
     public const int MAX_SPAWNABLE = 5;
     /// <summary>
-    /// Equals the literal 2 used as the modulus in getMissionType.
+    /// The modulus getMissionType deals the mission types by.
     /// </summary>
     public const int TOTAL_MISSION_TYPES = 2;
 
@@ -331,12 +331,12 @@ public class Constants {
     }
 
     /// <summary>
-    /// Counter modulo 2 yields only KillNUnits or Timed. Any level divisible by REFILL_COST_GEM,
+    /// Counter modulo TOTAL_MISSION_TYPES yields only KillNUnits or Timed. Any level divisible by REFILL_COST_GEM,
     /// here 10, is forced to KillNUnits. Counter 3 on level 7 gives Timed; level 20 gives
     /// KillNUnits.
     /// </summary>
     public static MissionType getMissionType() {
-        MissionType mission = (MissionType)(PreferenceManager.MissionTypeCounter % 2);
+        MissionType mission = (MissionType)(PreferenceManager.MissionTypeCounter % TOTAL_MISSION_TYPES);
         if (PreferenceManager.getLevelNumber() % REFILL_COST_GEM == 0) {
             mission = MissionType.KillNUnits;
         }
