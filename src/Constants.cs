@@ -331,13 +331,12 @@ public class Constants {
     }
 
     /// <summary>
-    /// Counter modulo TOTAL_MISSION_TYPES yields only KillNUnits or Timed. Any level divisible by REFILL_COST_GEM,
-    /// here 10, is forced to KillNUnits. Counter 3 on level 7 gives Timed; level 20 gives
-    /// KillNUnits.
+    /// Counter modulo TOTAL_MISSION_TYPES yields only KillNUnits or Timed. Any level divisible by
+    /// 10 is forced to KillNUnits. Counter 3 on level 7 gives Timed; level 20 gives KillNUnits.
     /// </summary>
     public static MissionType getMissionType() {
         MissionType mission = (MissionType)(PreferenceManager.MissionTypeCounter % TOTAL_MISSION_TYPES);
-        if (PreferenceManager.getLevelNumber() % REFILL_COST_GEM == 0) {
+        if (PreferenceManager.getLevelNumber() % 10 == 0) {
             mission = MissionType.KillNUnits;
         }
         Debug.Log("##################### Mission Type : " + mission);
