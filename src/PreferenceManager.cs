@@ -428,9 +428,8 @@ public class PreferenceManager
 
 	public static float getAirGunReloadTime (string GunReloadTimeName)
 	{
-		// An unset reload time defaults to 5 for every key. This matches
-		// BASE_AIR_GUN_RELOAD_TIME_1 only.
-		return PlayerPrefs.GetFloat (GunReloadTimeName, 5f);
+		// An unset reload time defaults to BASE_AIR_GUN_RELOAD_TIME_1, 5, for every key.
+		return PlayerPrefs.GetFloat (GunReloadTimeName, BASE_AIR_GUN_RELOAD_TIME_1);
 	}
 	/// <summary>
 	/// Reduces the time by STEP_RELOAD_UPDATE only while it is above 1. Because of float steps, the
@@ -521,9 +520,8 @@ public class PreferenceManager
 
 	public static float getAirGunReloadTime5 ()
 	{
-		// Tier 5 uses a literal 3 in place of GunMaxReloadTime[4]. It equals
-		// BASE_AIR_GUN_RELOAD_TIME_5.
-		return PlayerPrefs.GetFloat (K_AirGunReloadTime5, 3f);
+		// GunMaxReloadTime has no fifth entry, so tier 5 defaults to BASE_AIR_GUN_RELOAD_TIME_5, 3.
+		return PlayerPrefs.GetFloat (K_AirGunReloadTime5, BASE_AIR_GUN_RELOAD_TIME_5);
 	}
 
 	public static void upgradeAirGunReloadTime5 ()
