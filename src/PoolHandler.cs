@@ -29,19 +29,16 @@ public class PoolHandler : MonoBehaviour
 	
 	public EnemyRocketScript getEnemyRocket(Vector3 pos)
 	{
-		EnemyRocketScript eScript = ObjectPool.Spawn<EnemyRocketScript>(enemyRocketPrefab,pos);
-		return eScript;
+		return ObjectPool.Spawn<EnemyRocketScript>(enemyRocketPrefab,pos);
 	}
 	
 	public EnemyBigMgBulletScript getEnemyMgBullet(Vector3 pos)
 	{
-		EnemyBigMgBulletScript eScript = ObjectPool.Spawn<EnemyBigMgBulletScript>(mgPrefab,pos);
-		return eScript;
+		return ObjectPool.Spawn<EnemyBigMgBulletScript>(mgPrefab,pos);
 	}
 	
 	public FireEffectParticleScript getFireEffect(Vector3 position)
 	{
-		FireEffectParticleScript eScript = ObjectPool.Spawn<FireEffectParticleScript>(fireEffectPrefab,position);
-		return eScript;
+		return ObjectPool.Spawn<FireEffectParticleScript>(fireEffectPrefab,position);
 	}
 }
