@@ -944,7 +944,7 @@ public class NewStoreScript : MonoBehaviour {
 		
 		// The price fraction is current over max, not relative to min. A capacity of 5 of 10 with
 		// base 20 and step 40 gives 40.
-		float p = (float)currentCapacity/(float)maxCapacity;
+		float p = (float)currentCapacity/maxCapacity;
 		
 		float gunChargePrice = Mathf.Ceil(STATCONSTANTS.GunCapacityBasePrice [id-1] + p * STATCONSTANTS.GunCapacityPriceStep [id-1]);
 		
