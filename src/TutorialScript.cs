@@ -117,7 +117,7 @@ public class TutorialScript : MonoBehaviour {
         PlayerControl2.onAimPressed += onZoomIn;
         JoyStickHandler.onJoyStickRotate += onZoomOut;
 
-        PlayerControl2.onJoyStickMoved += onFire;
+        PlayerControl2.onJoyStickMoved += onJoyStickMoved;
 
         HudScript.onAirStrike += onAirStrike;
 
@@ -133,7 +133,7 @@ public class TutorialScript : MonoBehaviour {
         HudScript.OnMissilePressed -= OnMissileFired;
         PlayerControl2.onAimPressed -= onZoomIn;
         JoyStickHandler.onJoyStickRotate -= onZoomOut;
-        PlayerControl2.onJoyStickMoved -= onFire;
+        PlayerControl2.onJoyStickMoved -= onJoyStickMoved;
         HudScript.onAirStrike -= onAirStrike;
 	}
 
@@ -339,7 +339,7 @@ public class TutorialScript : MonoBehaviour {
         btnZoom.collider.enabled = false;
     }
 
-    private void onFire()
+    private void onJoyStickMoved()
     {
         MovementArrow.SetActive(false);
         JoyStickArrow.SetActive(false);
