@@ -117,13 +117,13 @@ public class TutorialScript : MonoBehaviour {
         PlayerControl2.onAimPressed += onZoomIn;
         JoyStickHandler.onJoyStickRotate += onZoomOut;
 
-        PlayerControl2.onJoyStickMoved += onFire;
+        PlayerControl2.onJoyStickMoved += onJoyStickMoved;
 
         HudScript.onAirStrike += onAirStrike;
 
-        // The tutorial mission counts 4 enemies, which matches TOTAL_ENEMIES.
-        LMC.g_enemyUnitsRemaining = 4;
-        Constants.totalEnemies = 4;
+        // The tutorial mission counts TOTAL_ENEMIES (4) enemies.
+        LMC.g_enemyUnitsRemaining = TOTAL_ENEMIES;
+        Constants.totalEnemies = TOTAL_ENEMIES;
     }
 
 	void OnDisable()
@@ -133,7 +133,7 @@ public class TutorialScript : MonoBehaviour {
         HudScript.OnMissilePressed -= OnMissileFired;
         PlayerControl2.onAimPressed -= onZoomIn;
         JoyStickHandler.onJoyStickRotate -= onZoomOut;
-        PlayerControl2.onJoyStickMoved -= onFire;
+        PlayerControl2.onJoyStickMoved -= onJoyStickMoved;
         HudScript.onAirStrike -= onAirStrike;
 	}
 
@@ -339,7 +339,7 @@ public class TutorialScript : MonoBehaviour {
         btnZoom.collider.enabled = false;
     }
 
-    private void onFire()
+    private void onJoyStickMoved()
     {
         MovementArrow.SetActive(false);
         JoyStickArrow.SetActive(false);
