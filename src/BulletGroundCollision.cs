@@ -18,7 +18,7 @@ public class BulletGroundCollision : MonoBehaviour {
     /// </summary>
     void OnCollisionEnter(Collision collision)
     {
-        GameObject temp = (GameObject)Instantiate(particleBoom, collision.transform.position, particleBoom.transform.rotation);
+        Instantiate(particleBoom, collision.transform.position, particleBoom.transform.rotation);
         Destroy(collision.gameObject);
     }
 }

@@ -14,7 +14,7 @@ public class GunAnimScript : MonoBehaviour {
 	}
 	public void Gun1Call(){
 		// Kicks back to -0.0377 in 0.35 s, then Gun1Done returns it to 0 in 0.15 s.
-		LTDescr animationDescriptor =  LeanTween.moveLocalZ(Gun1Parent, -0.03770f, 0.35f).setOnComplete(Gun1Done);
+		LeanTween.moveLocalZ(Gun1Parent, -0.03770f, 0.35f).setOnComplete(Gun1Done);
 	}
 	void Gun1Done(){
 		LeanTween.moveLocalZ(Gun1Parent, 0f, 0.15f);
@@ -22,7 +22,7 @@ public class GunAnimScript : MonoBehaviour {
 
 	public void Gun2Call(){
 		// This gun rests at 1.9 and kicks to 1.85.
-		LTDescr animationDescriptor =  LeanTween.moveLocalZ(Gun2Parent, 1.85f,0.13f).setOnComplete(Gun2Done);
+		LeanTween.moveLocalZ(Gun2Parent, 1.85f,0.13f).setOnComplete(Gun2Done);
 	}
 	void Gun2Done(){
 		LeanTween.moveLocalZ(Gun2Parent, 1.9f, 0.15f);
@@ -30,7 +30,7 @@ public class GunAnimScript : MonoBehaviour {
 	
 	public void Gun4Call(){
 		// Moves this object itself rather than a parent field.
-		LTDescr animationDescriptor =  LeanTween.moveLocalZ(this.gameObject, -0.072590f, 0.35f).setOnComplete(Gun4Done);
+		LeanTween.moveLocalZ(this.gameObject, -0.072590f, 0.35f).setOnComplete(Gun4Done);
 	}
 	void Gun4Done(){
 		LeanTween.moveLocalZ(this.gameObject, -0.071190f, 0.15f);
