@@ -491,7 +491,7 @@ public class PlayerScript : MonoBehaviour {
 			ShieldCyclone.SetActive(true);
 			GreenShield.SetActive(true);
 			isShieldEnabled=true;
-			LeanTween.scale(shield, Vector3.one, 2);
+			LeanTween.scale(shield, Vector3.one, SHIELD_TWEEN_TIME);
 			StartCoroutine("disableShield");
 			StartCoroutine("spinShield");
 		}
@@ -510,11 +510,11 @@ public class PlayerScript : MonoBehaviour {
 	
 	private IEnumerator disableShield()
 	{
-		yield return new WaitForSeconds (PreferenceManager.getInvisiabilityLevel()+5);
+		yield return new WaitForSeconds (PreferenceManager.getInvisiabilityLevel()+SHIELD_OFFSET_TIME);
 		// Hits count again as soon as the timer ends, while the shield is still shrinking.
 		isShieldEnabled=false;
 
-		LeanTween.scale(shield, Vector3.zero, 2);
+		LeanTween.scale(shield, Vector3.zero, SHIELD_TWEEN_TIME);
 		StopCoroutine("spinShield");
 		// The cyclone and green shield stay visible for the 2 seconds the shrink tween takes.
 		StartCoroutine("disableShieldCyclone");
@@ -527,7 +527,7 @@ public class PlayerScript : MonoBehaviour {
 	
 	private IEnumerator disableShieldCyclone()
 	{
-		yield return new WaitForSeconds (2);
+		yield return new WaitForSeconds (SHIELD_TWEEN_TIME);
 		ShieldCyclone.SetActive(false);
 		GreenShield.SetActive(false);
 	}
