@@ -24,7 +24,7 @@ public class PowerMineScript : MonoBehaviour {
 	bool[,] minesStatus;
 	float angleStep;
 	float mpX, mpZ;
-	float MINE_RADIUS = 10;
+	float MINE_RADIUS = MINE_DEFAULT_RADIUS;
 
 	List<MineItemScript> plantedMinesList;
 
