@@ -128,7 +128,7 @@ public class MouseLook : MonoBehaviour
     public MoveHeli heliMove;
     private bool firstTap;
     private EnemyScript enemy;
-    private float d;
+    private float shotDamage;
     public GameObject[] GUNS;
     private bool found;
 
@@ -563,19 +563,19 @@ public class MouseLook : MonoBehaviour
 
             StartCoroutine("enableFire");
             // A head shot adds Constants.HeadShotDamage to the gun's base damage.
-            d = mBulletDamage + (isHeadSHot ? Constants.HeadShotDamage : 0);
+            shotDamage = mBulletDamage + (isHeadSHot ? Constants.HeadShotDamage : 0);
 
             enemy = enemyPlane.GetComponent<EnemyScript>();
             if (enemy != null)
             {
                 // A kill shot needs the kill-shot mode, a hit that would kill, and a level that is
                 // not a multiple of 5, so levels 5, 10 and so on never get one.
-                if (Constants.isKillShot && enemy.health < d && PreferenceManager.getLevelNumber() % 5 != 0)
+                if (Constants.isKillShot && enemy.health < shotDamage && PreferenceManager.getLevelNumber() % 5 != 0)
                 {
                     float dist = Vector3.Distance(enemy.gameObject.transform.position, transform.position);
 
                     // Beyond 65 units the damage is held back; killShotAnimFinish applies it from
-                    // the enemy and d fields when the bullet arrives, so a later tap before then
+                    // the enemy and shotDamage fields when the bullet arrives, so a later tap before then
                     // replaces what it applies.
                     if (dist > 65)
                     {
@@ -586,7 +586,7 @@ public class MouseLook : MonoBehaviour
                     else
                     {
 
-                        enemy.setDamage(d);
+                        enemy.setDamage(shotDamage);
                         animateBloodSplat(hit.point);
                     }
                 }
@@ -596,14 +596,14 @@ public class MouseLook : MonoBehaviour
 
                     // Counted only when this shot kills; health above 0 leaves out enemies already
                     // dead.
-                    if (enemy.health < d && enemy.health > 0 && isHeadSHot)
+                    if (enemy.health < shotDamage && enemy.health > 0 && isHeadSHot)
                     {
 
                         Constants.HeadShots++;
                         hud.ShowHeadShot();
 
                     }
-                    enemy.setDamage(d);
+                    enemy.setDamage(shotDamage);
                 }
             }
             else
@@ -754,7 +754,7 @@ public class MouseLook : MonoBehaviour
     {
         if (enemy != null)
         {
-            enemy.setDamage(d);
+            enemy.setDamage(shotDamage);
 
             if (enemy.gameObject.name.Contains("Soldier"))
             {
