@@ -70,7 +70,7 @@ public class MouseLook : MonoBehaviour
     private int mGrenadeLauncherTotalDelay;
     private FingerGestures.SwipeDirection direction;
     bool SwitchMuzzle = true;
-    float rotationX, tempX, tempY;
+    float rotationX;
     Animator Left, Right;
 
     public GameObject Gun1, Gun2, Gun3, Gun4, Gun5, Gun6, Gun7, Gun8;
@@ -788,14 +788,12 @@ public class MouseLook : MonoBehaviour
 
         if (axes == RotationAxes.MouseXAndY)
         {
-            tempX = pX; tempY = pY;
-
             // Only the pitch is clamped, to MinRotationY..maxRotationY; the yaw can grow without
             // limit.
-            rotationX += tempX;
+            rotationX += pX;
 
 
-            rotationY += tempY;
+            rotationY += pY;
             if (rotationY < MinRotationY)
             {
                 rotationY = MinRotationY;
