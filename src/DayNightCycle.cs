@@ -6,7 +6,7 @@ using UnityEngine;
 public class DayNightCycle : MonoBehaviour {
 
     public Color[] colors;
-    private int cc;
+    private int colorIndex;
 
     public Material waterMaterial;
 
@@ -16,11 +16,11 @@ public class DayNightCycle : MonoBehaviour {
 
     public int changeTime()
     {
-        RenderSettings.skybox.SetColor("_Tint", colors[cc]);
-        waterMaterial.SetColor("_TopColor", colors[cc]);
+        RenderSettings.skybox.SetColor("_Tint", colors[colorIndex]);
+        waterMaterial.SetColor("_TopColor", colors[colorIndex]);
         // Wraps the index, so with 4 colours it runs 1, 2, 3, 0; an empty array throws.
-        cc = (cc += 1) % colors.Length;
+        colorIndex = (colorIndex += 1) % colors.Length;
 
-        return cc; 
+        return colorIndex; 
     }
 }
