@@ -8,11 +8,11 @@ public class ParallexHandler : MonoBehaviour {
 	public GameObject[] ParrallexComponents;
 	public float MovementSpeed;
 
-	private Vector3 startTransform;
+	private Vector3 startPosition;
 	public float ExitDistance = -1800f;
 	// Use this for initialization
 	void Start () {
-		startTransform = gameObject.transform.position;
+		startPosition = gameObject.transform.position;
 		selectComponents ();
 	}
 	
@@ -48,7 +48,7 @@ public class ParallexHandler : MonoBehaviour {
 			ParrallexComponents[i].SetActive(false);	
 		}
 
-		gameObject.transform.position = startTransform;
+		gameObject.transform.position = startPosition;
 
 		selectComponents ();
 
