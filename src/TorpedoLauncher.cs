@@ -47,7 +47,7 @@ public class TorpedoLauncher: MonoBehaviour {
 			timer += Time.deltaTime;
 			percent = timer/ torpedoHeatTime;
 			
-			setOverlayScale(percent);
+			setOverlayColor(percent);
 			yield return null;
 		}
 		
@@ -57,7 +57,7 @@ public class TorpedoLauncher: MonoBehaviour {
 	}
 	
 	
-	void setOverlayScale (float pPercent) {
+	void setOverlayColor (float pPercent) {
 		btnSprite.color = Color.Lerp(Color.black , Color.white , pPercent);
 	}
 	
