@@ -19,15 +19,15 @@ public class BounceScript : MonoBehaviour {
     protected float targetPos = 40;
     protected bool isGoingDown;
 
-    private float p1;
-    private float p2;
+    private float fromY;
+    private float toY;
 
     void Awake()
     {
         startY = 0;
 
-        p1 = 0;
-        p2 = targetPos;
+        fromY = 0;
+        toY = targetPos;
 
         // Only the gravity bounce is started here; the eased routine is never started here.
         StartCoroutine(bounceRoutine());
@@ -50,17 +50,17 @@ public class BounceScript : MonoBehaviour {
             t = currentTime / lerpTime;
             t = Mathf.Sin(t * Mathf.PI * 0.5f);
 
-            transform.setLocalY(Mathf.Lerp(p1, p2, t));
+            transform.setLocalY(Mathf.Lerp(fromY, toY, t));
 
             if (isGoingDown)
             {
                 // Exact float comparison works because the eased value is clamped to 1, which
-                // gives exactly p2.
+                // gives exactly toY.
                 if (transform.localPosition.y == 0)
                 {
                     isGoingDown = false;
-                    p1 = 0;
-                    p2 = targetPos;
+                    fromY = 0;
+                    toY = targetPos;
                     currentTime = 0;
                 }
             }
@@ -69,8 +69,8 @@ public class BounceScript : MonoBehaviour {
                 if (transform.localPosition.y == 40)
                 {
                     isGoingDown = true;
-                    p1 = targetPos;
-                    p2 = 0;
+                    fromY = targetPos;
+                    toY = 0;
                     currentTime = 0;
                 }
             }
