@@ -132,15 +132,15 @@ public class ArtilleryFire : MonoBehaviour
 		}
     }
 	
-	GameObject getTargetVisible(GameObject[] temp)
+	GameObject getTargetVisible(GameObject[] enemies)
 	{
-		Debug.Log("Value" + (temp.Length - 1 - (Constants.CURRENT_FIRES %temp.Length)));
+		Debug.Log("Value" + (enemies.Length - 1 - (Constants.CURRENT_FIRES %enemies.Length)));
 		// Cycles from the end of the list by shot count; for example, 5 enemies with CURRENT_FIRES
 		// at 7 picks index 2. Soldiers fall back to the first enemy.
-		if(!temp[temp.Length - 1 - (Constants.CURRENT_FIRES %temp.Length)].name.Contains("Soldier"))
-			return temp[temp.Length - 1 - (Constants.CURRENT_FIRES %temp.Length)];
+		if(!enemies[enemies.Length - 1 - (Constants.CURRENT_FIRES %enemies.Length)].name.Contains("Soldier"))
+			return enemies[enemies.Length - 1 - (Constants.CURRENT_FIRES %enemies.Length)];
 		else
-			return temp[0];
+			return enemies[0];
 	}
 	
 

@@ -84,14 +84,14 @@ public class LaserMissile
 	private GameObject getTarget()
 	{
 		// Sorting by name makes the target order depend on how the enemies are named.
-		GameObject[] temp = GameObject.FindGameObjectsWithTag("enemy").OrderBy(go=>go.name).ToArray();
+		GameObject[] enemies = GameObject.FindGameObjectsWithTag("enemy").OrderBy(go=>go.name).ToArray();
 		
-		for(int i=temp.Length,j = 0; j <i; j++)
+		for(int i=enemies.Length,j = 0; j <i; j++)
 		{
-				Debug.Log ("Name:::"+temp[j].name);
+				Debug.Log ("Name:::"+enemies[j].name);
 		}
 		
-		if ( temp.Length == 0 )
+		if ( enemies.Length == 0 )
 		{
 			return null;
 		}
@@ -101,40 +101,40 @@ public class LaserMissile
 		if(PreferenceManager.getGameTutorialShowin())
 		{
 			if ( !isTorpedo )
-				return getTargetVisible(temp);
+				return getTargetVisible(enemies);
 			else
-				return getTargetTorpedoVisible(temp);
+				return getTargetTorpedoVisible(enemies);
 		}
 		else
 		{
-			if(temp.Length > 1 && temp[1].GetComponent<HealthScript>().renderObject.renderer.isVisible)
+			if(enemies.Length > 1 && enemies[1].GetComponent<HealthScript>().renderObject.renderer.isVisible)
 			{
-				return temp[1];
+				return enemies[1];
 			}
 			else
 			{
-				return temp[0];
+				return enemies[0];
 			}
 		}
 	}
 
-	private GameObject getTargetVisible(GameObject [] temp)
+	private GameObject getTargetVisible(GameObject [] enemies)
 	{
 		// Scans from the end of the sorted list. If none are visible it falls back to the first
 		// enemy.
-		for ( int i = temp.Length - 1; i > -1; i-- )
+		for ( int i = enemies.Length - 1; i > -1; i-- )
 		{
-			Debug.Log("Temp name : "+temp[i]);
-			if(temp[i].GetComponent<HealthScript>().renderObject.renderer.isVisible)
+			Debug.Log("Temp name : "+enemies[i]);
+			if(enemies[i].GetComponent<HealthScript>().renderObject.renderer.isVisible)
 			{
-				Debug.Log ("target name : "+temp[i].name );
-				return temp[i];
+				Debug.Log ("target name : "+enemies[i].name );
+				return enemies[i];
 			}		
 			else
 			{
 				if ( i == 0 )
 				{
-					return temp[0];
+					return enemies[0];
 				}
 			}
 		}
@@ -142,20 +142,20 @@ public class LaserMissile
 		return null;
 	}
 
-	private GameObject getTargetTorpedoVisible(GameObject [] temp)
+	private GameObject getTargetTorpedoVisible(GameObject [] enemies)
 	{
-		for ( int i = temp.Length - 1; i > -1; i-- )
+		for ( int i = enemies.Length - 1; i > -1; i-- )
 		{
 			// Torpedoes skip air and soldier targets by name, so this can return null even when
 			// enemies exist.
-			if ( temp[i].name.Contains("Air") || temp[i].name.Contains ("Soldier") )
+			if ( enemies[i].name.Contains("Air") || enemies[i].name.Contains ("Soldier") )
 			{
 				continue;
 			}
-			else if( temp[i].GetComponent<HealthScript>().renderObject.renderer.isVisible )
+			else if( enemies[i].GetComponent<HealthScript>().renderObject.renderer.isVisible )
 			{
-				Debug.Log ("target name : "+temp[i].name );
-				return temp[i];
+				Debug.Log ("target name : "+enemies[i].name );
+				return enemies[i];
 			}
 		}
 		return null;
