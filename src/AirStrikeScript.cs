@@ -153,7 +153,7 @@ public class AirStrikeScript : MonoBehaviour
 		}
 		
 		// Shared damage grows 5 per level; for example, level 3 gives 45.
-		Constants.AIRSTRIKE_DAMAGE = 30 + (mAirStrikeLevel*5);
+		Constants.AIRSTRIKE_DAMAGE = Constants.AIR_STRIKE_BASE_DAMAGE + (mAirStrikeLevel*Constants.SPECIAL_POWER_DAMAGE_UPGRADE);
 	}
 	
 }

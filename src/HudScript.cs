@@ -290,7 +290,7 @@ public class HudScript : MonoBehaviour {
 			updatePowerBar();
 			int level=PreferenceManager.getLaserLevel();
 			// Laser damage grows 5 per upgrade level, so level 4 gives 100 + 4*5 = 120.
-			Constants.LASER_DAMAGE=100+level*5;
+			Constants.LASER_DAMAGE=Constants.LASER_ATTACK_BASE_DAMAGE+level*Constants.SPECIAL_POWER_DAMAGE_UPGRADE;
 			mine.fireMissile(false);
 			Methods.playSound(minePlotSound);
 			if(!(PreferenceManager.getGameTutorialShowin()))

@@ -165,7 +165,7 @@ public class LaserMissile
 	{
 		this.mLaserLevel = PreferenceManager.getLaserLevel();
 		// Damage grows by 5 per laser level, for example level 4 gives 100 + 20 = 120.
-		Constants.LASER_DAMAGE = ((100) + (mLaserLevel * 5));
+		Constants.LASER_DAMAGE = (Constants.LASER_ATTACK_BASE_DAMAGE + (mLaserLevel * Constants.SPECIAL_POWER_DAMAGE_UPGRADE));
 		Debug.Log("LASER_DAMAGE"+Constants.LASER_DAMAGE);
 	}
 

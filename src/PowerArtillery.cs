@@ -71,6 +71,6 @@ public class PowerArtillery : MonoBehaviour
 		
 		Debug.Log("mTotalFires" + mTotalFires);
 		// Uses the same shared damage formula as the air strike, 30 plus 5 per level.
-		Constants.AIRSTRIKE_DAMAGE = 30 + (mAirStrikeLevel*5);
+		Constants.AIRSTRIKE_DAMAGE = Constants.AIR_STRIKE_BASE_DAMAGE + (mAirStrikeLevel*Constants.SPECIAL_POWER_DAMAGE_UPGRADE);
 	}
 }
