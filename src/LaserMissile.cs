@@ -68,7 +68,7 @@ public class LaserMissile
 				}
 				cam.SetActive(true);
 				blastTime = 0.5f;
-				Time.timeScale = 0.1f;
+				Time.timeScale = Constants.SLOW_MO_SCALE;
 			}
 			
 			this.fireRoutineName = this.isTorpedo ? "torpedoRoutine" : "fireRoutine";

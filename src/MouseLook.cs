@@ -372,7 +372,7 @@ public class MouseLook : MonoBehaviour
         // WaitForSeconds runs on scaled time, so at a time scale of 0.1 the wait is cut tenfold to
         // keep the real delay the same, e.g. 0.2 becomes 0.02. Only an exact 0.1 matches; the 0.01
         // kill-shot scale and its ramp wait in scaled time.
-        if (Time.timeScale == 0.1f)
+        if (Time.timeScale == Constants.SLOW_MO_SCALE)
         {
             fireRate = fireRate / 10;
         }
@@ -460,7 +460,7 @@ public class MouseLook : MonoBehaviour
         float reloadTime = AirGunReloadtime;
         float bulletDelay = 0.1f;
 
-        if (Time.timeScale == 0.1f)
+        if (Time.timeScale == Constants.SLOW_MO_SCALE)
         {
             reloadTime = reloadTime / 10;
             bulletDelay = bulletDelay / 10;
@@ -493,7 +493,7 @@ public class MouseLook : MonoBehaviour
     {
         float txtEffectTime = 0.2f;
 
-        if (Time.timeScale == 0.1f)
+        if (Time.timeScale == Constants.SLOW_MO_SCALE)
         {
             txtEffectTime = txtEffectTime / 10;
         }
@@ -510,7 +510,7 @@ public class MouseLook : MonoBehaviour
     {
         float reloadTime = AirGunReloadtime;
 
-        if (Time.timeScale == 0.1f)
+        if (Time.timeScale == Constants.SLOW_MO_SCALE)
         {
             reloadTime = reloadTime / 10;
         }
