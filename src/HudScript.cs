@@ -171,7 +171,7 @@ public class HudScript : MonoBehaviour {
 		AdManager.showChartBoost();
 		updatePowerCapacity();
 
-		torpedoScript.initTorpedo(10,btnTorpedo.gameObject);
+		torpedoScript.initTorpedo(Constants.TORPEDO_TIMER,btnTorpedo.gameObject);
 	}
 	
 	private void setCurrentSceneValue()
