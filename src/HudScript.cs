@@ -415,26 +415,26 @@ public class HudScript : MonoBehaviour {
 	/// Each power costs 33 unless its upgrade level is above 12, in which case it costs 99.
 	/// </summary>
 	private void setPowerValues(){
-		if (PreferenceManager.getAirStrikeLevel() > 12)
-			pAirstrikePower = 99;
+		if (PreferenceManager.getAirStrikeLevel() > STATCONSTANTS.LV_POWER_ADVANCED)
+			pAirstrikePower = STATCONSTANTS.ADVANCED_POWER;
 		else if(PreferenceManager.getAirStrikeLevel() > 12)
-			pAirstrikePower = 66;
+			pAirstrikePower = STATCONSTANTS.INTERMEDIATE_POWER;
 		else
-			pAirstrikePower = 33;
+			pAirstrikePower = STATCONSTANTS.PRIMARY_POWER;
 		
-		if (PreferenceManager.getInvisiabilityLevel() > 12)
-			pInvulPower = 99;
+		if (PreferenceManager.getInvisiabilityLevel() > STATCONSTANTS.LV_POWER_ADVANCED)
+			pInvulPower = STATCONSTANTS.ADVANCED_POWER;
 		else if(PreferenceManager.getInvisiabilityLevel() > 12)
-			pInvulPower = 66;
+			pInvulPower = STATCONSTANTS.INTERMEDIATE_POWER;
 		else
-			pInvulPower = 33;
+			pInvulPower = STATCONSTANTS.PRIMARY_POWER;
 		
-		if (PreferenceManager.getMinesLevel() > 12)
-			pMinesPower = 99;
+		if (PreferenceManager.getMinesLevel() > STATCONSTANTS.LV_POWER_ADVANCED)
+			pMinesPower = STATCONSTANTS.ADVANCED_POWER;
 		else	if(PreferenceManager.getMinesLevel() > 12)
-			pMinesPower = 66;
+			pMinesPower = STATCONSTANTS.INTERMEDIATE_POWER;
 		else
-			pMinesPower = 33;
+			pMinesPower = STATCONSTANTS.PRIMARY_POWER;
 		
 		
 	}
