@@ -542,7 +542,7 @@ public class MouseLook : MonoBehaviour
         Methods.playSound(cg2Sound);
     }
 
-    public void OnTap(GameObject enemyPlane, bool isHeadSHot, RaycastHit hit)
+    public void OnTap(GameObject enemyObject, bool isHeadSHot, RaycastHit hit)
     {
         AirGunCapacity = 100;
 
@@ -556,7 +556,7 @@ public class MouseLook : MonoBehaviour
             {
                 Constants.IsFirstTime = false;
             }
-            if (enemyPlane.gameObject.name.Contains("Soldier") && !Constants.isKillShot)
+            if (enemyObject.gameObject.name.Contains("Soldier") && !Constants.isKillShot)
             {
                 animateBloodSplat(hit.point);
             }
@@ -565,7 +565,7 @@ public class MouseLook : MonoBehaviour
             // A head shot adds Constants.HeadShotDamage to the gun's base damage.
             shotDamage = mBulletDamage + (isHeadSHot ? Constants.HeadShotDamage : 0);
 
-            enemy = enemyPlane.GetComponent<EnemyScript>();
+            enemy = enemyObject.GetComponent<EnemyScript>();
             if (enemy != null)
             {
                 // A kill shot needs the kill-shot mode, a hit that would kill, and a level that is
@@ -608,7 +608,7 @@ public class MouseLook : MonoBehaviour
             }
             else
             {
-                Debug.Log("Empty" + enemyPlane.name);
+                Debug.Log("Empty" + enemyObject.name);
             }
 
             HitYes = true;
