@@ -70,7 +70,7 @@ public class MouseLook : MonoBehaviour
     private int mGrenadeLauncherTotalDelay;
     private FingerGestures.SwipeDirection direction;
     bool SwitchMuzzle = true;
-    float rotationX, tempX, tempY;
+    float rotationX;
     Animator Left, Right;
 
     public GameObject Gun1, Gun2, Gun3, Gun4, Gun5, Gun6, Gun7, Gun8;
@@ -128,7 +128,7 @@ public class MouseLook : MonoBehaviour
     public MoveHeli heliMove;
     private bool firstTap;
     private EnemyScript enemy;
-    private float d;
+    private float shotDamage;
     public GameObject[] GUNS;
     private bool found;
 
@@ -372,7 +372,7 @@ public class MouseLook : MonoBehaviour
         // WaitForSeconds runs on scaled time, so at a time scale of 0.1 the wait is cut tenfold to
         // keep the real delay the same, e.g. 0.2 becomes 0.02. Only an exact 0.1 matches; the 0.01
         // kill-shot scale and its ramp wait in scaled time.
-        if (Time.timeScale == 0.1f)
+        if (Time.timeScale == Constants.SLOW_MO_SCALE)
         {
             fireRate = fireRate / 10;
         }
@@ -460,7 +460,7 @@ public class MouseLook : MonoBehaviour
         float reloadTime = AirGunReloadtime;
         float bulletDelay = 0.1f;
 
-        if (Time.timeScale == 0.1f)
+        if (Time.timeScale == Constants.SLOW_MO_SCALE)
         {
             reloadTime = reloadTime / 10;
             bulletDelay = bulletDelay / 10;
@@ -493,7 +493,7 @@ public class MouseLook : MonoBehaviour
     {
         float txtEffectTime = 0.2f;
 
-        if (Time.timeScale == 0.1f)
+        if (Time.timeScale == Constants.SLOW_MO_SCALE)
         {
             txtEffectTime = txtEffectTime / 10;
         }
@@ -510,7 +510,7 @@ public class MouseLook : MonoBehaviour
     {
         float reloadTime = AirGunReloadtime;
 
-        if (Time.timeScale == 0.1f)
+        if (Time.timeScale == Constants.SLOW_MO_SCALE)
         {
             reloadTime = reloadTime / 10;
         }
@@ -542,7 +542,7 @@ public class MouseLook : MonoBehaviour
         Methods.playSound(cg2Sound);
     }
 
-    public void OnTap(GameObject enemyPlane, bool isHeadSHot, RaycastHit hit)
+    public void OnTap(GameObject enemyObject, bool isHeadSHot, RaycastHit hit)
     {
         AirGunCapacity = 100;
 
@@ -556,26 +556,26 @@ public class MouseLook : MonoBehaviour
             {
                 Constants.IsFirstTime = false;
             }
-            if (enemyPlane.gameObject.name.Contains("Soldier") && !Constants.isKillShot)
+            if (enemyObject.gameObject.name.Contains("Soldier") && !Constants.isKillShot)
             {
                 animateBloodSplat(hit.point);
             }
 
             StartCoroutine("enableFire");
             // A head shot adds Constants.HeadShotDamage to the gun's base damage.
-            d = mBulletDamage + (isHeadSHot ? Constants.HeadShotDamage : 0);
+            shotDamage = mBulletDamage + (isHeadSHot ? Constants.HeadShotDamage : 0);
 
-            enemy = enemyPlane.GetComponent<EnemyScript>();
+            enemy = enemyObject.GetComponent<EnemyScript>();
             if (enemy != null)
             {
                 // A kill shot needs the kill-shot mode, a hit that would kill, and a level that is
                 // not a multiple of 5, so levels 5, 10 and so on never get one.
-                if (Constants.isKillShot && enemy.health < d && PreferenceManager.getLevelNumber() % 5 != 0)
+                if (Constants.isKillShot && enemy.health < shotDamage && PreferenceManager.getLevelNumber() % 5 != 0)
                 {
                     float dist = Vector3.Distance(enemy.gameObject.transform.position, transform.position);
 
                     // Beyond 65 units the damage is held back; killShotAnimFinish applies it from
-                    // the enemy and d fields when the bullet arrives, so a later tap before then
+                    // the enemy and shotDamage fields when the bullet arrives, so a later tap before then
                     // replaces what it applies.
                     if (dist > 65)
                     {
@@ -586,7 +586,7 @@ public class MouseLook : MonoBehaviour
                     else
                     {
 
-                        enemy.setDamage(d);
+                        enemy.setDamage(shotDamage);
                         animateBloodSplat(hit.point);
                     }
                 }
@@ -596,19 +596,19 @@ public class MouseLook : MonoBehaviour
 
                     // Counted only when this shot kills; health above 0 leaves out enemies already
                     // dead.
-                    if (enemy.health < d && enemy.health > 0 && isHeadSHot)
+                    if (enemy.health < shotDamage && enemy.health > 0 && isHeadSHot)
                     {
 
                         Constants.HeadShots++;
                         hud.ShowHeadShot();
 
                     }
-                    enemy.setDamage(d);
+                    enemy.setDamage(shotDamage);
                 }
             }
             else
             {
-                Debug.Log("Empty" + enemyPlane.name);
+                Debug.Log("Empty" + enemyObject.name);
             }
 
             HitYes = true;
@@ -754,7 +754,7 @@ public class MouseLook : MonoBehaviour
     {
         if (enemy != null)
         {
-            enemy.setDamage(d);
+            enemy.setDamage(shotDamage);
 
             if (enemy.gameObject.name.Contains("Soldier"))
             {
@@ -788,14 +788,12 @@ public class MouseLook : MonoBehaviour
 
         if (axes == RotationAxes.MouseXAndY)
         {
-            tempX = pX; tempY = pY;
-
             // Only the pitch is clamped, to MinRotationY..maxRotationY; the yaw can grow without
             // limit.
-            rotationX += tempX;
+            rotationX += pX;
 
 
-            rotationY += tempY;
+            rotationY += pY;
             if (rotationY < MinRotationY)
             {
                 rotationY = MinRotationY;
